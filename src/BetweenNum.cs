@@ -1,0 +1,58 @@
+/*
+ * Returns the majority candidate of an int array, and on start walks a point along seven samples,
+ * splitting each position into two neighbouring indexes and a fraction.
+ */
+using UnityEngine;
+
+public class BetweenNum: MonoBehaviour {
+    private int POINT_LENGTH = 7;
+
+    private int tmpPointLen = 7;//曲线纵坐标
+
+    /// <summary>
+    /// Each match adds one, each mismatch cancels one, and a zero count takes the next entry as the
+    /// candidate: {2,3,2} counts 1,0,1 and returns 2; an empty array returns -1.
+    /// </summary>
+    public int getBetweenNum(int[] array) {
+        if(array.Length <= 0) { return -1;}
+        int num = 0;
+        int count = 0;
+        for(int i = 0; i < array.Length; i++) {
+            if(count == 0) {
+                num=array[i];
+                count++;
+            } else {
+                if(num == array[i]) {
+                    count++;
+                } else {
+                    count--;
+                }
+            }
+        }
+        GunshipGameLogShow.Instance.FuncShowLogic();
+        return num;
+    }
+
+    void Start() {
+        float pointMax = (float)(tmpPointLen - 1) / (float)(POINT_LENGTH - 1);//即每轩加的point
+        float addPoint = -pointMax;//定义叠加point
+        for(int i = 0; i < POINT_LENGTH; i++) {
+            addPoint += pointMax;
+            //计算坐标
+            int left, right;
+            float linePointStep = addPoint - (int)(addPoint);
+            // With both lengths 7 the step is 1, so a whole nonzero position such as 3 gives left
+            // 2, right 3, step 1, while position 0 gives left 0, right 1, step 0.
+            if(linePointStep == 0 && addPoint != 0) {
+                left = (int)(addPoint) - 1;
+                right = (int)(addPoint);
+                linePointStep = 1;
+            } else {
+                left = (int)(addPoint);
+                right = (int)(addPoint) + 1;
+                linePointStep = addPoint - (int)(addPoint);
+            }
+        }
+        GunshipGameLogShow.Instance.GameShowUpdate();
+    }
+}
