@@ -1,0 +1,54 @@
+// Stand-in of UnityEngine.Random over a seedable System.Random, so runs can be made deterministic.
+namespace UnityEngine
+{
+    public static class Random
+    {
+        static int s_Seed = System.Environment.TickCount;
+        static System.Random s_Rng = new System.Random(s_Seed);
+
+        public static void InitState(int seed) { s_Seed = seed; s_Rng = new System.Random(seed); }
+        public static int seed { get { return s_Seed; } set { InitState(value); } }
+
+        // 0..1, both ends included.
+        public static float value { get { return s_Rng.Next(0, (1 << 24) + 1) / (float)(1 << 24); } }
+
+        public static float Range(float min, float max) { return min + (max - min) * value; }
+        // max excluded; min when max <= min.
+        public static int Range(int min, int max) { return max <= min ? min : s_Rng.Next(min, max); }
+
+        public static Vector2 insideUnitCircle
+        {
+            get
+            {
+                while (true)
+                {
+                    Vector2 v = new Vector2(Range(-1f, 1f), Range(-1f, 1f));
+                    if (v.sqrMagnitude <= 1f) return v;
+                }
+            }
+        }
+        public static Vector3 insideUnitSphere
+        {
+            get
+            {
+                while (true)
+                {
+                    Vector3 v = new Vector3(Range(-1f, 1f), Range(-1f, 1f), Range(-1f, 1f));
+                    if (v.sqrMagnitude <= 1f) return v;
+                }
+            }
+        }
+        public static Vector3 onUnitSphere
+        {
+            get
+            {
+                while (true)
+                {
+                    Vector3 v = insideUnitSphere;
+                    float m = v.magnitude;
+                    if (m > 1e-3f) return v / m;
+                }
+            }
+        }
+    }
+}
