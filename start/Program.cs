@@ -1,0 +1,18 @@
+// The start: the host's part of the game. It builds scene 1, the main menu, from the scene table,
+// then reads commands from standard input, one a line, and answers on standard output.
+using System;
+
+public static class Program
+{
+    public static int Main(string[] args)
+    {
+        Host host = new Host(Console.Out);
+        host.Start();
+        string line;
+        while ((line = Console.In.ReadLine()) != null)
+        {
+            if (!host.Execute(line)) break;
+        }
+        return 0;
+    }
+}

@@ -1,0 +1,20 @@
+// The host's scene table: for each scene index, the root objects and their components (the game's
+// own classes), as the scene files hold them. The scene builder fills every serialized field left
+// null (DESIGN.md); where a job needs another inspector value, it is set here, with the reason.
+using UnityEngine;
+
+public static class SceneTable
+{
+    public static void Register()
+    {
+        Engine.scenes[1] = MainMenu;
+    }
+
+    /// <summary>Scene 1, the main menu, with its persistent objects.</summary>
+    static void MainMenu()
+    {
+        ResourceUnloadScenc unload = new GameObject("ResourceUnloadScenc").AddComponent<ResourceUnloadScenc>();
+        // The screens load these prefabs on first use and cache them here: the scene holds none.
+        SceneBuilder.KeepNull(unload, "TaskUnit", "TaskUnitUI", "upgradeChooseArmamentType");
+    }
+}

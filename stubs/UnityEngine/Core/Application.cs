@@ -1,0 +1,59 @@
+// Stand-in of the Unity engine's Application and Screen: the platform the game is built for
+// (Android), the loaded level and level loading, the save folder, a 1280 x 720 screen.
+using System;
+using System.IO;
+
+namespace UnityEngine
+{
+    public enum RuntimePlatform
+    {
+        OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8,
+        Android = 11, LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17
+    }
+
+    public static class Application
+    {
+        internal static int loadedLevelIndex;
+
+        public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
+        public static bool isEditor { get { return false; } }
+        public static bool isPlaying { get { return true; } }
+        public static bool runInBackground;
+        public static int targetFrameRate = -1;
+        public static int loadedLevel { get { return loadedLevelIndex; } }
+        public static bool isQuitting { get; private set; }
+
+        /// <summary>$GAME_DATA_DIR, or ./save beside the working directory.</summary>
+        public static string persistentDataPath
+        {
+            get
+            {
+                string dir = Environment.GetEnvironmentVariable("GAME_DATA_DIR");
+                if (string.IsNullOrEmpty(dir)) dir = Path.GetFullPath("save");
+                Directory.CreateDirectory(dir);
+                return dir;
+            }
+        }
+
+        public static string dataPath { get { return AppContext.BaseDirectory; } }
+
+        /// <summary>Loads the level at the end of the current frame, as Unity does.</summary>
+        public static void LoadLevel(int index) { Engine.RequestLevel(index); }
+
+        public static void Quit()
+        {
+            isQuitting = true;
+            Engine.SendApplicationMessage("OnApplicationQuit");
+        }
+
+        public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
+    }
+
+    public static class Screen
+    {
+        public static int width { get { return 1280; } }
+        public static int height { get { return 720; } }
+        public static float dpi { get { return 320f; } }
+        public static int sleepTimeout;
+    }
+}

@@ -1,0 +1,102 @@
+// Stand-in of the Unity engine's Input: state the host sets from typed commands (mouse or touch,
+// keys, acceleration). "Down" and "Up" hold for the frame after the change, as Unity's do.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
+
+    public struct Touch
+    {
+        public int fingerId;
+        public Vector2 position;
+        public Vector2 deltaPosition;
+        public float deltaTime;
+        public int tapCount;
+        public TouchPhase phase;
+    }
+
+    public static class Input
+    {
+        static readonly bool[] mouse = new bool[3], mouseDown = new bool[3], mouseUp = new bool[3];
+        static readonly HashSet<KeyCode> keys = new HashSet<KeyCode>(), keysDown = new HashSet<KeyCode>(), keysUp = new HashSet<KeyCode>();
+        static Vector3 lastMousePosition;
+
+        public static Vector3 mousePosition { get; private set; }
+        public static Vector3 acceleration { get; private set; } = new Vector3(0f, 0f, -1f);
+        public static bool multiTouchEnabled = true;
+
+        public static bool GetMouseButton(int button) { return mouse[button]; }
+        public static bool GetMouseButtonDown(int button) { return mouseDown[button]; }
+        public static bool GetMouseButtonUp(int button) { return mouseUp[button]; }
+        public static bool GetKey(KeyCode key) { return keys.Contains(key); }
+        public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
+        public static bool GetKeyUp(KeyCode key) { return keysUp.Contains(key); }
+        public static bool anyKey { get { return keys.Count > 0 || mouse[0] || mouse[1] || mouse[2]; } }
+        public static bool anyKeyDown { get { return keysDown.Count > 0 || mouseDown[0] || mouseDown[1] || mouseDown[2]; } }
+
+        /// <summary>A held or just released left button reads as one touch, as on the phone.</summary>
+        public static Touch[] touches
+        {
+            get
+            {
+                if (!mouse[0] && !mouseUp[0]) return new Touch[0];
+                Vector2 delta = mousePosition - lastMousePosition;
+                TouchPhase phase = mouseDown[0] ? TouchPhase.Began : mouseUp[0] ? TouchPhase.Ended
+                    : delta.sqrMagnitude > 0f ? TouchPhase.Moved : TouchPhase.Stationary;
+                return new[] { new Touch { fingerId = 0, position = mousePosition, deltaPosition = delta, tapCount = 1, phase = phase, deltaTime = Time.deltaTime } };
+            }
+        }
+
+        public static int touchCount { get { return touches.Length; } }
+        public static Touch GetTouch(int index) { return touches[index]; }
+
+        // ---- host side -------------------------------------------------------------------------
+
+        public static void SetMousePosition(Vector3 position) { mousePosition = position; }
+
+        public static void SetMouseButton(int button, bool down)
+        {
+            if (mouse[button] == down) return;
+            mouse[button] = down;
+            if (down) mouseDown[button] = true; else mouseUp[button] = true;
+        }
+
+        public static void SetKey(KeyCode key, bool down)
+        {
+            if (down == keys.Contains(key)) return;
+            if (down) { keys.Add(key); keysDown.Add(key); }
+            else { keys.Remove(key); keysUp.Add(key); }
+        }
+
+        public static void SetAcceleration(Vector3 value) { acceleration = value; }
+
+        internal static void EndFrame()
+        {
+            for (int i = 0; i < 3; i++) mouseDown[i] = mouseUp[i] = false;
+            keysDown.Clear();
+            keysUp.Clear();
+            lastMousePosition = mousePosition;
+        }
+
+        internal static void ResetState()
+        {
+            for (int i = 0; i < 3; i++) mouse[i] = mouseDown[i] = mouseUp[i] = false;
+            keys.Clear(); keysDown.Clear(); keysUp.Clear();
+            mousePosition = lastMousePosition = Vector3.zero;
+            acceleration = new Vector3(0f, 0f, -1f);
+        }
+    }
+
+    public enum KeyCode
+    {
+        None = 0, Backspace = 8, Tab = 9, Return = 13, Pause = 19, Escape = 27, Space = 32,
+        Alpha0 = 48, Alpha1, Alpha2, Alpha3, Alpha4, Alpha5, Alpha6, Alpha7, Alpha8, Alpha9,
+        A = 97, B, C, D, E, F, G, H, I, J, K, L, M, N, O, P, Q, R, S, T, U, V, W, X, Y, Z,
+        Delete = 127,
+        UpArrow = 273, DownArrow, RightArrow, LeftArrow, Insert, Home, End, PageUp, PageDown,
+        F1 = 282, F2, F3, F4, F5, F6, F7, F8, F9, F10, F11, F12,
+        RightShift = 303, LeftShift, RightControl, LeftControl, RightAlt, LeftAlt,
+        Menu = 319, Mouse0 = 323, Mouse1, Mouse2
+    }
+}
