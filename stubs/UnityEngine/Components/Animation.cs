@@ -1,0 +1,104 @@
+// Stand-in of the Unity engine's legacy Animation, AnimationClip, AnimationState and WrapMode: an Animation
+// keeps its clips by name and which of them play; nothing moves. A state plays until stopped.
+using System.Collections.Generic;
+
+namespace UnityEngine
+{
+    public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
+
+    public class AnimationClip : Object
+    {
+        public float length { get; internal set; }
+        public WrapMode wrapMode;
+    }
+
+    public sealed class AnimationState
+    {
+        internal Animation owner;
+        public string name;
+        public AnimationClip clip;
+        public float speed = 1f;
+        public float time;
+        public float weight;
+        public bool enabled;
+        public WrapMode wrapMode;
+
+        public float length { get { return clip != null ? clip.length : 0f; } }
+        public float normalizedTime { get { return length > 0f ? time / length : 0f; } set { time = value * length; } }
+    }
+
+    public sealed class Animation : Behaviour
+    {
+        List<AnimationState> states = new List<AnimationState>();
+
+        public AnimationClip clip;
+        public bool playAutomatically = true;
+        public WrapMode wrapMode;
+
+        // A copy made by Instantiate may still hold the original's states: it takes its own.
+        List<AnimationState> States()
+        {
+            if (states.Count > 0 && states[0].owner != this)
+            {
+                List<AnimationState> own = new List<AnimationState>();
+                foreach (AnimationState s in states)
+                    own.Add(new AnimationState { owner = this, name = s.name, clip = s.clip, speed = s.speed, time = s.time, weight = s.weight, enabled = s.enabled, wrapMode = s.wrapMode });
+                states = own;
+            }
+            return states;
+        }
+
+        public AnimationState this[string name]
+        {
+            get
+            {
+                foreach (AnimationState s in States()) if (s.name == name) return s;
+                return null;
+            }
+        }
+
+        public void AddClip(AnimationClip clip, string newName)
+        {
+            AnimationState s = this[newName];
+            if (s == null) States().Add(s = new AnimationState { owner = this, name = newName });
+            s.clip = clip;
+            s.wrapMode = clip.wrapMode;
+        }
+
+        public AnimationClip GetClip(string name) { AnimationState s = this[name]; return s != null ? s.clip : null; }
+
+        public bool isPlaying { get { return isActiveAndEnabled && States().Exists(s => s.enabled); } }
+
+        public bool IsPlaying(string name) { AnimationState s = this[name]; return isActiveAndEnabled && s != null && s.enabled; }
+
+        public bool Play()
+        {
+            if (clip == null) return false;
+            if (States().Find(s => s.clip == clip) == null) AddClip(clip, clip.name);
+            return Play(States().Find(s => s.clip == clip).name);
+        }
+
+        // Starts the named state from its beginning and stops the others; a missing name plays nothing.
+        public bool Play(string animation)
+        {
+            AnimationState state = this[animation];
+            if (state == null || !isActiveAndEnabled) return false;
+            foreach (AnimationState s in States()) { s.enabled = false; s.weight = 0f; }
+            state.enabled = true;
+            state.weight = 1f;
+            state.time = 0f;
+            return true;
+        }
+
+        public void CrossFade(string animation, float fadeLength = 0.3f) { Play(animation); }
+
+        public void Stop()
+        {
+            foreach (AnimationState s in States()) { s.enabled = false; s.time = 0f; }
+        }
+
+        void OnEnable() { if (playAutomatically) Play(); }
+
+        void OnDisable() { Stop(); }
+    }
+}

@@ -1,0 +1,53 @@
+// Stand-in of the Unity engine's AudioClip and AudioSource: a source keeps its clip and settings and knows
+// whether it is playing (a non-looping clip ends after its length; a clip of length 0 plays until stopped).
+// Nothing is heard.
+namespace UnityEngine
+{
+    public sealed class AudioClip : Object
+    {
+        public float length { get; internal set; }
+    }
+
+    public sealed class AudioSource : Behaviour
+    {
+        bool playing;
+        float startedAt;
+
+        public AudioClip clip;
+        public float volume = 1f;
+        public float pitch = 1f;
+        public bool loop;
+        public bool mute;
+        public bool playOnAwake = true;
+
+        public bool isPlaying
+        {
+            get
+            {
+                if (!playing || !isActiveAndEnabled) return false;
+                float len = clip != null ? clip.length : 0f;
+                if (loop || len <= 0f || (Time.realtimeSinceStartup - startedAt) * System.Math.Abs(pitch) < len) return true;
+                playing = false;
+                return false;
+            }
+        }
+
+        public void Play()
+        {
+            if (clip == null || !isActiveAndEnabled) return;
+            playing = true;
+            startedAt = Time.realtimeSinceStartup;
+        }
+
+        public void Stop() { playing = false; }
+
+        public void Pause() { playing = false; }
+
+        // A one-shot leaves the source's own clip and state alone; nothing is heard.
+        public void PlayOneShot(AudioClip clip, float volumeScale = 1f) { }
+
+        void OnEnable() { if (playOnAwake) Play(); }
+
+        void OnDisable() { playing = false; }
+    }
+}

@@ -1,0 +1,54 @@
+// Stand-in of the Unity engine's Rigidbody, ForceMode, RigidbodyInterpolation and the Colliders: they keep what
+// the code sets. Forces change the velocities as one physics step would; nothing is simulated or collides.
+namespace UnityEngine
+{
+    public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
+
+    public enum RigidbodyInterpolation { None, Interpolate, Extrapolate }
+
+    public sealed class Rigidbody : Component
+    {
+        public Vector3 velocity;
+        public Vector3 angularVelocity;
+        public bool useGravity = true;
+        public bool isKinematic;
+        public float mass = 1f;
+        public float drag;
+        public float angularDrag = 0.05f;
+        public RigidbodyInterpolation interpolation;
+
+        Vector3 Change(Vector3 v, ForceMode mode)
+        {
+            switch (mode)
+            {
+                case ForceMode.Force: return v * (Time.fixedDeltaTime / mass);
+                case ForceMode.Acceleration: return v * Time.fixedDeltaTime;
+                case ForceMode.Impulse: return v * (1f / mass);
+                default: return v;
+            }
+        }
+
+        public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
+        {
+            if (!isKinematic) velocity += Change(force, mode);
+        }
+
+        // The body's inertia is taken as its mass.
+        public void AddTorque(Vector3 torque, ForceMode mode = ForceMode.Force)
+        {
+            if (!isKinematic) angularVelocity += Change(torque, mode);
+        }
+    }
+
+    public class Collider : Component
+    {
+        public bool enabled = true;
+        public bool isTrigger;
+    }
+
+    public class BoxCollider : Collider { }
+
+    public class SphereCollider : Collider { }
+
+    public class MeshCollider : Collider { }
+}
