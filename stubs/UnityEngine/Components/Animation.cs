@@ -96,9 +96,5 @@ namespace UnityEngine
         {
             foreach (AnimationState s in States()) { s.enabled = false; s.time = 0f; }
         }
-
-        void OnEnable() { if (playAutomatically) Play(); }
-
-        void OnDisable() { Stop(); }
     }
 }

@@ -45,9 +45,5 @@ namespace UnityEngine
 
         // A one-shot leaves the source's own clip and state alone; nothing is heard.
         public void PlayOneShot(AudioClip clip, float volumeScale = 1f) { }
-
-        void OnEnable() { if (playOnAwake) Play(); }
-
-        void OnDisable() { playing = false; }
     }
 }

@@ -49,7 +49,5 @@ namespace UnityEngine
         public void Pause(bool withChildren = true) { Each(withChildren, p => { if (p.playing) { p.playing = false; p.paused = true; } }); }
 
         public void Clear(bool withChildren = true) { Each(withChildren, p => p.emittingSince = Time.time); }
-
-        void OnEnable() { if (playOnAwake) Play(false); }
     }
 }
