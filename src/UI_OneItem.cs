@@ -1300,7 +1300,7 @@ public class UI_OneItem : UI_BaseLogic
                 shadow.enabled = false;
             }
 
-            if (UI_Task2.instance.myState == UI_Task2.MyState.bag)
+            if (UI_Task2.instance.myState == UI_Task2.STATE.chooseCommonLevel)
             {
                 describeStateLabel.text = "LEVEL";
             }

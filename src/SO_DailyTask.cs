@@ -1,0 +1,45 @@
+using UnityEngine;
+
+/// <summary>
+/// Counts the day's task progress: each checkDailyTaskComplete adds one to every daily task of
+/// that type that is not yet done (PLAY_TIME comes once a second of play). When a task becomes
+/// done, the menu's badges are refreshed: the prize screen's when it is open, else the main
+/// menu's.
+/// </summary>
+public class SO_DailyTask : MonoBehaviour
+{
+    public static SO_DailyTask instance;
+
+    void Awake()
+    {
+        instance = this;
+    }
+
+    public void checkDailyTaskComplete(DailyTaskCvsReader.Task_TYPE type)
+    {
+        var taskList = DailyTaskCvsReader.instance.dailyTaskList;
+        bool isComplete = false;
+        for (int i = 0; i < taskList.Count; i++)
+        {
+            if (taskList[i].type == type && DocFileData.dailyTaskProgressData[i] < taskList[i].typePara)
+            {
+                DocFileData.setDailyTaskProgressData(i, 1);
+                if (DocFileData.dailyTaskProgressData[i] >= taskList[i].typePara)
+                {
+                    isComplete = true;
+                }
+            }
+        }
+        if (isComplete && Application.loadedLevel == 1)
+        {
+            if (UI_Main.instance.myState == UI_Main.STATE.award)
+            {
+                DailyTaskUI.instance.postUI();
+            }
+            else if (UI_Main.instance.myState == UI_Main.STATE.main)
+            {
+                UI_Main.instance.postUI();
+            }
+        }
+    }
+}
