@@ -1,0 +1,44 @@
+using UnityEngine;
+
+/// <summary>
+/// Base of the list buttons (SO_ListButton and its across and vertical kinds), which watch the
+/// pointer themselves to tell a touch from a drag. What a drag and a release do is given through
+/// dragDelegate and leaveDelegate. dir is the way of the last drag (10000 right, 10001 left,
+/// 10002 up, 10003 down), diff its length and speed its speed, both in reference-screen units.
+/// </summary>
+public abstract class SO_BaseButton : MonoBehaviour
+{
+    public enum ButtonState
+    {
+        WAIT,
+        TOUCH,
+        DRAG,
+    }
+
+    public delegate void ButtonDelegate(SO_BaseButton button);
+
+    public ButtonDelegate dragDelegate;
+    public ButtonDelegate leaveDelegate;
+
+    public ButtonState newState = ButtonState.WAIT;
+    public int dir;
+    public float diff;
+    public float speed;
+    //按下的时间
+    public float touchTime;
+
+    //屏幕上的点是否在 go 上: 用画 go 所在层的摄像机看 go 的碰撞盒
+    public bool inArea(Vector3 screenPos, GameObject go)
+    {
+        Collider area = go.GetComponent<Collider>();
+        Camera cam = NGUITools.FindCameraForLayer(go.layer);
+        if (area == null || cam == null)
+        {
+            return false;
+        }
+        Vector3 a = cam.WorldToScreenPoint(area.bounds.min);
+        Vector3 b = cam.WorldToScreenPoint(area.bounds.max);
+        return screenPos.x >= Mathf.Min(a.x, b.x) && screenPos.x <= Mathf.Max(a.x, b.x)
+            && screenPos.y >= Mathf.Min(a.y, b.y) && screenPos.y <= Mathf.Max(a.y, b.y);
+    }
+}
