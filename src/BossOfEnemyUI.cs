@@ -3,8 +3,8 @@ using UnityEngine;
 /// <summary>
 /// The boss mode screen: three bosses, each with eight difficulties, level 101 + type * 8 + diff
 /// (the numbering of the level map's boss tiles and of the how-to-get codes). A boss opens once
-/// the player's stars reach its bossLockStar; until then its chances are -1. A difficulty opens
-/// with its boss tile on the level map (tile diff * 3 + type). Choosing one opens the mission
+/// the player's stars reach its bossLockStar, and is played while DocFileData has chances left
+/// for it today. A difficulty opens with its boss tile on the level map (tile diff * 3 + type). Choosing one opens the mission
 /// through UI_Task2 with isBoss set, so back there returns here. The screen is the prefab
 /// ngui/logic/boss, loaded on first display into bossUnit; its parts are found by name:
 /// bossTypeParent, bossDiffParent, bossType0-2 (buttons), bossTypeLock0-2, bossTypeLabel0-2
@@ -18,8 +18,6 @@ public class BossOfEnemyUI : UI_BaseLogic
     public static int[] bossLockStar = { 14, 34, 54 };
     public const int BOSS_TYPE_COUNT = 3;
     public const int BOSS_DIFF_COUNT = 8;
-    //boss解锁时给的挑战次数
-    private const int BOSS_CHANCE_COUNT = 3;
     private const int BUTTON_DIFF = 10;
 
     //boss界面的父物体
@@ -81,7 +79,7 @@ public class BossOfEnemyUI : UI_BaseLogic
         return null;
     }
 
-    //显示三种boss, 星星够了的boss在这里解锁
+    //显示三种boss: 星星不够的上锁, 其余显示今天剩下的挑战次数
     public void bossTypeDisplay()
     {
         isBoss = true;
@@ -92,27 +90,17 @@ public class BossOfEnemyUI : UI_BaseLogic
         showScreen(false);
 
         int starCount = DocFileData.getAllStarCount();
-        bool isUnlock = false;
         for (int i = 0; i < BOSS_TYPE_COUNT; i++)
         {
-            if (DocFileData.bossChanLeftTimes[i] == -1 && starCount >= bossLockStar[i])
-            {
-                DocFileData.bossChanLeftTimes[i] = BOSS_CHANCE_COUNT;
-                isUnlock = true;
-            }
-            bool isLock = DocFileData.bossChanLeftTimes[i] == -1;
+            bool isLock = starCount < bossLockStar[i];
             NGUITools.SetActive(typeLockArr[i], isLock);
-            typeLabelArr[i].text = isLock ? "[FFFF00]" + starCount + "[-]/" + bossLockStar[i] : "Chances: " + DocFileData.bossChanLeftTimes[i];
-        }
-        if (isUnlock)
-        {
-            DocFileData.save();
+            typeLabelArr[i].text = isLock ? "[FFFF00]" + starCount + "[-]/" + bossLockStar[i] : "Chances: " + Mathf.Max(0, DocFileData.bossChanLeftTimes[i]);
         }
     }
 
     public void chooseBossType(int type)
     {
-        if (DocFileData.bossChanLeftTimes[type] == -1)
+        if (DocFileData.getAllStarCount() < bossLockStar[type])
         {
             UI_OneItem.instance.showEasyTipsItem("Get " + bossLockStar[type] + " stars to unlock this boss.");
             return;
@@ -183,7 +171,6 @@ public class BossOfEnemyUI : UI_BaseLogic
         else
         {
             GunshipGameData.level = level;
-            DocFileData.isPlayBoss = 1;
             NGUITools.SetActive(bossParentGo, false);
             UI_Main.instance.myState = UI_Main.STATE.battle;
             UI_Task2.instance.show(UI_Task2.STATE.missionDestribe);
@@ -200,7 +187,6 @@ public class BossOfEnemyUI : UI_BaseLogic
         else
         {
             isBoss = false;
-            DocFileData.isPlayBoss = 0;
             NGUITools.SetActive(bossParentGo, false);
             UI_Main.instance.show();
             UI_Main.instance.playAni(true, false);

@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// The daily-task page of the prize screen, in the manner of AccomplishmentUI: one row
 /// (AccomplishmentUnit) of the loaded dailyMission prefab per task of DailyTaskCvsReader, with its
-/// progress for today (DocFileData.dailyTaskProgressData). A finished task's prize is taken with
+/// progress for today (DocFileData.dailyTaskProgress). A finished task's prize is taken with
 /// the receive button (sign -(i+1)); the go button (sign i+1) leads to where the task is done.
 /// The object is in the scene, so postUI and native work before the page is loaded.
 /// </summary>
@@ -34,7 +34,7 @@ public class DailyTaskUI : UI_BaseLogic
         var taskList = DailyTaskCvsReader.instance.dailyTaskList;
         for (int i = 0; i < taskList.Count; i++)
         {
-            if (DocFileData.dailyTaskReceive[i] == 0 && DocFileData.dailyTaskProgressData[i] >= taskList[i].typePara)
+            if (DocFileData.dailyTaskReceive[i] == 0 && DocFileData.dailyTaskProgress[i] >= taskList[i].typePara)
             {
                 return true;
             }
@@ -92,7 +92,7 @@ public class DailyTaskUI : UI_BaseLogic
     private void showUnit(AccomplishmentUnit unit, int index)
     {
         var task = DailyTaskCvsReader.instance.dailyTaskList[index];
-        int progress = Mathf.Min(DocFileData.dailyTaskProgressData[index], task.typePara);
+        int progress = Mathf.Min(DocFileData.dailyTaskProgress[index], task.typePara);
         bool isReceived = DocFileData.dailyTaskReceive[index] != 0;
 
         unit.description.text = task.destribe;
@@ -156,9 +156,10 @@ public class DailyTaskUI : UI_BaseLogic
     public void receiveTaskPrize(int index, int fingerId)
     {
         var task = DailyTaskCvsReader.instance.dailyTaskList[index];
-        if (DocFileData.dailyTaskReceive[index] == 0 && DocFileData.dailyTaskProgressData[index] >= task.typePara)
+        if (DocFileData.dailyTaskReceive[index] == 0 && DocFileData.dailyTaskProgress[index] >= task.typePara)
         {
-            DocFileData.receiveDailyTask(index);
+            DocFileData.dailyTaskReceive[index] = 1;
+            DocFileData.save();
             UI_Main.instance.setAward(task.awardIndex, task.awardType, task.awardCount, false, fingerId);
             renovate();
         }

@@ -27,18 +27,25 @@ public abstract class SO_BaseButton : MonoBehaviour
     //按下的时间
     public float touchTime;
 
-    //屏幕上的点是否在 go 上: 用画 go 所在层的摄像机看 go 的碰撞盒
+    //屏幕上的点是否在 go 上: 用画 go 所在层的摄像机看 go 的控件大小
     public bool inArea(Vector3 screenPos, GameObject go)
     {
-        Collider area = go.GetComponent<Collider>();
-        Camera cam = NGUITools.FindCameraForLayer(go.layer);
-        if (area == null || cam == null)
+        UIWidget widget = go.GetComponent<UIWidget>();
+        if (widget == null)
         {
             return false;
         }
-        Vector3 a = cam.WorldToScreenPoint(area.bounds.min);
-        Vector3 b = cam.WorldToScreenPoint(area.bounds.max);
-        return screenPos.x >= Mathf.Min(a.x, b.x) && screenPos.x <= Mathf.Max(a.x, b.x)
-            && screenPos.y >= Mathf.Min(a.y, b.y) && screenPos.y <= Mathf.Max(a.y, b.y);
+        Vector3 half = Vector3.Scale(new Vector3(widget.width, widget.height, 0f) * 0.5f, go.transform.lossyScale);
+        foreach (Camera cam in FindObjectsOfType<Camera>())
+        {
+            if ((cam.cullingMask & (1 << go.layer)) != 0)
+            {
+                Vector3 a = cam.WorldToScreenPoint(go.transform.position - half);
+                Vector3 b = cam.WorldToScreenPoint(go.transform.position + half);
+                return screenPos.x >= Mathf.Min(a.x, b.x) && screenPos.x <= Mathf.Max(a.x, b.x)
+                    && screenPos.y >= Mathf.Min(a.y, b.y) && screenPos.y <= Mathf.Max(a.y, b.y);
+            }
+        }
+        return false;
     }
 }

@@ -27,12 +27,7 @@ public class UI_BaseLogic : MonoBehaviour
 
         if (isAddCollider && go.GetComponent<Collider>() == null)
         {
-            BoxCollider box = go.AddComponent<BoxCollider>();
-            UIWidget widget = go.GetComponent<UIWidget>();
-            if (widget != null)
-            {
-                box.size = new Vector3(widget.width, widget.height, 0f);
-            }
+            NGUITools.AddWidgetCollider(go);
         }
     }
 

@@ -1,4 +1,3 @@
-using System;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -6,8 +5,8 @@ using UnityEngine;
 /// The month's sign-in page of the prize screen. Each day of MonthClockCvsReader's list is a cell
 /// cloned from one of UI_Prize's three templates (already received, today's to receive, still to
 /// come; each with a SlotInfoUnit for its prize) and laid out seven to a row. One day's prize can
-/// be taken per calendar day; DocFileData keeps how many were taken this month and the day of the
-/// last one. The object is in the scene, so the check and the badge work before the page is open.
+/// be taken for each day of the month so far; DocFileData keeps how many were taken this month.
+/// The object is in the scene, so the check and the badge work before the page is open.
 /// </summary>
 public class UI_MonthSign : UI_BaseLogic
 {
@@ -26,17 +25,14 @@ public class UI_MonthSign : UI_BaseLogic
         instance = this;
     }
 
-    //今天的天数 (从1970年起)
-    private int getToday()
-    {
-        return (int)(All_Powerful_Func.getNowTime() - new DateTime(1970, 1, 1)).TotalDays;
-    }
-
-    //今天可以签到
+    /// <summary>
+    /// One sign-in per day of the month so far: on the 5th, five can have been taken, so days
+    /// missed can still be taken. checkRenovateMonthSign starts the count again each month.
+    /// </summary>
     public bool checkMonthSignCanRecive()
     {
-        return DocFileData.monthSignCount < MonthClockCvsReader.instance.monthSignList.Count
-            && DocFileData.monthSignLastDay != getToday();
+        return DocFileData.monthSignCount < MonthClockCvsReader.instance.signList.Count
+            && DocFileData.monthSignCount < All_Powerful_Func.getNowTime().Day;
     }
 
     //模板只作复制用
@@ -63,7 +59,7 @@ public class UI_MonthSign : UI_BaseLogic
         }
         signUnitList.Clear();
 
-        var signList = MonthClockCvsReader.instance.monthSignList;
+        var signList = MonthClockCvsReader.instance.signList;
         bool canRecive = checkMonthSignCanRecive();
         Vector3 orgPos = UI_Prize.instance.dailySignNormalUnit.transform.localPosition;
         for (int i = 0; i < signList.Count; i++)
@@ -126,9 +122,8 @@ public class UI_MonthSign : UI_BaseLogic
         {
             obj.getPressPostion();
             SO_Audio.instance.play(SO_Audio.AUDIO_TYPE.NOTIFY_ACH_DAILY);
-            var sign = MonthClockCvsReader.instance.monthSignList[obj.sign];
+            var sign = MonthClockCvsReader.instance.signList[obj.sign];
             DocFileData.monthSignCount++;
-            DocFileData.monthSignLastDay = getToday();
             DocFileData.save();
             UI_Main.instance.setAward(sign.awardIndex, sign.awardType, sign.awardCount, false, obj.fingerId);
             refresh(true);
