@@ -4,8 +4,8 @@ using UnityEngine;
 /// The boss mode screen: three bosses, each with eight difficulties, level 101 + type * 8 + diff
 /// (the numbering of the level map's boss tiles and of the how-to-get codes). A boss opens once
 /// the player's stars reach its bossLockStar, and is played while DocFileData has chances left
-/// for it today. A difficulty opens with its boss tile on the level map (tile diff * 3 + type). Choosing one opens the mission
-/// through UI_Task2 with isBoss set, so back there returns here. The screen is the prefab
+/// for it today. A difficulty opens with its boss tile on the level map (tile diff * 3 + type).
+/// Choosing one opens the mission through UI_Task2 with isBoss set, so back there returns here. The screen is the prefab
 /// ngui/logic/boss, loaded on first display into bossUnit; its parts are found by name:
 /// bossTypeParent, bossDiffParent, bossType0-2 (buttons), bossTypeLock0-2, bossTypeLabel0-2
 /// (UILabel), bossDiff0-7 (buttons), bossDiffLock0-7 and bossArrow.
@@ -48,7 +48,7 @@ public class BossOfEnemyUI : UI_BaseLogic
         GameObject obj = Instantiate(Resources.Load("ngui/logic/boss") as GameObject) as GameObject;
         All_Powerful_Func.setUILoadCommon(bossParentGo.transform, obj);
         bossUnit = obj;
-        Transform[] allTransform = obj.GetComponentsInChildren<Transform>();
+        Transform[] allTransform = obj.GetComponentsInChildren<Transform>(true);
         typeParentGo = findPart(allTransform, "bossTypeParent");
         diffParentGo = findPart(allTransform, "bossDiffParent");
         arrowGo = findPart(allTransform, "bossArrow");

@@ -38,6 +38,7 @@ public class UI_Started : UI_BaseLogic
     private bool isLoading;
     private float loadStartTime;
     private bool isSettingFromStart;
+    private bool isNextLevel;
     private UI_BaseButton nguiStartButton;
 
     void Awake()
@@ -52,6 +53,12 @@ public class UI_Started : UI_BaseLogic
         NGUITools.SetActive(loadingParentGo, true);
         showProgress(0);
 
+        //下一关: 关卡地图的页按下一关来算
+        isNextLevel = GunshipGameData.isToNextLevel && GunshipGameData.level < 42;
+        if (isNextLevel)
+        {
+            GunshipGameData.level++;
+        }
         UI_Main.instance.startInit();
         UI_Upgrade.instance.startInit();
         UI_Task2.instance.startInit();
@@ -72,6 +79,7 @@ public class UI_Started : UI_BaseLogic
         UI_Upgrade.instance.playAni(false);
         UI_Setting.instance.unStartDisplay();
         NGUITools.SetActive(loadingParentGo, false);
+        UI_Main.instance.showPlane(DocFileData.choosePlaneIndex);
 
         // Where the battle asked to return: the level map, the next level's mission, the upgrade
         // screen (its back leads to the mission) or the main menu. A fresh start shows this screen.
@@ -80,9 +88,8 @@ public class UI_Started : UI_BaseLogic
             enterMenu();
             UI_Main.instance.unShow();
             UI_Main.instance.myState = UI_Main.STATE.battle;
-            if (GunshipGameData.isToNextLevel && GunshipGameData.level < 42)
+            if (isNextLevel)
             {
-                GunshipGameData.level++;
                 UI_Task2.instance.show(UI_Task2.STATE.missionDestribe);
             }
             else
