@@ -9,6 +9,7 @@
  */
 using UnityEngine;
 using UnityEngine.Serialization;
+using Res;
 
 public class ReadyState : State
 {
