@@ -8,6 +8,7 @@
  * its death, reports it and leaves the squad, and is switched off diedStayedTime later.
  */
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 public abstract class Base_AI : MonoBehaviour
@@ -328,7 +329,7 @@ public abstract class Base_AI : MonoBehaviour
 	{
 		GameObject aim = null;
 		float aimDistance = float.MaxValue;
-		System.Collections.Generic.List<Group_AI> groups = null;
+		List<Group_AI> groups = null;
 		if (grounp_AI.isFriend)
 		{
 			groups = Hostile_AI.instance.grounpAIList;
