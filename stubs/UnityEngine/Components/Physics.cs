@@ -1,5 +1,6 @@
 // Stand-in of the Unity engine's Rigidbody, ForceMode, RigidbodyInterpolation and the Colliders: they keep what
-// the code sets. Forces change the velocities as one physics step would; nothing is simulated or collides.
+// the code sets. Forces change the velocities as one physics step would; each fixed step moves a body by its
+// velocity (with gravity where used), and nothing collides.
 namespace UnityEngine
 {
     public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
@@ -31,6 +32,16 @@ namespace UnityEngine
         public void AddForce(Vector3 force, ForceMode mode = ForceMode.Force)
         {
             if (!isKinematic) velocity += Change(force, mode);
+        }
+
+        /// <summary>One fixed step of motion: gravity, then position and rotation by the velocities.</summary>
+        internal void Integrate(float dt)
+        {
+            if (isKinematic) return;
+            if (useGravity) velocity += new Vector3(0f, -9.81f, 0f) * dt;
+            transform.position += velocity * dt;
+            if (angularVelocity.sqrMagnitude > 0f)
+                transform.rotation = Quaternion.AngleAxis(angularVelocity.magnitude * dt * Mathf.Rad2Deg, angularVelocity) * transform.rotation;
         }
 
         // The body's inertia is taken as its mass.

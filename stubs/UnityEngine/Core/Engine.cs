@@ -336,6 +336,8 @@ namespace UnityEngine
                 Time.inFixedStep = true;
                 Time.fixedTime += Time.fixedDeltaTime;
                 RunPhase("FixedUpdate");
+                foreach (Object body in LiveObjects(typeof(Rigidbody)).ToArray())
+                    if (body) ((Rigidbody)body).Integrate(Time.fixedDeltaTime);
                 Time.inFixedStep = false;
             }
             RunStarts();
