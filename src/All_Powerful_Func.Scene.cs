@@ -11,7 +11,8 @@ public static partial class All_Powerful_Func
 	private const float GROUND_RAY_HEIGHT = 10000f;
 
 	/// <summary>
-	/// Height of the first surface under the point's x and z, or -256 when nothing is there.
+	/// Height of the first collider under the point's x and z, or -256 when nothing is there (the
+	/// height tool samples the map with it).
 	/// </summary>
 	public static float setGroundPosition(Vector3 position)
 	{
@@ -24,12 +25,13 @@ public static partial class All_Powerful_Func
 	}
 
 	/// <summary>
-	/// Like setGroundPosition, but keeps the point's own height where nothing is under it.
+	/// Ground height at the point's x and z from the map's height data (SO_Scene's height
+	/// manager); the point's own height where the map has none.
 	/// </summary>
 	public static float setPositionY(Vector3 position)
 	{
-		float y = setGroundPosition(position);
-		return y == -256 ? position.y : y;
+		float y = SO_Scene.instance.heightManager.getHeightPosition(position);
+		return y == SO_HeightManager.notInReach ? position.y : y;
 	}
 
 	/// <summary>
