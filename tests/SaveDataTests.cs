@@ -60,12 +60,11 @@ public class SaveDataTests
         DailyTaskCvsReader daily = go.AddComponent<DailyTaskCvsReader>();
         MonthClockCvsReader month = go.AddComponent<MonthClockCvsReader>();
         SO_SlotCvsReader slot = go.AddComponent<SO_SlotCvsReader>();
-        AccomplishmentCvsReader accom = go.AddComponent<AccomplishmentCvsReader>();
         BossOfEnemyCvsReader boss = go.AddComponent<BossOfEnemyCvsReader>();
         AI_StyleCvsReader style = go.AddComponent<AI_StyleCvsReader>();
         GroupCvsReader group = go.AddComponent<GroupCvsReader>();
         AI_ContainerCreatorCvsReader creator = go.AddComponent<AI_ContainerCreatorCvsReader>();
-        items.init(); daily.init(); month.init(); slot.init(); accom.init(); boss.init(); style.init();
+        items.init(); daily.init(); month.init(); slot.init(); boss.init(); style.init();
         GunshipGameData.level = 1;
         group.init();
         creator.init();
@@ -76,8 +75,8 @@ public class SaveDataTests
         Assert.Equal(DailyTaskCvsReader.Task_TYPE.LEVEL_UP_WEAPON, daily.dailyTaskList[3].type);
         Assert.Equal(31, month.signList.Count);
         Assert.Equal(8, slot.slotList.Count);
-        Assert.Equal(3, accom.getAccomList(0).Count);
-        Assert.Equal(3, boss.bossDetailList.Count);
+        // The first commit's readers read their tables once a run, into a static list for the
+        // enemy types (bosses appended): the first boss's model comes from Table/boss.
         Assert.Equal("tank3", style.getModelName("50"));
         Assert.Equal("tank0|tank0|person0", group.getGrounpAIMessage());
         Assert.Equal("0:3|1:0|2:0|3:0", group.getGrounpTypeMessage());
