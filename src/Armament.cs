@@ -215,7 +215,7 @@ public class Armament : MonoBehaviour
         float elapsed = Time.time - shootStartTime;
         if (isShootSth && elapsed + Time.deltaTime >= shootAllTime)
         {
-            hit = Mathf.Max(0f, shootAllTime - elapsed) / Time.deltaTime;
+            hit = shootAllTime > elapsed ? (shootAllTime - elapsed) / Time.deltaTime : 0f;
             target = getGroundTarget();
         }
         SO_HeightManager heightManager = controler.so_scene.heightManager;
@@ -453,13 +453,13 @@ public class Armament : MonoBehaviour
     private static float crossSphere(Vector3 from, Vector3 step, Vector3 center, float radius)
     {
         Vector3 m = from - center;
-        float c = Vector3.Dot(m, m) - radius * radius;
+        float c = Vector3.SqrMagnitude(m) - radius * radius;
         if (c <= 0f)
         {
             return 0f;
         }
-        float b = Vector3.Dot(m, step);
-        float a = Vector3.Dot(step, step);
+        float b = m.x * step.x + m.y * step.y + m.z * step.z;
+        float a = Vector3.SqrMagnitude(step);
         float d = b * b - a * c;
         if (b >= 0f || d < 0f)
         {

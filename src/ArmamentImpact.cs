@@ -21,65 +21,57 @@ public class ArmamentImpact : MonoBehaviour
     public void play(bool isSelfShot, Vector3 position, Transform shotTran, Armament weapon, Vector3 normal)
     {
         Armament.TYPE type = weapon.armamentType;
-        bool isWater = weapon.hitType == Armament.HIT_TYPE.water;
+        Armament.HIT_TYPE hit = weapon.hitType;
+        bool isBullet = type == Armament.TYPE.bullet;
         int index;
         SO_Audio.AUDIO_TYPE audio;
-        if (type == Armament.TYPE.bullet)
+        if (isBullet)
         {
-            audio = isWater ? SO_Audio.AUDIO_TYPE.GAMING_WATER_SMALL_EXPLOSION : SO_Audio.AUDIO_TYPE.GAMING_BULLET_SELF_EXPLOSION;
-            bool isGround = weapon.hitType == Armament.HIT_TYPE.ground;
-            if (isSelfShot)
+            audio = SO_Audio.AUDIO_TYPE.GAMING_BULLET_SELF_EXPLOSION;
+            if (hit == Armament.HIT_TYPE.ground)
             {
-                index = isGround ? SO_Pool.BULLET_GROUND : SO_Pool.BULLET_GOLD;
+                index = isSelfShot ? SO_Pool.BULLET_GROUND : SO_Pool.BULLET_AI_GROUND;
             }
             else
             {
-                index = isGround ? SO_Pool.BULLET_AI_GROUND : SO_Pool.BULLET_AI_GOLD;
+                index = isSelfShot ? SO_Pool.BULLET_GOLD : SO_Pool.BULLET_AI_GOLD;
             }
-            if (weapon.hitType == Armament.HIT_TYPE.plane)
-            {
-                index = SO_Pool.BULLET_GOLD_SELF;
-            }
-            if (isWater)
-            {
-                index = SO_Pool.BULLET_WATER;
-            }
+        }
+        else if (type == Armament.TYPE.missile)
+        {
+            audio = SO_Audio.AUDIO_TYPE.GAMING_MISSILE_EXPLOSION;
+            index = isSelfShot ? SO_Pool.MISSILE_AI : SO_Pool.MISSILE_AI_AI;
+        }
+        else if (type == Armament.TYPE.ballisticMissile)
+        {
+            audio = SO_Audio.AUDIO_TYPE.GAMING_LINE_MISSILE_EXPLOSION;
+            index = SO_Pool.LINE_MISSILE;
+        }
+        else if (type == Armament.TYPE.targetMissile)
+        {
+            audio = SO_Audio.AUDIO_TYPE.GAMING_TARGET_EXPLOSION;
+            index = SO_Pool.TARGET_MISSILE;
         }
         else
         {
-            if (type == Armament.TYPE.missile)
-            {
-                audio = SO_Audio.AUDIO_TYPE.GAMING_MISSILE_EXPLOSION;
-                index = isWater ? SO_Pool.MISSILE_WATER : (isSelfShot ? SO_Pool.MISSILE_AI : SO_Pool.MISSILE_AI_AI);
-            }
-            else if (type == Armament.TYPE.ballisticMissile)
-            {
-                audio = SO_Audio.AUDIO_TYPE.GAMING_LINE_MISSILE_EXPLOSION;
-                index = isWater ? SO_Pool.LINE_MISSILE_WATER : SO_Pool.LINE_MISSILE;
-            }
-            else if (type == Armament.TYPE.targetMissile)
-            {
-                audio = SO_Audio.AUDIO_TYPE.GAMING_TARGET_EXPLOSION;
-                index = isWater ? SO_Pool.TARGET_MISSILE_WATER : SO_Pool.TARGET_MISSILE;
-            }
-            else
-            {
-                audio = SO_Audio.AUDIO_TYPE.GAMING_ROCKET_EXPLOSION;
-                index = isWater ? SO_Pool.ROCKET_MISSILE_WATER : SO_Pool.ROCKET_MISSILE;
-            }
-            if (weapon.hitType == Armament.HIT_TYPE.plane)
-            {
-                index = SO_Pool.MISSILE_PLANE_SELF;
-            }
-            if (isWater)
-            {
-                audio = SO_Audio.AUDIO_TYPE.GAMING_WATER_BIG_EXPLOSION;
-            }
+            audio = SO_Audio.AUDIO_TYPE.GAMING_ROCKET_EXPLOSION;
+            index = SO_Pool.ROCKET_MISSILE;
+        }
+        // 打在玩家飞机上、水面上用各自的效果
+        if (hit == Armament.HIT_TYPE.plane)
+        {
+            index = isBullet ? SO_Pool.BULLET_GOLD_SELF : SO_Pool.MISSILE_PLANE_SELF;
+        }
+        else if (hit == Armament.HIT_TYPE.water)
+        {
+            audio = isBullet ? SO_Audio.AUDIO_TYPE.GAMING_WATER_SMALL_EXPLOSION : SO_Audio.AUDIO_TYPE.GAMING_WATER_BIG_EXPLOSION;
+            // The water pools follow the type order: bullet, missile, ballistic, target, rocket.
+            index = SO_Pool.BULLET_WATER + (int)type;
         }
         playParticle(index, position, normal);
         SO_Audio.instance.play(audio, Vector3.Distance(position, SO_Plane.instance.planeParent.transform.position));
         // 导弹落地时地面闪一下（只在有地面光板的设备上）
-        if (type == Armament.TYPE.missile && weapon.hitType == Armament.HIT_TYPE.ground && SO_MobileLayer.checkShineBackPanelHave()
+        if (type == Armament.TYPE.missile && hit == Armament.HIT_TYPE.ground && SO_MobileLayer.checkShineBackPanelHave()
             && SO_Pool.instance.weaponFlyList[isSelfShot ? SO_Pool.SHINE_PANEL : SO_Pool.SHINE_AI_PANEL].listObj.Count > 0)
         {
             PanelFlash shine = SO_Pool.instance.getPanelShine(!isSelfShot);

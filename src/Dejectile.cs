@@ -37,7 +37,7 @@ public class Dejectile : Armament
                 commonBreakArmament();
                 return;
             }
-            float percent = Mathf.Min(time / shootAllTime, 1f);
+            float percent = time < shootAllTime ? time / shootAllTime : 1f;
             transform.position = startPosition + time * armamentVel + blendOffset * Mathf.Sin(percent * Mathf.PI);
             if ((baseAI == null || time >= shootAllTime - 12f * Time.deltaTime) && checkIsCrossCollider(armamentVel))
             {
