@@ -265,7 +265,7 @@ public class Armament : MonoBehaviour
             List<Stage_AI> stages = controler.so_scene.stageAIList;
             for (int i = 0; i < stages.Count; i++)
             {
-                if (!stages[i].isDie)
+                if (stages[i] != null && !stages[i].isDie)
                 {
                     float f = crossSphere(from, step, stages[i].transform.position, STAGE_RADIUS);
                     if (f < hit)
@@ -326,7 +326,7 @@ public class Armament : MonoBehaviour
             List<Stage_AI> stages = controler.so_scene.stageAIList;
             for (int i = 0; i < stages.Count; i++)
             {
-                if (stages[i].gameObject == shootTarget || Vector3.SqrMagnitude(stages[i].transform.position - endExplositionPosition) <= rangeSqr)
+                if (stages[i] != null && (stages[i].gameObject == shootTarget || Vector3.SqrMagnitude(stages[i].transform.position - endExplositionPosition) <= rangeSqr))
                 {
                     stages[i].explosion(damage);
                 }
@@ -382,9 +382,13 @@ public class Armament : MonoBehaviour
         return baseAI == null || baseAI.grounp_AI.isFriend;
     }
 
+    /// <summary>
+    /// A live unit of the other side. Units and stages may be destroyed (SO_Pool.reset,
+    /// SO_Scene.reset) while the lists still hold them, hence the null tests.
+    /// </summary>
     public bool checkIsEnemy(Base_AI ai)
     {
-        return ai.gameObject.active && !ai.isDied && ai.grounp_AI != null && ai.grounp_AI.isFriend != checkIsFriendShot();
+        return ai != null && ai.gameObject.active && !ai.isDied && ai.grounp_AI != null && ai.grounp_AI.isFriend != checkIsFriendShot();
     }
 
     /// <summary>
