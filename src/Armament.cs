@@ -318,7 +318,7 @@ public class Armament : MonoBehaviour
             Base_AI ai = list[i];
             if (checkIsEnemy(ai) && (ai.gameObject == shootTarget || Vector3.SqrMagnitude(ai.transform.position - endExplositionPosition) <= rangeSqr))
             {
-                ai.underAttack(damage, baseAI == null);
+                ai.explosion(damage, baseAI == null);
             }
         }
         if (baseAI == null)
