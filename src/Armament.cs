@@ -347,7 +347,7 @@ public class Armament : MonoBehaviour
     {
         if (baseAI == null)
         {
-            ArmamentPropertyCvsReader.ArmamentProperty property = so_Armament.weaponProperty;
+            var property = so_Armament.weaponProperty;
             if (armamentType == TYPE.bullet || armamentType == TYPE.missile)
             {
                 return property.damage * property.intervalTime / property.freCount;
