@@ -41,21 +41,10 @@ public static class NGUITools
         }
         return null;
     }
-
-    // Seconds since the caller's previous step, on the real clock (NGUI animates its tweens and
-    // springs on unscaled time, so they run while the game is paused). last < 0 starts a run.
-    internal static float RealDelta(ref float last)
-    {
-        float now = Time.realtimeSinceStartup;
-        float d = last < 0f ? Time.deltaTime : now - last;
-        last = now;
-        return d;
-    }
 }
 
 // NGUI's event camera. The host delivers input through Notify as NGUI does: a tap is OnPress(true),
-// OnPress(false), OnClick; a drag is OnPress(true), OnDragStart, OnDrag(delta), OnDragEnd,
-// OnPress(false), with no click.
+// OnPress(false), OnClick; a drag is OnPress(true), OnDrag(delta), OnPress(false), with no click.
 public class UICamera : MonoBehaviour
 {
     public class MouseOrTouch
@@ -64,6 +53,7 @@ public class UICamera : MonoBehaviour
         public GameObject current, pressed;
     }
 
+    // The touch being delivered, kept up to date by the events sent through Notify.
     public static MouseOrTouch currentTouch = new MouseOrTouch();
     public static bool isDragging;
     static bool mNotifying;
@@ -74,39 +64,23 @@ public class UICamera : MonoBehaviour
     public static void Notify(GameObject go, string funcName, object obj)
     {
         if (mNotifying || !NGUITools.GetActive(go)) return;
+        MouseOrTouch t = currentTouch;
+        if (funcName == "OnPress" && true.Equals(obj))
+        {
+            t.current = t.pressed = go;
+            t.pos = Input.mousePosition;
+            t.delta = t.totalDelta = Vector2.zero;
+        }
+        else if (funcName == "OnDrag" && obj is Vector2)
+        {
+            t.delta = (Vector2)obj;
+            t.totalDelta += t.delta;
+            t.pos += t.delta;
+            isDragging = true;
+        }
         mNotifying = true;
         try { go.SendMessage(funcName, obj, SendMessageOptions.DontRequireReceiver); }
         finally { mNotifying = false; }
-    }
-
-    public static void Tap(GameObject go)
-    {
-        Begin(go);
-        Notify(go, "OnPress", true);
-        Notify(go, "OnPress", false);
-        Notify(go, "OnClick", null);
-        currentTouch.pressed = null;
-    }
-
-    public static void Drag(GameObject go, Vector2 delta)
-    {
-        Begin(go);
-        Notify(go, "OnPress", true);
-        isDragging = true;
-        currentTouch.delta = delta;
-        currentTouch.totalDelta = delta;
-        currentTouch.pos += delta;
-        Notify(go, "OnDragStart", null);
-        Notify(go, "OnDrag", delta);
-        Notify(go, "OnDragEnd", null);
-        isDragging = false;
-        Notify(go, "OnPress", false);
-        currentTouch.pressed = null;
-    }
-
-    static void Begin(GameObject go)
-    {
-        currentTouch.current = currentTouch.pressed = go;
-        currentTouch.delta = currentTouch.totalDelta = Vector2.zero;
+        if (funcName == "OnPress" && false.Equals(obj)) { t.pressed = null; isDragging = false; }
     }
 }

@@ -54,7 +54,7 @@ public abstract class UITweener : MonoBehaviour
     public List<EventDelegate> onFinished = new List<EventDelegate>();
 
     bool mStarted;
-    float mStartTime, mFactor, mLastReal = -1f;
+    float mStartTime, mFactor;
     float mAmountPerDelta = 1f;
 
     // Progress per second, its sign the direction of play.
@@ -69,15 +69,12 @@ public abstract class UITweener : MonoBehaviour
 
     public float tweenFactor { get { return mFactor; } set { mFactor = Mathf.Clamp01(value); } }
 
-    protected virtual void OnEnable() { mLastReal = -1f; }
-
     protected virtual void Start() { Update(); }
 
     protected virtual void Update()
     {
-        float delta = NGUITools.RealDelta(ref mLastReal);
-        if (!ignoreTimeScale) delta = Time.deltaTime;
-        float time = ignoreTimeScale ? Time.realtimeSinceStartup : Time.time;
+        float delta = ignoreTimeScale ? Time.unscaledDeltaTime : Time.deltaTime;
+        float time = ignoreTimeScale ? Time.unscaledTime : Time.time;
         if (!mStarted)
         {
             mStarted = true;

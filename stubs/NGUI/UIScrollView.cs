@@ -120,13 +120,11 @@ public class SpringPanel : MonoBehaviour
     public float strength = 10f;
     public OnFinished onFinished;
 
-    float mThreshold, mLastReal = -1f;
-
-    void OnEnable() { mLastReal = -1f; }
+    float mThreshold;
 
     void Update()
     {
-        float delta = Mathf.Min(NGUITools.RealDelta(ref mLastReal), 1f);
+        float delta = Mathf.Min(Time.unscaledDeltaTime, 1f);
         Vector3 before = transform.localPosition;
         if (mThreshold == 0f) mThreshold = Mathf.Max((target - before).sqrMagnitude * 0.00001f, 0.00001f);
         Vector3 after = Vector3.Lerp(before, target, 1f - Mathf.Exp(-strength * delta));
