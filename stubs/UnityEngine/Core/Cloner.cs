@@ -99,6 +99,7 @@ namespace UnityEngine
                 result = copy;
                 return true;
             }
+            if (v is Delegate) return false;
             Type vt = v.GetType();
             if (vt.Assembly == typeof(Object).Assembly) return true;
             if (vt.IsGenericType && vt.GetGenericTypeDefinition() == typeof(List<>))
