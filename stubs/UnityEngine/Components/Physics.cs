@@ -63,3 +63,40 @@ namespace UnityEngine
 
     public class MeshCollider : Collider { }
 }
+
+namespace UnityEngine
+{
+    public struct RaycastHit
+    {
+        public Vector3 point;
+        public Vector3 normal;
+        public float distance;
+    }
+
+    /// <summary>No collision world is kept here, so a ray meets nothing.</summary>
+    public static class Physics
+    {
+        public static bool Raycast(Vector3 origin, Vector3 direction, out RaycastHit hitInfo, float maxDistance)
+        {
+            hitInfo = new RaycastHit();
+            return false;
+        }
+    }
+
+    /// <summary>Unity's built-in layers and the project's own, at the numbers the game's masks give them.</summary>
+    public struct LayerMask
+    {
+        static readonly string[] names = new string[32];
+
+        static LayerMask()
+        {
+            names[0] = "Default"; names[1] = "TransparentFX"; names[2] = "Ignore Raycast"; names[4] = "Water"; names[5] = "UI";
+            names[8] = "Enemy"; names[9] = "Friendly"; names[10] = "EnemyWeapon"; names[11] = "FriendlyWeapon";
+            names[12] = "UpestNGUI"; names[14] = "Target"; names[16] = "Plane"; names[18] = "Dixing";
+        }
+
+        public static int NameToLayer(string layerName) { return System.Array.IndexOf(names, layerName); }
+
+        public static string LayerToName(int layer) { return layer >= 0 && layer < 32 ? names[layer] ?? "" : ""; }
+    }
+}
