@@ -26,6 +26,12 @@ public static class NGUITools
 
     public static void SetActiveSelf(GameObject go, bool state) { go.SetActive(state); }
 
+    // Gives go a box collider, so that it takes touches, as NGUI does for a widget.
+    public static BoxCollider AddWidgetCollider(GameObject go)
+    {
+        return go.GetComponent<BoxCollider>() ?? go.AddComponent<BoxCollider>();
+    }
+
     public static bool GetActive(GameObject go) { return go && go.activeInHierarchy; }
 
     public static bool GetActive(Behaviour mb) { return mb && mb.enabled && mb.gameObject.activeInHierarchy; }

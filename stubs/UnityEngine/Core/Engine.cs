@@ -85,30 +85,36 @@ namespace UnityEngine
             }
         }
 
-        /// <summary>The active object at a path of names joined by '/', from a scene root.</summary>
+        /// <summary>The active object at a path of names joined by '/', from a scene root; "name#k" is
+        /// the k-th (from 0) of active siblings that share a name.</summary>
         public static GameObject FindPath(string path)
         {
-            string[] parts = path.Split('/');
-            foreach (GameObject root in Roots())
+            Transform t = null;
+            foreach (string part in path.Split('/'))
             {
-                if (root.name != parts[0]) continue;
-                Transform t = root.transform;
-                for (int i = 1; i < parts.Length && t != null; i++)
-                {
-                    Transform next = null;
-                    foreach (Transform c in t.children)
-                        if (c.name == parts[i] && c.gameObject.activeInHierarchy) { next = c; break; }
-                    t = next;
-                }
-                if (t != null && t.gameObject.activeInHierarchy) return t.gameObject;
+                t = Pick(t == null ? Roots().Select(r => r.transform) : t.children, part);
+                if (t == null) return null;
             }
-            return null;
+            return t.gameObject;
         }
 
-        /// <summary>The path of names from the scene root down to this object.</summary>
+        static Transform Pick(IEnumerable<Transform> candidates, string part)
+        {
+            int hash = part.LastIndexOf('#');
+            int index = 0;
+            if (hash > 0 && int.TryParse(part.Substring(hash + 1), out index)) part = part.Substring(0, hash);
+            else index = 0;
+            return candidates.Where(c => c.name == part && c.gameObject.activeInHierarchy).Skip(index).FirstOrDefault();
+        }
+
+        /// <summary>The path of names from the scene root down to this object, in FindPath's form.</summary>
         public static string PathOf(Transform t)
         {
-            return t.parent == null ? t.name : PathOf(t.parent) + "/" + t.name;
+            IEnumerable<Transform> siblings = t.parent == null ? Roots().Select(r => r.transform) : t.parent.children;
+            Transform[] same = siblings.Where(c => c.name == t.name && c.gameObject.activeInHierarchy).ToArray();
+            int index = Array.IndexOf(same, t);
+            string name = index > 0 ? t.name + "#" + index : t.name;
+            return t.parent == null ? name : PathOf(t.parent) + "/" + name;
         }
 
         // ---- lifecycle ---------------------------------------------------------------------
