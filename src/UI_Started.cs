@@ -48,6 +48,8 @@ public class UI_Started : UI_BaseLogic
 
     public void init()
     {
+        //界面比例与平台标志: 其后的界面都要用
+        GunshipGameData.init();
         canTouchCount = false;
         NGUITools.SetActive(startParentGo, false);
         NGUITools.SetActive(loadingParentGo, true);
