@@ -3,7 +3,7 @@
 // null (DESIGN.md); where a job needs another inspector value, it is set here, with the reason.
 using UnityEngine;
 
-public static class SceneTable
+public static partial class SceneTable
 {
     public static void Register()
     {
