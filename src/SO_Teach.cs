@@ -1,0 +1,151 @@
+using UnityEngine;
+
+/// <summary>
+/// 战斗中的引导 (主菜单的引导是 UI_Teach): 在提示框里显示一句提示. 教学关的各步 (飞行, 移动, 锁定,
+/// 任务, 雷达) 显示 SHOW_TIME 秒后自动消失; 回血, 补弹和升级血量的提示一直显示到玩家完成.
+/// teachCamera 是引导和载入界面的摄像机, 由 UI_Start / UI_Pause 打开关闭.
+/// </summary>
+public class SO_Teach : MonoBehaviour
+{
+	public const float SHOW_TIME = 3f;
+
+	public static SO_Teach instance;
+
+	public GameObject teachCamera;
+	public GameObject teachParentGo; //提示框
+	public UILabel teachLabel;
+
+	public TEACH teachState = TEACH.none;
+	private float showStartTime;
+	private bool isAimTeached; //锁定引导每关只显示一次
+
+	void Awake()
+	{
+		instance = this;
+	}
+
+	void Update()
+	{
+		if (teachState == TEACH.fly || teachState == TEACH.moveDir || teachState == TEACH.aim || teachState == TEACH.task || teachState == TEACH.radar)
+		{
+			if (Time.time - showStartTime >= SHOW_TIME)
+			{
+				teachEnd();
+			}
+		}
+	}
+
+	//教学关开始
+	public void teachStart()
+	{
+		isAimTeached = false;
+		show(TEACH.fly, "倾斜手机控制战机飞行");
+	}
+
+	public void moveDirTeachStart()
+	{
+		if (teachState == TEACH.none || teachState == TEACH.fly)
+		{
+			show(TEACH.moveDir, "按住屏幕两侧移动战机");
+		}
+	}
+
+	//目标进入锁定区
+	public void targetInAim()
+	{
+		if (GunshipGameData.isTeach && !isAimTeached && teachState == TEACH.none)
+		{
+			isAimTeached = true;
+			show(TEACH.aim, "目标已锁定, 点击导弹按钮发射");
+		}
+	}
+
+	//顺序任务完成了一个
+	public void taskOneComplete()
+	{
+		if (GunshipGameData.isTeach)
+		{
+			show(TEACH.task, "任务完成, 继续下一个任务");
+		}
+	}
+
+	public void radarTeachStart()
+	{
+		show(TEACH.radar, "雷达上的红点是敌人的位置");
+	}
+
+	//血量低于20%
+	public void teachResumeHealthStart()
+	{
+		show(TEACH.resumeHealth, "血量不足, 点击回血道具");
+	}
+
+	public void teachResumeHealthEnd()
+	{
+		DocFileData.haveResumeHealth();
+		teachEnd();
+	}
+
+	//弹药用光
+	public void teachResumeWeaponStart()
+	{
+		if (UI_OneItem.instance.playState == UI_Play.STATE.play)
+		{
+			UI_OneItem.instance.playState = UI_Play.STATE.resumeWeaponTeach;
+			show(TEACH.resumeWeapon, "弹药用光, 点击补弹道具");
+		}
+	}
+
+	public void teachResumeWeaponEnd()
+	{
+		DocFileData.haveResumeWeapon();
+		teachEnd();
+	}
+
+	//失败界面: 引导升级血量
+	public void teachHealthStart()
+	{
+		GunshipGameData.isUpgradeHealth = true;
+		show(TEACH.upgradeHealth, "点击升级, 提升战机血量");
+	}
+
+	public void teachHealthEnd()
+	{
+		GunshipGameData.isUpgradeHealth = false;
+		DocFileData.haveTeachAddHealth();
+		teachEnd();
+	}
+
+	//教学关的提示显示时不能暂停
+	public bool checkPauseCanClick()
+	{
+		return !(GunshipGameData.isTeach && teachState != TEACH.none);
+	}
+
+	private void show(TEACH state, string text)
+	{
+		teachState = state;
+		showStartTime = Time.time;
+		teachLabel.text = text;
+		NGUITools.SetActive(teachParentGo, true);
+	}
+
+	private void teachEnd()
+	{
+		teachState = TEACH.none;
+		NGUITools.SetActive(teachParentGo, false);
+	}
+
+	public enum TEACH
+	{
+		none,
+		fly,
+		moveDir,
+		aim,
+		task,
+		radar,
+		resumeHealth,
+		resumeWeapon,
+		upgradeHealth
+	}
+}
