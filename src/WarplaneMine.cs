@@ -54,7 +54,6 @@ public class WarplaneMine : BaseWarplane
 		this.warplane = Instantiate(Resources.Load(PLANE_LOAD_PATH + planeIndex)) as GameObject;
 		this.findMessage();
 		this.setObjMessage();
-		this.startFly();
 
 		WarplaneLoadCvsReader.PlaneDes des = WarplaneLoadCvsReader.instance.planeDesList[planeIndex];
 		this.allHealth = des.planeHealth;
@@ -67,7 +66,7 @@ public class WarplaneMine : BaseWarplane
 		return this.warplane;
 	}
 
-	//重新开始本关
+	//重新开始本关: 满血, 螺旋桨转动
 	public void reset()
 	{
 		this.nowHealth = this.allHealth;
@@ -76,6 +75,7 @@ public class WarplaneMine : BaseWarplane
 		this.currentSpeed = Vector3.zero;
 		this.bulletShotCount = 0;
 		this.bulletEndShine();
+		this.startFly();
 		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 
@@ -87,7 +87,6 @@ public class WarplaneMine : BaseWarplane
 		this.nowHealth = this.allHealth;
 		this.currentSpeed = Vector3.zero;
 		this.startFly();
-		UI_Health.instance.setWarplaneHealth();
 		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 
