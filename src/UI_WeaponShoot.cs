@@ -1,21 +1,25 @@
 using UnityEngine;
 
 /// <summary>
-/// 武器发射按钮: the battle HUD's five weapon buttons, slot i for SO_Weapon.instance.soWeaponList[i]
-/// (0 the gun, 1-4 the missiles). A weapon fires for as long as its button is held, at the
-/// screen centre (0, 0; the weapon aims at a locked target itself). addClipAnimation shows
-/// "+count" over the missile slots a refill loaded.
+/// 武器发射按钮: the battle HUD's weapon buttons, button i for the weapon on mount slot i
+/// (SO_Weapon.slotIndex). A weapon fires for as long as its button is held, at the screen
+/// centre (0, 0; the weapon aims at a locked target itself). Each button's count label is
+/// given to its weapon, which shows its clip and reload there. addClipAnimation shows "+count"
+/// over the buttons of the weapons a refill loaded.
 /// </summary>
 public class UI_WeaponShoot : UI_BaseLogic
 {
-	public const int WEAPON_SLOT_COUNT = 5;
+	public const int WEAPON_SLOT_COUNT = WarplaneLoadCvsReader.LOAD_SLOT_COUNT;
 	//补弹提示显示的时间
 	public const float ADD_CLIP_SHOW_TIME = 1.5f;
 	public static UI_WeaponShoot instance;
 	public GameObject[] weaponShootParentGo = new GameObject[WEAPON_SLOT_COUNT];
-	//导弹栏1-4上的补弹数字
-	public UILabel[] addClipLabel = new UILabel[WEAPON_SLOT_COUNT - 1];
+	//弹夹数 / 装弹倒计时
+	public UILabel[] countLabel = new UILabel[WEAPON_SLOT_COUNT];
+	//补弹数字
+	public UILabel[] addClipLabel = new UILabel[WEAPON_SLOT_COUNT];
 
+	SO_Weapon[] slotWeapon = new SO_Weapon[WEAPON_SLOT_COUNT];
 	bool[] isPressSlot = new bool[WEAPON_SLOT_COUNT];
 	float addClipStartTime;
 	bool isAddClipShow;
@@ -26,14 +30,24 @@ public class UI_WeaponShoot : UI_BaseLogic
 		instance = this;
 	}
 
-	//按装备的武器显示按钮
+	//按当前挂载的武器显示按钮
 	public void setWeaponShootNGUI()
 	{
-		int weaponCount = SO_Weapon.instance.soWeaponList.Count;
+		for (int i = 0; i < WEAPON_SLOT_COUNT; i++)
+		{
+			slotWeapon[i] = null;
+		}
+		for (int i = 0; i < SO_Weapon.instance.soWeaponList.Count; i++)
+		{
+			SO_Weapon weapon = SO_Weapon.instance.soWeaponList[i];
+			slotWeapon[weapon.slotIndex] = weapon;
+			weapon.countLabel = countLabel[weapon.slotIndex];
+			weapon.showClip();
+		}
 		for (int i = 0; i < WEAPON_SLOT_COUNT; i++)
 		{
 			initButton(weaponShootParentGo[i], ref slotButton, i);
-			NGUITools.SetActive(weaponShootParentGo[i], i < weaponCount);
+			NGUITools.SetActive(weaponShootParentGo[i], slotWeapon[i] != null);
 		}
 	}
 
@@ -50,21 +64,27 @@ public class UI_WeaponShoot : UI_BaseLogic
 	void hideAddClip()
 	{
 		isAddClipShow = false;
-		for (int i = 0; i < addClipLabel.Length; i++)
+		for (int i = 0; i < WEAPON_SLOT_COUNT; i++)
 		{
 			NGUITools.SetActive(addClipLabel[i].gameObject, false);
 		}
 	}
 
-	//补弹动画, -1 为没有这个导弹栏或弹药无限
+	/// <summary>
+	/// 补弹动画 for soWeaponList[1] to [4] (UI_Play.resmueWeapon); -1: no such weapon, or
+	/// unlimited ammunition.
+	/// </summary>
 	public void addClipAnimation(int one, int two, int three, int four)
 	{
 		int[] counts = { one, two, three, four };
-		for (int i = 0; i < addClipLabel.Length; i++)
+		hideAddClip();
+		for (int i = 0; i < counts.Length; i++)
 		{
-			NGUITools.SetActive(addClipLabel[i].gameObject, counts[i] != -1);
-			addClipLabel[i].text = "+" + counts[i];
-			addClipLabel[i].alpha = 1;
+			if (counts[i] == -1) continue;
+			UILabel label = addClipLabel[SO_Weapon.instance.soWeaponList[i + 1].slotIndex];
+			NGUITools.SetActive(label.gameObject, true);
+			label.text = "+" + counts[i];
+			label.alpha = 1;
 		}
 		addClipStartTime = Time.time;
 		isAddClipShow = true;
@@ -87,9 +107,9 @@ public class UI_WeaponShoot : UI_BaseLogic
 		if (isPressSlot[slot])
 		{
 			isPressSlot[slot] = false;
-			if (slot < SO_Weapon.instance.soWeaponList.Count)
+			if (slotWeapon[slot] != null)
 			{
-				SO_Weapon.instance.soWeaponList[slot].stopShootWeapon();
+				slotWeapon[slot].stopShootWeapon();
 			}
 		}
 	}
@@ -98,11 +118,11 @@ public class UI_WeaponShoot : UI_BaseLogic
 	{
 		if (GunshipGameData.isGameStart && !GunshipGameData.isGamePause && !GunshipGameData.isGameEnd)
 		{
-			for (int i = 0; i < WEAPON_SLOT_COUNT && i < SO_Weapon.instance.soWeaponList.Count; i++)
+			for (int i = 0; i < WEAPON_SLOT_COUNT; i++)
 			{
-				if (isPressSlot[i])
+				if (isPressSlot[i] && slotWeapon[i] != null)
 				{
-					SO_Weapon.instance.soWeaponList[i].nguiClickShotWeapon(0, 0);
+					slotWeapon[i].nguiClickShotWeapon(0, 0);
 				}
 			}
 		}
@@ -110,7 +130,7 @@ public class UI_WeaponShoot : UI_BaseLogic
 		if (isAddClipShow)
 		{
 			float shown = Time.time - addClipStartTime;
-			for (int i = 0; i < addClipLabel.Length; i++)
+			for (int i = 0; i < WEAPON_SLOT_COUNT; i++)
 			{
 				addClipLabel[i].alpha = Mathf.Clamp01(2 * (ADD_CLIP_SHOW_TIME - shown) / ADD_CLIP_SHOW_TIME);
 			}
