@@ -1,0 +1,31 @@
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// 显示中的小队: a squad is listed from the moment it spawns (Group_AI.blush) until it dies or the
+/// level resets.
+/// </summary>
+public class SO_GrounpStateDisplay : MonoBehaviour {
+	public List<Group_AI> grounpList = new List<Group_AI>();
+
+	public void addGrounp(Group_AI grounp){
+		if (!grounpList.Contains(grounp)){
+			grounpList.Add(grounp);
+		}
+	}
+
+	public void deleteGrounp(Group_AI grounp){
+		grounpList.Remove(grounp);
+	}
+
+	//	敌方或友方还在场上的小队数
+	public int getGrounpCount(bool isFriend){
+		int count = 0;
+		for (int i=0;i<grounpList.Count;i++){
+			if (grounpList[i].isFriend == isFriend){
+				count++;
+			}
+		}
+		return count;
+	}
+}
