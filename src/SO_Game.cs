@@ -23,7 +23,6 @@ public class SO_Game : MonoBehaviour {
 		// mapIndex and planeIndex follow the level and plane chosen in the menu.
 		GunshipGameData.init();
 		GunshipGameData.isTeach = GunshipGameData.level == 1 && DocFileData.isPassLevelOne == 0;
-		GunshipGameData.startLoadingTime = Time.realtimeSinceStartup;
 		clearGameState();
 		isBuyWarplaneWeaponLevel = GunshipGameData.level == WarplaneLoadCvsReader.instance.planeDesList[BUY_WARPLANE_INDEX].planeBuyLevel
 			&& !DocFileData.checkThisWarplaneBuy(BUY_WARPLANE_INDEX);
