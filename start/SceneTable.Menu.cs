@@ -9,7 +9,8 @@ using UnityEngine;
 
 public static partial class SceneTable
 {
-    static void Menu()
+    /// <summary>Scene 1, the main menu, with its persistent objects.</summary>
+    static void MainMenu()
     {
         // AudioDebark comes first: its Awake loads the save data that every other object reads. The
         // table readers ride on it, so they persist with it (AccomplishmentCvsReader reads its table
@@ -72,12 +73,12 @@ easyTipsParentItemGo: active=false
 purchaseParentObj: active=false
   purchaseCoinLab purchaseDiamondLab purchaseEnemyLab healthHaveLab weaponHaveLab buyHealthBtn buyWeaponBtn purchaseClostBtn
 purchaseItemParentGo tipsParentItemGo extraPurchaseParentObj: active=false");
-        // The plane carousel: eight units under a centring parent in a scroll view (showWarplaneScrollView
+        // The shop opens by showing shopParentGo. The plane carousel: eight units under a centring parent in a scroll view (showWarplaneScrollView
         // takes them by child index; a tap centres one through its UICenterOnClick). Entering the
         // upgrade screen shows warplaneDesParent's parent; adding health scales warplaneHp.
         UI_Shop shop = Root<UI_Shop>("uiCenterOnChild");
         Tree(shop, @"
-shopParentGo
+shopParentGo: active=false
   warplaneDesParentWidget
     warplaneDesParent
       warplaneDestribeBackground warplaneDestribeBackground1 warplaneSpeed warplaneAutoAim warplaneFix warplaneName warplaneLockReason warplaneCostCount hpUp hpBack topSpeedUp topSpeedBack turnRateUp turnRateBack autoAimUp autoAimBack warplaneCostTypeCoin warplaneCostTypeDiamond
@@ -86,7 +87,7 @@ shopParentGo
   warplaneScrollViewObj: UIScrollView, UIPanel
     warplaneParentObj: UICenterOnChild
 " + string.Concat(Enumerable.Range(0, 8).Select(i => "      plane" + i + ": WarplaneInfoUnit\n        backgroundGo: UICenterOnClick\n")) + @"
-  buybtn upgradeBtn beforeWarplaneButton nextWarplaneButton");
+  buybtn upgradeBtn beforeWarplaneButton nextWarplaneButton buyWarplaneDestribeLab");
         shop.uiCenterOnChild = shop.warplaneParentObj.GetComponent<UICenterOnChild>();
         // The weapon pages are prefabs loaded on first use (a null unit means not loaded yet).
         Tree(Root<UI_Upgrade>("upgradeChooseArmamentTypeUnit", "upgradeEnterInfoUnit", "upgradeComfirmInfoUnit", "upgradeStarInfoUnit"),

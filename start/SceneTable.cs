@@ -9,14 +9,4 @@ public static partial class SceneTable
     {
         Engine.scenes[1] = MainMenu;
     }
-
-    /// <summary>Scene 1, the main menu, with its persistent objects.</summary>
-    static void MainMenu()
-    {
-        // AudioDebark comes first: its Awake loads the save data that every other object reads.
-        new GameObject("AudioDebark", typeof(AudioSource), typeof(AudioDebark));
-        ResourceUnloadScenc unload = new GameObject("ResourceUnloadScenc").AddComponent<ResourceUnloadScenc>();
-        // The screens load these prefabs on first use and cache them here: the scene holds none.
-        SceneBuilder.KeepNull(unload, "TaskUnit", "TaskUnitUI", "upgradeChooseArmamentType");
-    }
 }
