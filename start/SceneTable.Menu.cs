@@ -46,8 +46,8 @@ mainParentObj
   sign*4: TweenScale, TweenAlpha
   tipsNewWarlane: active=false
     tipsToCloseButton");
-        // The stamina window's scale adaptor is also read as a TweenScale (showEnemy). The panels
-        // that stay hidden until called are loaded into or shown by their own code.
+        // The stamina window opens and closes by its fade adaptor; its scale adaptor is also read
+        // as a TweenScale (showEnemy). The panels hidden until called are shown by their own code.
         Tree(Root<UI_OneItem>(), @"
 allItemParentGo
   itemParentGo
@@ -67,7 +67,7 @@ enemyItemParentGo: active=false
   enemyBackAlphaAdaptor
   enemyParentAlphaAdaptor
     enemyParentScaleAdaptor: TweenScale
-      enemyItemOkBtn enemyItemCloseBtn enemySpendLabel enemyPurchaseLastCountLabel enemyFreshTimeLab
+    enemyItemOkBtn enemyItemCloseBtn enemySpendLabel enemyPurchaseLastCountLabel enemyFreshTimeLab
 easyTipsParentItemGo: active=false
   easyTipsBackAlphaAdaptor easyTipDesLab
 purchaseParentObj: active=false
