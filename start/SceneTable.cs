@@ -3,11 +3,12 @@
 // null (DESIGN.md); where a job needs another inspector value, it is set here, with the reason.
 using UnityEngine;
 
-public static class SceneTable
+public static partial class SceneTable
 {
     public static void Register()
     {
         Engine.scenes[1] = MainMenu;
+        Engine.scenes[2] = Battle;
     }
 
     /// <summary>Scene 1, the main menu, with its persistent objects.</summary>

@@ -1,0 +1,144 @@
+// Scene 2, the battle (DESIGN: Scenes and prefabs). SO_Controler.Start runs SO_Game.init, which
+// builds the level from Resources; this table only puts the battle's objects in place.
+using System.Collections.Generic;
+using UnityEngine;
+
+public static partial class SceneTable
+{
+    static T Root<T>(string name, params System.Type[] more) where T : Component
+    {
+        GameObject go = new GameObject(name, more);
+        return go.AddComponent<T>();
+    }
+
+    static GameObject Under(GameObject parent, string name, params System.Type[] components)
+    {
+        GameObject go = new GameObject(name, components);
+        go.transform.parent = parent.transform;
+        return go;
+    }
+
+    /// <summary>Scene 2, the battle of GunshipGameData.level.</summary>
+    public static void Battle()
+    {
+        SO_Controler controler = Root<SO_Controler>("SO_Controler");
+        // The level's readers; a copy kept from the menu stays the instance.
+        Root<GroupCvsReader>("GroupCvsReader");
+        Root<AI_StyleCvsReader>("AI_StyleCvsReader");
+        Root<AI_ContainerCreatorCvsReader>("AI_ContainerCreatorCvsReader");
+        Root<BossOfEnemyCvsReader>("BossOfEnemyCvsReader");
+        Root<SO_Para>("SO_Para");
+
+        // Every level node is made by SO_Scene.init from Resources; damageMoveGo stays null where
+        // the level has no "notstatic" objects.
+        SO_Scene scene = Root<SO_Scene>("SO_Scene");
+        SceneBuilder.KeepNull(scene, "mapParentGo", "drawCallGo", "pathGo", "heightGo", "levelGo", "centerGo", "startGo", "damageMoveGo");
+
+        // The plane's nodes are nested (the builder would put them side by side); the model and its
+        // full-focus clone are made by init.
+        SO_Plane plane = Root<SO_Plane>("SO_Plane");
+        plane.planeParent = Under(plane.gameObject, "planeParent");
+        plane.planeUpStroy = Under(plane.planeParent, "planeUpStroy");
+        plane.planeMiddle = Under(plane.planeUpStroy, "planeMiddle");
+        plane.planeMiddleUp = Under(plane.planeMiddle, "planeMiddleUp");
+        plane.planeMiddleLow = Under(plane.planeMiddle, "planeMiddleLow");
+        SceneBuilder.KeepNull(plane, "planeSelf", "planeBodyClone");
+        // The speed lines scroll their renderer's material.
+        plane.speedLineParent = Under(plane.gameObject, "speedLineParent");
+        plane.speedLineMove = Under(plane.speedLineParent, "speedLine", typeof(MeshRenderer), typeof(WaveMove)).GetComponent<WaveMove>();
+        plane.speedLineMove.renderer.sharedMaterial = new Material(Shader.Find("Diffuse"));
+        Root<WarplaneMine>("WarplaneMine");
+
+        // The camera: SO_Camera drives this Camera, the relation holds one view entry per plane.
+        SO_Camera cam = Root<SO_Camera>("Camera", typeof(Camera), typeof(SO_CameraShake), typeof(SO_CameraShotFarAndNear), typeof(WarplaneCameraRelation));
+        cam.myCamera = cam.GetComponent<Camera>();
+
+        Root<SO_Aim>("SO_Aim");
+        Root<SO_Operate>("SO_Operate");
+        SO_Pool pool = Root<SO_Pool>("SO_Pool", typeof(AI_Container));
+        Pool(pool);
+        // The AI effects: useBaseBuildingExplosion takes slot 22, one past the 22 of the field's
+        // initializer, so the scene's array has 23 slots.
+        ImpactContainer effects = Under(pool.gameObject, "myImpactPool", typeof(ImpactContainer)).GetComponent<ImpactContainer>();
+        pool.myImpactPool = effects;
+        effects.aiEffectArray = new ImpactContainer.AIEffectObj[ImpactContainer.AI_EFFECT_TYPE_COUNT + 1];
+        for (int i = 0; i < effects.aiEffectArray.Length; i++)
+            effects.aiEffectArray[i] = new ImpactContainer.AIEffectObj { baseObj = Resources.Load("Effect/effect") as GameObject };
+        // The AI pool's unit models, one per type slot of List_AI.createLevel.
+        List_AI units = Under(pool.gameObject, "listAI", typeof(List_AI)).GetComponent<List_AI>();
+        pool.GetComponent<AI_Container>().listAI = units;
+        Units(units.shipBaseList, "ship", 4);
+        Units(units.tankBaseList, "tank", 6);
+        Units(units.planeBaseList, "plane", 3);
+        Units(units.personBaseList, "person", 3);
+        Units(units.buildingBaseList, "building", 10);
+
+        // Level N's task prefab sits in slot N-1 (init skips a null slot); the task marker and the
+        // escort arrow are made by init.
+        SO_Task task = Root<SO_Task>("SO_Task");
+        for (int i = 0; i < task.taskBase.Length; i++) task.taskBase[i] = Resources.Load("Task/" + (i + 1)) as GameObject;
+        SceneBuilder.KeepNull(task, "taskObj", "arrow");
+
+        // The squad template must not be live in the scene: it is the prefab of issue 6.
+        // Its scene links are set again at each load, as the template outlives the scene.
+        Group_AI squad = Resources.Load<Group_AI>("AI/Grounp");
+        squad.controler = squad.listAI.controler = controler;
+        Root<Hostile_AI>("Hostile_AI").grounpAIObj = squad;
+        Root<Friendly_AI>("Friendly_AI").grounpAIObj = squad;
+
+        Root<SO_PickUp>("SO_PickUp");
+        Root<SO_AimPlace>("SO_AimPlace");
+        Root<SO_AIDied>("SO_AIDied");
+        Root<SO_Result>("SO_Result");
+        Root<SO_Teach>("SO_Teach");
+        Root<SO_Audio>("SO_Audio", typeof(AudioSource));
+        Root<SO_Particle>("SO_Particle");
+        // The menu's singletons that the battle calls too.
+        Root<UI_OneItem>("UI_OneItem");
+        Root<SO_DailyTask>("SO_DailyTask");
+        Root<SO_Accomplishment>("SO_Accomplishment");
+        Root<UI_NotAllowToClick>("UI_NotAllowToClick");
+
+        GameObject ui = Under(new GameObject("UI Root"), "Camera", typeof(Camera), typeof(UICamera));
+        Under(ui, "UI_Start", typeof(UI_Start));
+        Under(ui, "UI_Play", typeof(UI_Play));
+        Under(ui, "UI_Pause", typeof(UI_Pause));
+        Under(ui, "UI_End", typeof(UI_End));
+        Under(ui, "UI_Task", typeof(UI_Task));
+        Under(ui, "UI_Radiu", typeof(UI_Radiu));
+        Under(ui, "UI_Health", typeof(UI_Health));
+        Under(ui, "UI_Hit", typeof(UI_Hit));
+        Under(ui, "UI_Ani_AICoin", typeof(UI_Ani_AICoin));
+        Under(ui, "UI_WeaponShoot", typeof(UI_WeaponShoot));
+        Under(ui, "UI_Middle", typeof(UI_Middle));
+    }
+
+    /// <summary>SO_Pool's weapon and effect prefabs, in the order of its index constants.</summary>
+    static void Pool(SO_Pool pool)
+    {
+        string[] particles = { "bulletWater", "missileWater", "lineMissileWater", "targetMissileWater", "rocketMissileWater",
+            "bulletAIGround", "bulletAIGold", "bulletGround", "bulletGold", "bulletGoldSelf", "missileAIAI", "missileAI",
+            "missilePlaneSelf", "lineMissile", "targetMissile", "rocketMissile", "bigMissileSmoke", "maxBigMissileSmoke" };
+        foreach (string p in particles) pool.armamentParticleList.Add(new SO_Pool.ArmamentParticle { baseObj = Weapon(p) });
+        string[] models = { "selfBullet", "aiBullet", "selfMissile", "missileSmoke", "aiMissile", "ballistic", "aiBallistic",
+            "target", "aiTarget", "rocket", "bulletBack" };
+        foreach (string m in models) pool.armamentModelList.Add(new SO_Pool.ArmamentPart { baseObj = Weapon(m) });
+        foreach (string a in new[] { "bullet", "missile", "ballisticArmament", "track", "roquette" })
+            pool.armamentList.Add(new SO_Pool.ArmamentType { baseObj = Weapon(a) });
+        foreach (string f in new[] { "blackPanel", "shinePanel", "shineAIPanel" })
+            pool.weaponFlyList.Add(new SO_Pool.WeaponFlyEffect { baseObj = Weapon(f), count = 5 });
+        pool.armamentImpactObj = Weapon("impact");
+    }
+
+    static void Units(List<GameObject> list, string kind, int count)
+    {
+        for (int i = 0; i < count; i++) list.Add(Resources.Load("AI/" + kind) as GameObject);
+    }
+
+    static GameObject Weapon(string name)
+    {
+        GameObject go = Resources.Load("Weapon/" + name) as GameObject;
+        if (go == null) Debug.LogError("Weapon prefab missing: " + name);
+        return go;
+    }
+}
