@@ -39,6 +39,8 @@ public class SO_Game : MonoBehaviour {
 		controler.so_start.init();
 		controler.so_plane.init();
 		controler.pool.init();
+		// The player's weapons by the plane's loadout (the pool holds their armaments).
+		SO_Weapon.instance.init();
 		// Tasks before the squads: a squad's spawn reads the task list.
 		controler.so_mission.init();
 		controler.hostileAI.init();
@@ -102,6 +104,7 @@ public class SO_Game : MonoBehaviour {
 		controler.hostileAI.reset();
 		controler.friendlyAI.reset();
 		controler.so_plane.reset();
+		SO_Weapon.instance.init();
 		controler.so_oprate.init();
 
 		UI_Play.instance.init();

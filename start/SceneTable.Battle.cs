@@ -48,6 +48,7 @@ public static partial class SceneTable
         plane.speedLineMove = Under(plane.speedLineParent, "speedLine", typeof(MeshRenderer), typeof(WaveMove)).GetComponent<WaveMove>();
         plane.speedLineMove.renderer.sharedMaterial = new Material(Shader.Find("Diffuse"));
         Root<WarplaneMine>("WarplaneMine");
+        Root<SO_Weapon>("SO_Weapon");
 
         // The camera: SO_Camera drives this Camera, the relation holds one view entry per plane.
         SO_Camera cam = Root<SO_Camera>("Camera", typeof(Camera), typeof(SO_CameraShake), typeof(SO_CameraShotFarAndNear), typeof(WarplaneCameraRelation));
@@ -91,7 +92,10 @@ public static partial class SceneTable
         Root<SO_AIDied>("SO_AIDied");
         Root<SO_Result>("SO_Result");
         Root<SO_Teach>("SO_Teach");
-        Root<SO_Audio>("SO_Audio", typeof(AudioSource));
+        // Each sound channel of SO_Audio is an object with its AudioSource.
+        SO_Audio audio = Root<SO_Audio>("SO_Audio", typeof(AudioSource));
+        foreach (var f in typeof(SO_Audio).GetFields())
+            if (f.FieldType == typeof(GameObject)) f.SetValue(audio, Under(audio.gameObject, f.Name, typeof(AudioSource)));
         Root<SO_Particle>("SO_Particle");
         // The menu's singletons that the battle calls too.
         Root<UI_OneItem>("UI_OneItem");
@@ -99,7 +103,7 @@ public static partial class SceneTable
         Root<SO_Accomplishment>("SO_Accomplishment");
         Root<UI_NotAllowToClick>("UI_NotAllowToClick");
 
-        GameObject ui = Under(new GameObject("UI Root"), "Camera", typeof(Camera), typeof(UICamera));
+        GameObject ui = Under(new GameObject("UIRoot"), "Camera", typeof(Camera), typeof(UICamera));
         Under(ui, "UI_Start", typeof(UI_Start));
         Under(ui, "UI_Play", typeof(UI_Play));
         Under(ui, "UI_Pause", typeof(UI_Pause));
@@ -111,6 +115,7 @@ public static partial class SceneTable
         Under(ui, "UI_Ani_AICoin", typeof(UI_Ani_AICoin));
         Under(ui, "UI_WeaponShoot", typeof(UI_WeaponShoot));
         Under(ui, "UI_Middle", typeof(UI_Middle));
+        Under(ui, "UI_Notify", typeof(UI_Notify));
     }
 
     /// <summary>SO_Pool's weapon and effect prefabs, in the order of its index constants.</summary>
