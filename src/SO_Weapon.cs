@@ -89,10 +89,10 @@ public class SO_Weapon : MonoBehaviour
 		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
-	//新的一局: 装满弹夹
+	//新的一局: 装满弹夹; 教学关借用的武器弹药无限 (不是玩家的, 不从存档扣除)
 	public void reset()
 	{
-		allCapcity = weaponProperty.nowClip;
+		allCapcity = GunshipGameData.isTeach ? -1 : weaponProperty.nowClip;
 		useCount = 0;
 		shotCount = 0;
 		isResume = false;

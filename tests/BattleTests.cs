@@ -1,16 +1,19 @@
-// A level of the battle, scene 2, played through the game's own code.
+// A level of the battle, scene 2, played through the game's own code on a fresh save.
 using System.Linq;
 using UnityEngine;
 using Xunit;
 
 public class BattleTests
 {
-    static Host StartLevel(int level)
+    /// <summary>The menu's readers kept across the load as the menu keeps them, then level's battle loaded.</summary>
+    static Host StartLevel(int level, bool passedLevelOne)
     {
+        SaveDataTests.FreshSave();
         Host host = new Host(System.IO.TextWriter.Null);
         host.Start();
-        // The menu's readers, kept across the load as the menu keeps them.
-        GameObject readers = new GameObject("Readers", typeof(ArmamentPropertyCvsReader), typeof(OneItemCvsReader), typeof(WarplaneLoadCvsReader), typeof(TaskCvsReader), typeof(DailyTaskCvsReader), typeof(AccomplishmentCvsReader));
+        DocFileData.isPassLevelOne = passedLevelOne ? 1 : 0;
+        GameObject readers = new GameObject("Readers", typeof(ArmamentPropertyCvsReader), typeof(OneItemCvsReader), typeof(WarplaneLoadCvsReader),
+            typeof(TaskCvsReader), typeof(DailyTaskCvsReader), typeof(AccomplishmentCvsReader));
         Object.DontDestroyOnLoad(readers);
         ArmamentPropertyCvsReader.instance.init();
         OneItemCvsReader.instance.init();
@@ -20,36 +23,53 @@ public class BattleTests
         AccomplishmentCvsReader.instance.init();
         GunshipGameData.level = level;
         Engine.LoadScene(2);
-        Engine.Run(3f);
+        Engine.Run(2f);
+        host.Execute("tap UIRoot/Camera/UI_Start/startTouchStartBtn");
         return host;
     }
 
     [Fact]
-    public void LevelOneStartsAndThePlaneFliesAndShoots()
+    public void LevelOneStartsThePlaneTurnsWithTiltAndShoots()
     {
-        Host host = StartLevel(1);
-        Assert.True(Engine.exceptions.Count == 0, string.Join("\n", Engine.exceptions.Select(x => x.GetType().Name + " " + string.Join(" < ", x.StackTrace.Split('\n').Take(3))).Distinct()));
-    }
-}
-public class BattleScratch
-{
-    [Fact]
-    public void Dump()
-    {
-        var m = typeof(BattleTests).GetMethod("StartLevel", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Static);
-        Host host = (Host)m.Invoke(null, new object[] { 1 });
-        string before = Host.Screen();
-        var w = new System.IO.StringWriter(); host = new Host(w);
-        var go = Engine.FindPath("UIRoot/Camera/UI_Start/startTouchStartBtn");
-        string dbg = "go=" + go + " btn=" + go.GetComponent<UI_BaseButton>() + " allow=" + UI_NotAllowToClick.instance.isAllow + " rt=" + Time.realtimeSinceStartup;
-        host.Execute("tap UIRoot/Camera/UI_Start/startTouchStartBtn");
-        dbg += w.ToString();
+        // The first level 1 is the tutorial: its help panel pauses play until it is closed.
+        Host host = StartLevel(1, false);
         host.Execute("wait 2");
         host.Execute("tap UIRoot/Camera/UI_Pause/helpCloseButton");
-        host.Execute("wait 3");
-        string mid = dbg + Host.Screen() + "\nstart=" + GunshipGameData.isGameStart + " pos=" + SO_Plane.instance.planeParent.transform.position + string.Join("\n", Engine.exceptions.Select(x => x.GetType().Name + " " + string.Join(" < ", x.StackTrace.Split('\n').Take(3))).Distinct());
+        host.Execute("wait 1");
+        Assert.True(GunshipGameData.isGameStart);
+        Assert.Equal(3, Object.FindObjectsOfType<Base_AI>().Length);
+
+        Quaternion before = SO_Plane.instance.planeParent.transform.rotation;
         host.Execute("tilt 0.3 0");
-        host.Execute("wait 2");
-        System.IO.File.WriteAllText("/tmp/screen1.txt", mid + "\n=====\n" + Host.Screen() + "\nstart=" + GunshipGameData.isGameStart + " teach=" + GunshipGameData.isTeach + " pos=" + SO_Plane.instance.planeParent.transform.position);
+        host.Execute("wait 1");
+        Assert.True(Quaternion.Angle(before, SO_Plane.instance.planeParent.transform.rotation) > 10f);
+
+        host.Execute("tilt 0 0");
+        SO_Weapon gun = SO_Weapon.instance.soWeaponList[0];
+        int clip = gun.nowCapcity;
+        host.Execute("tap UIRoot/Camera/UI_WeaponShoot/weaponShootParentGo1");
+        host.Execute("tap UIRoot/Camera/UI_WeaponShoot/weaponShootParentGo0");
+        Assert.True(gun.nowCapcity < clip);
+        Assert.Contains(Object.FindObjectsOfType<Armament>(), a => a is Dejectile);
+        Assert.Empty(Engine.exceptions);
+    }
+
+    [Fact]
+    public void ThePlaneShotDownEndsTheLevelOnTheEndScreen()
+    {
+        Host host = StartLevel(1, true);
+        host.Execute("wait 1");
+        Assert.True(GunshipGameData.isGameStart);
+        for (int i = 0; i < 20 && !GunshipGameData.isGameEnd; i++)
+        {
+            SO_Controler.instance.warplane.reduceHealth(Armament.TYPE.bullet, 500f, Vector3.forward);
+            host.Execute("wait 0.5");
+        }
+        host.Execute("wait 3");
+        Assert.True(GunshipGameData.isGameEnd);
+        // The death panel: a paid revive or the loss.
+        Assert.Equal(UI_End.STATE.Plane_Die, UI_End.instance.myState);
+        Assert.True(UI_End.instance.warplaneDiedParentObj.activeInHierarchy);
+        Assert.Empty(Engine.exceptions);
     }
 }
