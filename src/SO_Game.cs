@@ -27,7 +27,9 @@ public class SO_Game : MonoBehaviour {
 		isBuyWarplaneWeaponLevel = GunshipGameData.level == WarplaneLoadCvsReader.instance.planeDesList[BUY_WARPLANE_INDEX].planeBuyLevel
 			&& !DocFileData.checkThisWarplaneBuy(BUY_WARPLANE_INDEX);
 
-		// The level's squads: the pool's weapon and AI counts read them.
+		// The level's squads: the pool's weapon and AI counts read them. The boss tables first:
+		// the type list appends the bosses when it is read.
+		BossOfEnemyCvsReader.instance.init();
 		AI_StyleCvsReader.instance.init();
 		GroupCvsReader.instance.init();
 		AI_ContainerCreatorCvsReader.instance.init();
