@@ -5,13 +5,13 @@ using UnityEngine;
 
 public static partial class SceneTable
 {
-    static T Root<T>(string name, params System.Type[] more) where T : Component
+    static T BattleRoot<T>(string name, params System.Type[] more) where T : Component
     {
         GameObject go = new GameObject(name, more);
         return go.AddComponent<T>();
     }
 
-    static GameObject Under(GameObject parent, string name, params System.Type[] components)
+    static GameObject BattleChild(GameObject parent, string name, params System.Type[] components)
     {
         GameObject go = new GameObject(name, components);
         go.transform.parent = parent.transform;
@@ -21,52 +21,52 @@ public static partial class SceneTable
     /// <summary>Scene 2, the battle of GunshipGameData.level.</summary>
     public static void Battle()
     {
-        SO_Controler controler = Root<SO_Controler>("SO_Controler");
+        SO_Controler controler = BattleRoot<SO_Controler>("SO_Controler");
         // The level's readers; a copy kept from the menu stays the instance.
-        Root<GroupCvsReader>("GroupCvsReader");
-        Root<AI_StyleCvsReader>("AI_StyleCvsReader");
-        Root<AI_ContainerCreatorCvsReader>("AI_ContainerCreatorCvsReader");
-        Root<BossOfEnemyCvsReader>("BossOfEnemyCvsReader");
-        Root<SO_Para>("SO_Para");
+        BattleRoot<GroupCvsReader>("GroupCvsReader");
+        BattleRoot<AI_StyleCvsReader>("AI_StyleCvsReader");
+        BattleRoot<AI_ContainerCreatorCvsReader>("AI_ContainerCreatorCvsReader");
+        BattleRoot<BossOfEnemyCvsReader>("BossOfEnemyCvsReader");
+        BattleRoot<SO_Para>("SO_Para");
 
         // Every level node is made by SO_Scene.init from Resources; damageMoveGo stays null where
         // the level has no "notstatic" objects.
-        SO_Scene scene = Root<SO_Scene>("SO_Scene");
+        SO_Scene scene = BattleRoot<SO_Scene>("SO_Scene");
         SceneBuilder.KeepNull(scene, "mapParentGo", "drawCallGo", "pathGo", "heightGo", "levelGo", "centerGo", "startGo", "damageMoveGo");
 
         // The plane's nodes are nested (the builder would put them side by side); the model and its
         // full-focus clone are made by init.
-        SO_Plane plane = Root<SO_Plane>("SO_Plane");
-        plane.planeParent = Under(plane.gameObject, "planeParent");
-        plane.planeUpStroy = Under(plane.planeParent, "planeUpStroy");
-        plane.planeMiddle = Under(plane.planeUpStroy, "planeMiddle");
-        plane.planeMiddleUp = Under(plane.planeMiddle, "planeMiddleUp");
-        plane.planeMiddleLow = Under(plane.planeMiddle, "planeMiddleLow");
+        SO_Plane plane = BattleRoot<SO_Plane>("SO_Plane");
+        plane.planeParent = BattleChild(plane.gameObject, "planeParent");
+        plane.planeUpStroy = BattleChild(plane.planeParent, "planeUpStroy");
+        plane.planeMiddle = BattleChild(plane.planeUpStroy, "planeMiddle");
+        plane.planeMiddleUp = BattleChild(plane.planeMiddle, "planeMiddleUp");
+        plane.planeMiddleLow = BattleChild(plane.planeMiddle, "planeMiddleLow");
         SceneBuilder.KeepNull(plane, "planeSelf", "planeBodyClone");
         // The speed lines scroll their renderer's material.
-        plane.speedLineParent = Under(plane.gameObject, "speedLineParent");
-        plane.speedLineMove = Under(plane.speedLineParent, "speedLine", typeof(MeshRenderer), typeof(WaveMove)).GetComponent<WaveMove>();
+        plane.speedLineParent = BattleChild(plane.gameObject, "speedLineParent");
+        plane.speedLineMove = BattleChild(plane.speedLineParent, "speedLine", typeof(MeshRenderer), typeof(WaveMove)).GetComponent<WaveMove>();
         plane.speedLineMove.renderer.sharedMaterial = new Material(Shader.Find("Diffuse"));
-        Root<WarplaneMine>("WarplaneMine");
-        Root<SO_Weapon>("SO_Weapon");
+        BattleRoot<WarplaneMine>("WarplaneMine");
+        BattleRoot<SO_Weapon>("SO_Weapon");
 
         // The camera: SO_Camera drives this Camera, the relation holds one view entry per plane.
-        SO_Camera cam = Root<SO_Camera>("Camera", typeof(Camera), typeof(SO_CameraShake), typeof(SO_CameraShotFarAndNear), typeof(WarplaneCameraRelation));
+        SO_Camera cam = BattleRoot<SO_Camera>("Camera", typeof(Camera), typeof(SO_CameraShake), typeof(SO_CameraShotFarAndNear), typeof(WarplaneCameraRelation));
         cam.myCamera = cam.GetComponent<Camera>();
 
-        Root<SO_Aim>("SO_Aim");
-        Root<SO_Operate>("SO_Operate");
-        SO_Pool pool = Root<SO_Pool>("SO_Pool", typeof(AI_Container));
+        BattleRoot<SO_Aim>("SO_Aim");
+        BattleRoot<SO_Operate>("SO_Operate");
+        SO_Pool pool = BattleRoot<SO_Pool>("SO_Pool", typeof(AI_Container));
         Pool(pool);
         // The AI effects: useBaseBuildingExplosion takes slot 22, one past the 22 of the field's
         // initializer, so the scene's array has 23 slots.
-        ImpactContainer effects = Under(pool.gameObject, "myImpactPool", typeof(ImpactContainer)).GetComponent<ImpactContainer>();
+        ImpactContainer effects = BattleChild(pool.gameObject, "myImpactPool", typeof(ImpactContainer)).GetComponent<ImpactContainer>();
         pool.myImpactPool = effects;
         effects.aiEffectArray = new ImpactContainer.AIEffectObj[ImpactContainer.AI_EFFECT_TYPE_COUNT + 1];
         for (int i = 0; i < effects.aiEffectArray.Length; i++)
             effects.aiEffectArray[i] = new ImpactContainer.AIEffectObj { baseObj = Resources.Load("Effect/effect") as GameObject };
         // The AI pool's unit models, one per type slot of List_AI.createLevel.
-        List_AI units = Under(pool.gameObject, "listAI", typeof(List_AI)).GetComponent<List_AI>();
+        List_AI units = BattleChild(pool.gameObject, "listAI", typeof(List_AI)).GetComponent<List_AI>();
         pool.GetComponent<AI_Container>().listAI = units;
         Units(units.shipBaseList, "ship", 4);
         Units(units.tankBaseList, "tank", 6);
@@ -76,7 +76,7 @@ public static partial class SceneTable
 
         // Level N's task prefab sits in slot N-1 (init skips a null slot); the task marker and the
         // escort arrow are made by init.
-        SO_Task task = Root<SO_Task>("SO_Task");
+        SO_Task task = BattleRoot<SO_Task>("SO_Task");
         for (int i = 0; i < task.taskBase.Length; i++) task.taskBase[i] = Resources.Load("Task/" + (i + 1)) as GameObject;
         SceneBuilder.KeepNull(task, "taskObj", "arrow");
 
@@ -84,38 +84,38 @@ public static partial class SceneTable
         // Its scene links are set again at each load, as the template outlives the scene.
         Group_AI squad = Resources.Load<Group_AI>("AI/Grounp");
         squad.controler = squad.listAI.controler = controler;
-        Root<Hostile_AI>("Hostile_AI").grounpAIObj = squad;
-        Root<Friendly_AI>("Friendly_AI").grounpAIObj = squad;
+        BattleRoot<Hostile_AI>("Hostile_AI").grounpAIObj = squad;
+        BattleRoot<Friendly_AI>("Friendly_AI").grounpAIObj = squad;
 
-        Root<SO_PickUp>("SO_PickUp");
-        Root<SO_AimPlace>("SO_AimPlace");
-        Root<SO_AIDied>("SO_AIDied");
-        Root<SO_Result>("SO_Result");
-        Root<SO_Teach>("SO_Teach");
+        BattleRoot<SO_PickUp>("SO_PickUp");
+        BattleRoot<SO_AimPlace>("SO_AimPlace");
+        BattleRoot<SO_AIDied>("SO_AIDied");
+        BattleRoot<SO_Result>("SO_Result");
+        BattleRoot<SO_Teach>("SO_Teach");
         // Each sound channel of SO_Audio is an object with its AudioSource.
-        SO_Audio audio = Root<SO_Audio>("SO_Audio", typeof(AudioSource));
+        SO_Audio audio = BattleRoot<SO_Audio>("SO_Audio", typeof(AudioSource));
         foreach (var f in typeof(SO_Audio).GetFields())
-            if (f.FieldType == typeof(GameObject)) f.SetValue(audio, Under(audio.gameObject, f.Name, typeof(AudioSource)));
-        Root<SO_Particle>("SO_Particle");
+            if (f.FieldType == typeof(GameObject)) f.SetValue(audio, BattleChild(audio.gameObject, f.Name, typeof(AudioSource)));
+        BattleRoot<SO_Particle>("SO_Particle");
         // The menu's singletons that the battle calls too.
-        Root<UI_OneItem>("UI_OneItem");
-        Root<SO_DailyTask>("SO_DailyTask");
-        Root<SO_Accomplishment>("SO_Accomplishment");
-        Root<UI_NotAllowToClick>("UI_NotAllowToClick");
+        BattleRoot<UI_OneItem>("UI_OneItem");
+        BattleRoot<SO_DailyTask>("SO_DailyTask");
+        BattleRoot<SO_Accomplishment>("SO_Accomplishment");
+        BattleRoot<UI_NotAllowToClick>("UI_NotAllowToClick");
 
-        GameObject ui = Under(new GameObject("UIRoot"), "Camera", typeof(Camera), typeof(UICamera));
-        Under(ui, "UI_Start", typeof(UI_Start));
-        Under(ui, "UI_Play", typeof(UI_Play));
-        Under(ui, "UI_Pause", typeof(UI_Pause));
-        Under(ui, "UI_End", typeof(UI_End));
-        Under(ui, "UI_Task", typeof(UI_Task));
-        Under(ui, "UI_Radiu", typeof(UI_Radiu));
-        Under(ui, "UI_Health", typeof(UI_Health));
-        Under(ui, "UI_Hit", typeof(UI_Hit));
-        Under(ui, "UI_Ani_AICoin", typeof(UI_Ani_AICoin));
-        Under(ui, "UI_WeaponShoot", typeof(UI_WeaponShoot));
-        Under(ui, "UI_Middle", typeof(UI_Middle));
-        Under(ui, "UI_Notify", typeof(UI_Notify));
+        GameObject ui = BattleChild(new GameObject("UIRoot"), "Camera", typeof(Camera), typeof(UICamera));
+        BattleChild(ui, "UI_Start", typeof(UI_Start));
+        BattleChild(ui, "UI_Play", typeof(UI_Play));
+        BattleChild(ui, "UI_Pause", typeof(UI_Pause));
+        BattleChild(ui, "UI_End", typeof(UI_End));
+        BattleChild(ui, "UI_Task", typeof(UI_Task));
+        BattleChild(ui, "UI_Radiu", typeof(UI_Radiu));
+        BattleChild(ui, "UI_Health", typeof(UI_Health));
+        BattleChild(ui, "UI_Hit", typeof(UI_Hit));
+        BattleChild(ui, "UI_Ani_AICoin", typeof(UI_Ani_AICoin));
+        BattleChild(ui, "UI_WeaponShoot", typeof(UI_WeaponShoot));
+        BattleChild(ui, "UI_Middle", typeof(UI_Middle));
+        BattleChild(ui, "UI_Notify", typeof(UI_Notify));
     }
 
     /// <summary>SO_Pool's weapon and effect prefabs, in the order of its index constants.</summary>
