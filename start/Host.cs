@@ -1,6 +1,7 @@
 // The host's command loop: what a player types (or a file of commands replays) drives the game.
 //   tap PATH            NGUI press, release and click on the active object at PATH
-//   drag PATH DX DY     NGUI press, drag by (DX, DY) and release on the object at PATH
+//   drag PATH DX DY [SECS]  NGUI press, drag by (DX, DY), hold SECS seconds (one frame if left
+//                       out) and release on the object at PATH
 //   key KEYCODE [SECS]  holds a key for SECS seconds (one frame if left out)
 //   tilt X Y            sets the device's acceleration
 //   wait SECONDS        runs frames
@@ -43,7 +44,7 @@ public class Host
                     Tap(words[1]);
                     break;
                 case "drag":
-                    Drag(words[1], float.Parse(words[2], inv), float.Parse(words[3], inv));
+                    Drag(words[1], float.Parse(words[2], inv), float.Parse(words[3], inv), words.Length > 4 ? float.Parse(words[4], inv) : FrameTime);
                     break;
                 case "key":
                     KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), words[1], true);
@@ -95,7 +96,7 @@ public class Host
         Engine.Step(FrameTime);
     }
 
-    public void Drag(string path, float dx, float dy)
+    public void Drag(string path, float dx, float dy, float hold)
     {
         GameObject go = Find(path);
         if (go == null) return;
@@ -104,7 +105,7 @@ public class Host
         Engine.Step(FrameTime);
         Input.SetMousePosition(Input.mousePosition + new Vector3(dx, dy, 0f));
         UICamera.Notify(go, "OnDrag", new Vector2(dx, dy));
-        Engine.Step(FrameTime);
+        Engine.Run(hold, FrameTime);
         Input.SetMouseButton(0, false);
         UICamera.Notify(go, "OnPress", false);
         Engine.Step(FrameTime);

@@ -45,6 +45,10 @@ public class BattleTests
         Assert.True(Quaternion.Angle(before, SO_Plane.instance.planeParent.transform.rotation) > 10f);
 
         host.Execute("tilt 0 0");
+        Vector3 at = SO_Plane.instance.planeParent.transform.position;
+        host.Execute("drag SO_Controler/uiPlaneMove/moveButton 0 30 1");
+        Assert.True(Vector3.Distance(at, SO_Plane.instance.planeParent.transform.position) > 5f);
+
         SO_Weapon gun = SO_Weapon.instance.soWeaponList[0];
         int clip = gun.nowCapcity;
         host.Execute("tap UIRoot/Camera/UI_WeaponShoot/weaponShootParentGo1");
