@@ -91,11 +91,17 @@ public class SO_Game : MonoBehaviour {
 		controler.uiWeaponShoot.reset();
 		controler.uiPlaneMove.reset();
 		SO_CameraShotFarAndNear.instance.initUI();
+		// The first task's squads start their spawn timers; the task line and its clock start.
+		controler.hostileAI.setGrounpFlushed();
+		controler.friendlyAI.setGrounpFlushed();
+		UI_Task.instance.startTiming();
+		UI_Task.instance.animationTxt();
 	}
 
 	//	重新开始本关 (UI_End.retry): the map, path and start stay; the rest is rebuilt
 	public void reset(){
 		clearGameState();
+		SO_Result.instance.reset();
 		controler.pool.reset();
 		controler.so_scene.reset();
 		controler.diedAI.reset();

@@ -108,7 +108,11 @@ public static partial class SceneTable
         BattleChild(ui, "UI_Play", typeof(UI_Play));
         BattleChild(ui, "UI_Pause", typeof(UI_Pause));
         BattleChild(ui, "UI_End", typeof(UI_End));
-        BattleChild(ui, "UI_Task", typeof(UI_Task));
+        // The task line and its clocks are tweened in when play starts (UI_Task.animationTxt).
+        UI_Task taskUI = BattleChild(ui, "UI_Task", typeof(UI_Task)).GetComponent<UI_Task>();
+        taskUI.taskLabelParentGo = BattleChild(taskUI.gameObject, "taskLabelParentGo", typeof(TweenAlpha), typeof(TweenPosition), typeof(TweenScale));
+        for (int i = 0; i < taskUI.taskTimeLabelArr.Length; i++)
+            taskUI.taskTimeLabelArr[i] = BattleChild(taskUI.gameObject, "taskTimeLabel" + i, typeof(UILabel), typeof(TweenPosition)).GetComponent<UILabel>();
         BattleChild(ui, "UI_Radiu", typeof(UI_Radiu));
         BattleChild(ui, "UI_Health", typeof(UI_Health));
         BattleChild(ui, "UI_Hit", typeof(UI_Hit));
