@@ -27,7 +27,9 @@ public class SO_Game : MonoBehaviour {
 		isBuyWarplaneWeaponLevel = GunshipGameData.level == WarplaneLoadCvsReader.instance.planeDesList[BUY_WARPLANE_INDEX].planeBuyLevel
 			&& !DocFileData.checkThisWarplaneBuy(BUY_WARPLANE_INDEX);
 
-		// The level's squads: the pool's weapon and AI counts read them.
+		// The level's squads: the pool's weapon and AI counts read them. The boss tables first:
+		// the type list appends the bosses when it is read.
+		BossOfEnemyCvsReader.instance.init();
 		AI_StyleCvsReader.instance.init();
 		GroupCvsReader.instance.init();
 		AI_ContainerCreatorCvsReader.instance.init();
@@ -39,6 +41,8 @@ public class SO_Game : MonoBehaviour {
 		controler.so_start.init();
 		controler.so_plane.init();
 		controler.pool.init();
+		// The player's weapons by the plane's loadout (the pool holds their armaments).
+		SO_Weapon.instance.init();
 		// Tasks before the squads: a squad's spawn reads the task list.
 		controler.so_mission.init();
 		controler.hostileAI.init();
@@ -87,11 +91,17 @@ public class SO_Game : MonoBehaviour {
 		controler.uiWeaponShoot.reset();
 		controler.uiPlaneMove.reset();
 		SO_CameraShotFarAndNear.instance.initUI();
+		// The first task's squads start their spawn timers; the task line and its clock start.
+		controler.hostileAI.setGrounpFlushed();
+		controler.friendlyAI.setGrounpFlushed();
+		UI_Task.instance.startTiming();
+		UI_Task.instance.animationTxt();
 	}
 
 	//	重新开始本关 (UI_End.retry): the map, path and start stay; the rest is rebuilt
 	public void reset(){
 		clearGameState();
+		SO_Result.instance.reset();
 		controler.pool.reset();
 		controler.so_scene.reset();
 		controler.diedAI.reset();
@@ -102,6 +112,7 @@ public class SO_Game : MonoBehaviour {
 		controler.hostileAI.reset();
 		controler.friendlyAI.reset();
 		controler.so_plane.reset();
+		SO_Weapon.instance.init();
 		controler.so_oprate.init();
 
 		UI_Play.instance.init();

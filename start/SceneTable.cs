@@ -8,5 +8,6 @@ public static partial class SceneTable
     public static void Register()
     {
         Engine.scenes[1] = MainMenu;
+        Engine.scenes[2] = Battle;
     }
 }

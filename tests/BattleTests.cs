@@ -1,0 +1,79 @@
+// A level of the battle, scene 2, played through the game's own code on a fresh save.
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class BattleTests
+{
+    /// <summary>The menu's readers kept across the load as the menu keeps them, then level's battle loaded.</summary>
+    static Host StartLevel(int level, bool passedLevelOne)
+    {
+        SaveDataTests.FreshSave();
+        Host host = new Host(System.IO.TextWriter.Null);
+        host.Start();
+        DocFileData.isPassLevelOne = passedLevelOne ? 1 : 0;
+        GameObject readers = new GameObject("Readers", typeof(ArmamentPropertyCvsReader), typeof(OneItemCvsReader), typeof(WarplaneLoadCvsReader),
+            typeof(TaskCvsReader), typeof(DailyTaskCvsReader), typeof(AccomplishmentCvsReader));
+        Object.DontDestroyOnLoad(readers);
+        ArmamentPropertyCvsReader.instance.init();
+        OneItemCvsReader.instance.init();
+        WarplaneLoadCvsReader.instance.init();
+        TaskCvsReader.instance.init();
+        DailyTaskCvsReader.instance.init();
+        AccomplishmentCvsReader.instance.init();
+        GunshipGameData.level = level;
+        Engine.LoadScene(2);
+        Engine.Run(2f);
+        host.Execute("tap UIRoot/Camera/UI_Start/startTouchStartBtn");
+        return host;
+    }
+
+    [Fact]
+    public void LevelOneStartsThePlaneTurnsWithTiltAndShoots()
+    {
+        // The first level 1 is the tutorial: its help panel pauses play until it is closed.
+        Host host = StartLevel(1, false);
+        host.Execute("wait 2");
+        host.Execute("tap UIRoot/Camera/UI_Pause/helpCloseButton");
+        host.Execute("wait 1");
+        Assert.True(GunshipGameData.isGameStart);
+        Assert.Equal(3, Object.FindObjectsOfType<Base_AI>().Length);
+
+        Quaternion before = SO_Plane.instance.planeParent.transform.rotation;
+        host.Execute("tilt 0.3 0");
+        host.Execute("wait 1");
+        Assert.True(Quaternion.Angle(before, SO_Plane.instance.planeParent.transform.rotation) > 10f);
+
+        host.Execute("tilt 0 0");
+        Vector3 at = SO_Plane.instance.planeParent.transform.position;
+        host.Execute("drag SO_Controler/uiPlaneMove/moveButton 0 30 1");
+        Assert.True(Vector3.Distance(at, SO_Plane.instance.planeParent.transform.position) > 5f);
+
+        SO_Weapon gun = SO_Weapon.instance.soWeaponList[0];
+        int clip = gun.nowCapcity;
+        host.Execute("tap UIRoot/Camera/UI_WeaponShoot/weaponShootParentGo1");
+        host.Execute("tap UIRoot/Camera/UI_WeaponShoot/weaponShootParentGo0");
+        Assert.True(gun.nowCapcity < clip);
+        Assert.Contains(Object.FindObjectsOfType<Armament>(), a => a is Dejectile);
+        Assert.Empty(Engine.exceptions);
+    }
+
+    [Fact]
+    public void ThePlaneShotDownEndsTheLevelOnTheEndScreen()
+    {
+        Host host = StartLevel(1, true);
+        host.Execute("wait 1");
+        Assert.True(GunshipGameData.isGameStart);
+        for (int i = 0; i < 20 && !GunshipGameData.isGameEnd; i++)
+        {
+            SO_Controler.instance.warplane.reduceHealth(Armament.TYPE.bullet, 500f, Vector3.forward);
+            host.Execute("wait 0.5");
+        }
+        host.Execute("wait 3");
+        Assert.True(GunshipGameData.isGameEnd);
+        // The death panel: a paid revive or the loss.
+        Assert.Equal(UI_End.STATE.Plane_Die, UI_End.instance.myState);
+        Assert.True(UI_End.instance.warplaneDiedParentObj.activeInHierarchy);
+        Assert.Empty(Engine.exceptions);
+    }
+}
