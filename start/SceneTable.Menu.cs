@@ -73,9 +73,10 @@ easyTipsParentItemGo: active=false
 purchaseParentObj: active=false
   purchaseCoinLab purchaseDiamondLab purchaseEnemyLab healthHaveLab weaponHaveLab buyHealthBtn buyWeaponBtn purchaseClostBtn
 purchaseItemParentGo tipsParentItemGo extraPurchaseParentObj: active=false");
-        // The shop opens by showing shopParentGo. The plane carousel: eight units under a centring parent in a scroll view (showWarplaneScrollView
-        // takes them by child index; a tap centres one through its UICenterOnClick). Entering the
-        // upgrade screen shows warplaneDesParent's parent; adding health scales warplaneHp.
+        // The shop opens by showing shopParentGo. The plane carousel: eight units under a centring
+        // parent in a scroll view (showWarplaneScrollView takes them by child index; a tap centres one
+        // through its UICenterOnClick). The upgrade screen shows warplaneDesParent's parent; adding
+        // health scales warplaneHp.
         UI_Shop shop = Root<UI_Shop>("uiCenterOnChild");
         Tree(shop, @"
 shopParentGo: active=false
