@@ -118,14 +118,14 @@ namespace UnityEngine
         public T[] GetComponentsInChildren<T>(bool includeInactive)
         {
             List<T> list = new List<T>();
-            Collect(myTransform, includeInactive, list);
+            Collect(myTransform, includeInactive, list, true);
             return list.ToArray();
         }
 
-        static void Collect<T>(Transform t, bool includeInactive, List<T> list)
+        // The object searched from always counts; below it, an object switched off skips its subtree.
+        static void Collect<T>(Transform t, bool includeInactive, List<T> list, bool root = false)
         {
-            if (!includeInactive && !t.gameObject.activeInHierarchy && !t.gameObject.isAsset) return;
-            if (!includeInactive && t.gameObject.isAsset && !t.gameObject.activeSelfFlag) return;
+            if (!includeInactive && !root && !t.gameObject.activeSelfFlag) return;
             foreach (Component c in t.gameObject.components)
                 if (!c.destroyed && c is T) list.Add((T)(object)c);
             for (int i = 0; i < t.childCount; i++) Collect(t.GetChild(i), includeInactive, list);
