@@ -19,9 +19,7 @@ namespace UnityEngine
         public static bool isEditor { get { return false; } }
         public static bool isPlaying { get { return true; } }
         public static bool runInBackground;
-        public static int targetFrameRate = -1;
         public static int loadedLevel { get { return loadedLevelIndex; } }
-        public static bool isQuitting { get; private set; }
 
         /// <summary>$GAME_DATA_DIR, or ./save beside the working directory.</summary>
         public static string persistentDataPath
@@ -35,25 +33,19 @@ namespace UnityEngine
             }
         }
 
-        public static string dataPath { get { return AppContext.BaseDirectory; } }
-
         /// <summary>Loads the level at the end of the current frame, as Unity does.</summary>
         public static void LoadLevel(int index) { Engine.RequestLevel(index); }
 
         public static void Quit()
         {
-            isQuitting = true;
             Engine.SendApplicationMessage("OnApplicationQuit");
         }
 
-        public static void OpenURL(string url) { Debug.Log("OpenURL " + url); }
     }
 
     public static class Screen
     {
         public static int width { get { return 1280; } }
         public static int height { get { return 720; } }
-        public static float dpi { get { return 320f; } }
-        public static int sleepTimeout;
     }
 }

@@ -71,19 +71,11 @@ namespace UnityEngine
         internal bool awoken, started, onEnabledCalled;
         internal readonly List<Engine.Invocation> invokes = new List<Engine.Invocation>();
 
-        public bool useGUILayout = true;
-
         public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, -1f); }
-
-        public void InvokeRepeating(string methodName, float time, float repeatRate) { Engine.AddInvoke(this, methodName, time, repeatRate); }
 
         public void CancelInvoke() { invokes.Clear(); }
 
         public void CancelInvoke(string methodName) { invokes.RemoveAll(i => i.method == methodName); }
-
-        public bool IsInvoking() { return invokes.Count > 0; }
-
-        public bool IsInvoking(string methodName) { return invokes.Exists(i => i.method == methodName); }
 
         public static void print(object message) { Debug.Log(message); }
     }

@@ -10,9 +10,6 @@ namespace UnityEngine
     {
         public int fingerId;
         public Vector2 position;
-        public Vector2 deltaPosition;
-        public float deltaTime;
-        public int tapCount;
         public TouchPhase phase;
     }
 
@@ -24,16 +21,12 @@ namespace UnityEngine
 
         public static Vector3 mousePosition { get; private set; }
         public static Vector3 acceleration { get; private set; } = new Vector3(0f, 0f, -1f);
-        public static bool multiTouchEnabled = true;
 
         public static bool GetMouseButton(int button) { return mouse[button]; }
         public static bool GetMouseButtonDown(int button) { return mouseDown[button]; }
         public static bool GetMouseButtonUp(int button) { return mouseUp[button]; }
         public static bool GetKey(KeyCode key) { return keys.Contains(key); }
         public static bool GetKeyDown(KeyCode key) { return keysDown.Contains(key); }
-        public static bool GetKeyUp(KeyCode key) { return keysUp.Contains(key); }
-        public static bool anyKey { get { return keys.Count > 0 || mouse[0] || mouse[1] || mouse[2]; } }
-        public static bool anyKeyDown { get { return keysDown.Count > 0 || mouseDown[0] || mouseDown[1] || mouseDown[2]; } }
 
         /// <summary>A held or just released left button reads as one touch, as on the phone.</summary>
         public static Touch[] touches
@@ -44,12 +37,9 @@ namespace UnityEngine
                 Vector2 delta = mousePosition - lastMousePosition;
                 TouchPhase phase = mouseDown[0] ? TouchPhase.Began : mouseUp[0] ? TouchPhase.Ended
                     : delta.sqrMagnitude > 0f ? TouchPhase.Moved : TouchPhase.Stationary;
-                return new[] { new Touch { fingerId = 0, position = mousePosition, deltaPosition = delta, tapCount = 1, phase = phase, deltaTime = Time.deltaTime } };
+                return new[] { new Touch { fingerId = 0, position = mousePosition, phase = phase } };
             }
         }
-
-        public static int touchCount { get { return touches.Length; } }
-        public static Touch GetTouch(int index) { return touches[index]; }
 
         // ---- host side -------------------------------------------------------------------------
 

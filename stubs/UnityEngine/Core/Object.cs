@@ -92,18 +92,6 @@ namespace UnityEngine
             if (go != null) go.transform.root.gameObject.dontDestroyOnLoad = true;
         }
 
-        public static T FindObjectOfType<T>() where T : Object
-        {
-            foreach (Object o in Engine.LiveObjects(typeof(T))) return (T)o;
-            return null;
-        }
-
-        public static Object FindObjectOfType(Type type)
-        {
-            foreach (Object o in Engine.LiveObjects(type)) return o;
-            return null;
-        }
-
         public static T[] FindObjectsOfType<T>() where T : Object
         {
             List<T> list = new List<T>();

@@ -25,15 +25,11 @@ namespace UnityEngine
             }
         }
 
-        public byte[] bytes { get { return data; } }
-
         public override string ToString() { return text; }
     }
 
     public class AsyncOperation
     {
-        public bool isDone { get { return true; } }
-        public float progress { get { return 1f; } }
     }
 
     public static class Resources
@@ -110,8 +106,6 @@ namespace UnityEngine
         }
 
         public static AsyncOperation UnloadUnusedAssets() { return new AsyncOperation(); }
-
-        public static void UnloadAsset(Object assetToUnload) { }
 
         internal static void ClearCache() { cache.Clear(); }
     }

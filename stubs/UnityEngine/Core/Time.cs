@@ -14,16 +14,12 @@ namespace UnityEngine
         public static float realtimeSinceStartup { get; private set; }
         public static float unscaledTime { get; private set; }
         public static float unscaledDeltaTime { get; private set; }
-        public static int frameCount { get; private set; }
 
         public static float time { get { return inFixedStep ? fixedTime : frameTime; } }
         public static float deltaTime { get { return inFixedStep ? fixedDeltaTime : frameDelta; } }
-        public static float smoothDeltaTime { get { return frameDelta; } }
-        public static float timeSinceLevelLoad { get { return frameTime - levelLoadTime; } }
 
         internal static void BeginFrame(float dt)
         {
-            frameCount++;
             unscaledDeltaTime = dt;
             unscaledTime += dt;
             realtimeSinceStartup += dt;
@@ -35,7 +31,6 @@ namespace UnityEngine
         {
             frameTime = frameDelta = levelLoadTime = 0f;
             fixedTime = realtimeSinceStartup = unscaledTime = unscaledDeltaTime = 0f;
-            frameCount = 0;
             timeScale = 1f;
             fixedDeltaTime = 0.02f;
             inFixedStep = false;

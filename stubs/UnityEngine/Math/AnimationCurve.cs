@@ -63,7 +63,6 @@ namespace UnityEngine
             }
             return i;
         }
-        public void RemoveKey(int index) { m_Keys.RemoveAt(index); }
 
         public float Evaluate(float time)
         {

@@ -16,17 +16,6 @@ namespace UnityEngine
         // max excluded; min when max <= min.
         public static int Range(int min, int max) { return max <= min ? min : s_Rng.Next(min, max); }
 
-        public static Vector2 insideUnitCircle
-        {
-            get
-            {
-                while (true)
-                {
-                    Vector2 v = new Vector2(Range(-1f, 1f), Range(-1f, 1f));
-                    if (v.sqrMagnitude <= 1f) return v;
-                }
-            }
-        }
         public static Vector3 insideUnitSphere
         {
             get
@@ -35,18 +24,6 @@ namespace UnityEngine
                 {
                     Vector3 v = new Vector3(Range(-1f, 1f), Range(-1f, 1f), Range(-1f, 1f));
                     if (v.sqrMagnitude <= 1f) return v;
-                }
-            }
-        }
-        public static Vector3 onUnitSphere
-        {
-            get
-            {
-                while (true)
-                {
-                    Vector3 v = insideUnitSphere;
-                    float m = v.magnitude;
-                    if (m > 1e-3f) return v / m;
                 }
             }
         }

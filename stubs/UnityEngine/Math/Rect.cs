@@ -29,7 +29,6 @@ namespace UnityEngine
         public float xMax { get { return m_X + m_Width; } set { m_Width = value - m_X; } }
         public float yMax { get { return m_Y + m_Height; } set { m_Height = value - m_Y; } }
 
-        public static Rect MinMaxRect(float xmin, float ymin, float xmax, float ymax) { return new Rect(xmin, ymin, xmax - xmin, ymax - ymin); }
         public bool Contains(Vector2 p) { return p.x >= xMin && p.x < xMax && p.y >= yMin && p.y < yMax; }
         public bool Contains(Vector3 p) { return Contains(new Vector2(p.x, p.y)); }
 
