@@ -67,8 +67,6 @@ public abstract class UITweener : MonoBehaviour
         }
     }
 
-    public float tweenFactor { get { return mFactor; } set { mFactor = Mathf.Clamp01(value); } }
-
     protected virtual void Start() { Update(); }
 
     protected virtual void Update()
@@ -110,9 +108,6 @@ public abstract class UITweener : MonoBehaviour
         else Sample(mFactor, false);
     }
 
-    public void SetOnFinished(EventDelegate.Callback del) { EventDelegate.Set(onFinished, del); }
-    public void AddOnFinished(EventDelegate.Callback del) { EventDelegate.Add(onFinished, del); }
-
     public void Sample(float factor, bool isFinished)
     {
         float val = Mathf.Clamp01(factor);
@@ -133,7 +128,6 @@ public abstract class UITweener : MonoBehaviour
     }
 
     public void PlayForward() { Play(true); }
-    public void PlayReverse() { Play(false); }
 
     // Back to the start of the current direction, sampled there; the delay starts again.
     public void ResetToBeginning()

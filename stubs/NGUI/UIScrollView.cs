@@ -100,14 +100,6 @@ public class UIScrollView : MonoBehaviour
 }
 
 // Put on the objects that should drag the scroll view above them.
-public class UIDragScrollView : MonoBehaviour
-{
-    UIScrollView view { get { return enabled && NGUITools.GetActive(gameObject) ? NGUITools.FindInParents<UIScrollView>(gameObject) : null; } }
-
-    void OnPress(bool pressed) { UIScrollView sv = view; if (sv) sv.Press(pressed); }
-    void OnDrag(Vector2 delta) { UIScrollView sv = view; if (sv) sv.Drag(); }
-    void OnScroll(float delta) { UIScrollView sv = view; if (sv) sv.Scroll(delta); }
-}
 
 // Springs a panel's transform to a local position over frames, then calls onFinished.
 public class SpringPanel : MonoBehaviour
@@ -162,8 +154,6 @@ public class UICenterOnChild : MonoBehaviour
 
     UIScrollView mScrollView;
     GameObject mCenteredObject;
-
-    public GameObject centeredObject { get { return mCenteredObject; } }
 
     void Start() { Recenter(); }
     void OnEnable() { if (mScrollView) { mScrollView.centerOnChild = this; Recenter(); } }

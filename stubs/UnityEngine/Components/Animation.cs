@@ -24,7 +24,6 @@ namespace UnityEngine
         public WrapMode wrapMode;
 
         public float length { get { return clip != null ? clip.length : 0f; } }
-        public float normalizedTime { get { return length > 0f ? time / length : 0f; } set { time = value * length; } }
     }
 
     public sealed class Animation : Behaviour
@@ -65,11 +64,7 @@ namespace UnityEngine
             s.wrapMode = clip.wrapMode;
         }
 
-        public AnimationClip GetClip(string name) { AnimationState s = this[name]; return s != null ? s.clip : null; }
-
         public bool isPlaying { get { return isActiveAndEnabled && States().Exists(s => s.enabled); } }
-
-        public bool IsPlaying(string name) { AnimationState s = this[name]; return isActiveAndEnabled && s != null && s.enabled; }
 
         public bool Play()
         {
@@ -89,8 +84,6 @@ namespace UnityEngine
             state.time = 0f;
             return true;
         }
-
-        public void CrossFade(string animation, float fadeLength = 0.3f) { Play(animation); }
 
         public void Stop()
         {

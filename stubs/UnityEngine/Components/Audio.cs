@@ -17,7 +17,6 @@ namespace UnityEngine
         public float volume = 1f;
         public float pitch = 1f;
         public bool loop;
-        public bool mute;
         public bool playOnAwake = true;
 
         public bool isPlaying
@@ -44,6 +43,5 @@ namespace UnityEngine
         public void Pause() { playing = false; }
 
         // A one-shot leaves the source's own clip and state alone; nothing is heard.
-        public void PlayOneShot(AudioClip clip, float volumeScale = 1f) { }
     }
 }

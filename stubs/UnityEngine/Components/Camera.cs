@@ -41,11 +41,6 @@ namespace UnityEngine
             return new Vector3(v.x * Screen.width, v.y * Screen.height, v.z);
         }
 
-        public Vector3 ScreenToWorldPoint(Vector3 position)
-        {
-            return ViewportToWorldPoint(new Vector3(position.x / Screen.width, position.y / Screen.height, position.z));
-        }
-
         // Whether a box on the given layer is at least partly inside the view (tested as its enclosing sphere).
         internal bool Sees(Bounds b, int layer)
         {

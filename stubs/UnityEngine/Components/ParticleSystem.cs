@@ -16,11 +16,8 @@ namespace UnityEngine
         public float startLifetime = 5f;
         public float emissionRate = 10f;
         public int maxParticles = 1000;
-        public Color startColor = new Color(1, 1, 1, 1);
 
         public bool isPlaying { get { return playing; } }
-        public bool isPaused { get { return paused; } }
-        public bool isStopped { get { return !playing && !paused; } }
 
         public int particleCount
         {

@@ -15,7 +15,6 @@ namespace UnityEngine
         public bool isKinematic;
         public float mass = 1f;
         public float drag;
-        public float angularDrag = 0.05f;
         public RigidbodyInterpolation interpolation;
 
         Vector3 Change(Vector3 v, ForceMode mode)
@@ -54,12 +53,9 @@ namespace UnityEngine
     public class Collider : Component
     {
         public bool enabled = true;
-        public bool isTrigger;
     }
 
     public class BoxCollider : Collider { }
-
-    public class SphereCollider : Collider { }
 
     public class MeshCollider : Collider { }
 }
@@ -97,6 +93,5 @@ namespace UnityEngine
 
         public static int NameToLayer(string layerName) { return System.Array.IndexOf(names, layerName); }
 
-        public static string LayerToName(int layer) { return layer >= 0 && layer < 32 ? names[layer] ?? "" : ""; }
     }
 }

@@ -14,8 +14,6 @@ namespace UnityEngine
 
     public sealed class LightmapData
     {
-        public Texture2D lightmapFar;
-        public Texture2D lightmapNear;
     }
 
     public sealed class LightmapSettings
