@@ -1,0 +1,134 @@
+// The main menu's jobs, scene 1, played as a player types them, each on a fresh save.
+using System;
+using System.IO;
+using UnityEngine;
+using Xunit;
+
+public class MenuTests
+{
+    const string Slots = "UI_Upgrade/upgradeChooseArmamentTypeUnitParentGo/weaponType(Clone)/";
+    const string Weapon = "UI_Upgrade/armamentDetailParentGo/upgradeEnter(Clone)/";
+    const string Items = "UI_OneItem/allItemParentGo/itemParentGo/baseItemParentGo/";
+    const string Prize = "UI_Main/prizeParentObj/AwardUI(Clone)/";
+    readonly StringWriter output = new StringWriter();
+    Host host;
+
+    /// <summary>The menu on a fresh save (with what the player has earned), past the start screen.</summary>
+    void Menu(Action earned = null)
+    {
+        SaveDataTests.FreshSave();
+        if (earned != null) { earned(); DocFileData.save(); }
+        host = new Host(output);
+        host.Start();
+        Play("wait 1", "tap UI_Started/startParentGo/startButton", "wait 2", "tap UI_Main/mainParentObj/tipsNewWarlane/tipsToCloseButton", "wait 1");
+    }
+
+    /// <summary>Types the lines; each tapped object was there to tap.</summary>
+    void Play(params string[] lines)
+    {
+        foreach (string line in lines) host.Execute(line);
+        Assert.DoesNotContain("no active object", output.ToString());
+    }
+
+    /// <summary>Battle, mission 1, on to its weapon screen.</summary>
+    void ToUpgrade()
+    {
+        Play("tap UI_Main/mainParentObj/mainButton3", "wait 1.5",
+            "tap UI_Task2/taskParent/mission(Clone)/taskChooseParentObj/chooseLevelParentObj/1/mapSprite", "wait 1",
+            "tap UI_Task2/taskParent/mission(Clone)/taskDescribeParentObj/taskDescribeNextButton", "wait 1.5");
+    }
+
+    [Fact]
+    public void TheStartScreenOpensTheMainMenu()
+    {
+        Menu();
+        Assert.True(UI_Main.instance.mainParentObj.activeInHierarchy);
+        Assert.Null(Engine.FindPath("UI_Started/startParentGo"));
+        Assert.Contains("button UI_Main/mainParentObj/mainButton3", Host.Screen());
+        Assert.Empty(Engine.exceptions);
+    }
+
+    [Fact]
+    public void TheShopBuysAPlane()
+    {
+        Menu(() => { DocFileData.levelPass = 10; DocFileData.coinCount = 20000; });
+        Play("tap UI_Main/mainParentObj/mainButton1", "wait 1.5",
+            "tap UI_Shop/shopParentGo/warplaneScrollViewObj/warplaneParentObj/plane2/backgroundGo", "wait 1",
+            "tap UI_Shop/shopParentGo/buybtn", "wait 1");
+        Assert.True(DocFileData.checkThisWarplaneBuy(2));
+        Assert.Equal(0, DocFileData.coinCount);
+        Assert.Empty(Engine.exceptions);
+    }
+
+    [Fact]
+    public void UpgradesRaiseAWeaponEquipAnotherAndAddHealth()
+    {
+        // Missile 2 (weapon 202, save index 18) won earlier, coins and scraps enough for an upgrade and a health level.
+        Menu(() => { DocFileData.coinCount = 100000; DocFileData.weaponTypeLevel[18] = 0; for (int i = 0; i < DocFileData.PIECE_TYPE_COUNT; i++) DocFileData.pieceTypeCount[i] = 50; });
+        ToUpgrade();
+        Play("tap " + Slots + "chooseWarplaneParentGo/scrollView/armamentTypeParentGo/slot(Clone)#1/armamentPicSpr", "wait 2",
+            "tap " + Weapon + "upgradeButton", "wait 2",
+            "tap UI_Upgrade/upgradeDetailParentGo/upgradeComfirm(Clone)/upgradeConfirmButton", "wait 3");
+        Assert.Equal(1, DocFileData.weaponTypeLevel[17]);
+        Assert.Equal(99500, DocFileData.coinCount);
+
+        Play("tap " + Weapon + "weaponChooseParent/list/w1/button", "wait 1", "tap " + Weapon + "equipButton", "wait 1");
+        Assert.Equal("202", DocFileData.planeLoadWeaponStr[0].Split('|')[1]);
+
+        int health = DocFileData.planeHealthLevel[0];
+        Play("tap " + Weapon + "weaponDetailBack", "wait 1", "tap " + Slots + "addHealthBtn", "wait 1.5",
+            "tap " + Slots + "addHealthParentGo/a/addHealthComfirmBtn", "wait 2");
+        Assert.Equal(health + 1, DocFileData.planeHealthLevel[0]);
+        Assert.Empty(Engine.exceptions);
+    }
+
+    [Fact]
+    public void MissionOneBattleButtonLoadsTheBattle()
+    {
+        Menu();
+        ToUpgrade();
+        Play("tap " + Slots + "battleBtn", "wait 3");
+        Assert.Equal(2, Application.loadedLevel);
+        Assert.Equal(1, GunshipGameData.level);
+        Assert.Empty(Engine.exceptions);
+    }
+
+    [Fact]
+    public void TheDailySignInGivesItsPrize()
+    {
+        Menu();
+        Play("tap UI_Main/mainParentObj/mainButton0", "wait 1.5", "tap " + Prize + "scrollView/dailySignParentObj/dailySignReciveUnit(Clone)", "wait 2");
+        // Day 1 of Table/MonthClock: 500 coins.
+        Assert.Equal(1, DocFileData.monthSignCount);
+        Assert.Equal(500, DocFileData.coinCount);
+        Assert.Empty(Engine.exceptions);
+    }
+
+    [Fact]
+    public void EnergyIsBoughtWithDiamondsAndACoinPackStaysUnpaid()
+    {
+        Menu(() => DocFileData.diamondCount = 50);
+        Play("tap " + Items + "EnemyObj/enemyAddBtn", "wait 1", "tap UI_OneItem/enemyItemParentGo/enemyParentAlphaAdaptor/enemyItemOkBtn", "wait 1");
+        Assert.Equal(0, DocFileData.diamondCount);
+        Assert.Equal(120, DocFileData.enemyCount);
+
+        Play("tap " + Items + "CoinObj/coinAddBtn", "wait 1.5",
+            "tap UI_OneItem/purchaseItemParentGo/PurchaseItem(Clone)/coinAffordParentObj/CoinItem(Clone)/coinAffordButton0", "wait 2");
+        // The billing answers unpaid: no coins.
+        Assert.Equal(0, DocFileData.coinCount);
+        Assert.Empty(Engine.exceptions);
+    }
+
+    [Fact]
+    public void SettingsPersist()
+    {
+        Menu();
+        const string Setting = "UI_Started/upestUIParent/settingAllParentGo/setting(Clone)/";
+        Play("tap " + Items + "settingParentGo/settingBtn", "wait 1", "tap " + Setting + "gravityBtnArr1",
+            "drag " + Setting + "soundSlider -50 0", "tap " + Setting + "exitButton", "wait 1");
+        DocFileData.init();
+        Assert.Equal(1, DocFileData.planeBanlanceLevel);
+        Assert.True(DocFileData.sound < 1f);
+        Assert.Empty(Engine.exceptions);
+    }
+}
