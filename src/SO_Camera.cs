@@ -12,7 +12,8 @@ public class SO_Camera : MonoBehaviour
 	public SO_Plane so_plane;
 
 	public Vector3 cameraOffset = new Vector3(0, 6, -28); //相对 planeParent 的位置
-	public float lookDownAngle = 8f; //基本俯视角度
+	//基本俯视角度: 炮艇俯视地面, 从起飞高度 150 看屏幕中心 (武器瞄准处) 落在锁定距离 (autoAim 300) 内
+	public float lookDownAngle = 35f;
 	public float titlAngle = 20f; //倾斜一个单位时增加的俯仰角
 	public float rollAngle = 4f; //左右倾斜时的侧滚角
 	public float lookAtSpeed = 3f; //俯仰跟随的速度

@@ -54,7 +54,11 @@ public static partial class SceneTable
         SO_Camera cam = BattleRoot<SO_Camera>("Camera", typeof(Camera), typeof(SO_CameraShake), typeof(SO_CameraShotFarAndNear), typeof(WarplaneCameraRelation));
         cam.myCamera = cam.GetComponent<Camera>();
 
-        BattleRoot<SO_Aim>("SO_Aim");
+        // The aim's position is its viewport point (SO_Plane.getPlaneForward): the screen centre,
+        // where the weapons fire.
+        SO_Aim aim = BattleRoot<SO_Aim>("SO_Aim");
+        aim.aimParentGo = BattleChild(aim.gameObject, "aimParentGo");
+        aim.aimParentGo.transform.position = new Vector3(0.5f, 0.5f, 0f);
         BattleRoot<SO_Operate>("SO_Operate");
         SO_Pool pool = BattleRoot<SO_Pool>("SO_Pool", typeof(AI_Container));
         Pool(pool);
@@ -107,12 +111,24 @@ public static partial class SceneTable
         BattleChild(ui, "UI_Start", typeof(UI_Start));
         BattleChild(ui, "UI_Play", typeof(UI_Play));
         BattleChild(ui, "UI_Pause", typeof(UI_Pause));
-        BattleChild(ui, "UI_End", typeof(UI_End));
+        // The success screen's stars and progress back play clips; its drawings each change their picture.
+        UI_End end = BattleChild(ui, "UI_End", typeof(UI_End)).GetComponent<UI_End>();
+        end.successShineBack = BattleChild(end.gameObject, "successShineBack", typeof(Animation));
+        for (int i = 0; i < end.starArr.Length; i++)
+        {
+            end.starArr[i] = BattleChild(end.gameObject, "starArr" + i, typeof(Animation));
+            end.starBackScaleArr[i] = BattleChild(end.gameObject, "starBackScaleArr" + i, typeof(Animation));
+        }
+        for (int i = 0; i < end.pieceArr.Length; i++)
+            end.pieceArr[i] = BattleChild(end.gameObject, "pieceArr" + i, typeof(UISprite), typeof(ExchangePixelUnit)).GetComponent<UISprite>();
         // The task line and its clocks are tweened in when play starts (UI_Task.animationTxt).
         UI_Task taskUI = BattleChild(ui, "UI_Task", typeof(UI_Task)).GetComponent<UI_Task>();
         taskUI.taskLabelParentGo = BattleChild(taskUI.gameObject, "taskLabelParentGo", typeof(TweenAlpha), typeof(TweenPosition), typeof(TweenScale));
         for (int i = 0; i < taskUI.taskTimeLabelArr.Length; i++)
             taskUI.taskTimeLabelArr[i] = BattleChild(taskUI.gameObject, "taskTimeLabel" + i, typeof(UILabel), typeof(TweenPosition)).GetComponent<UILabel>();
+        // A task line whose count changes pops (UI_Task.getTaskChangeIndex).
+        for (int i = 0; i < taskUI.taskDesLabelArr.Length; i++)
+            taskUI.taskDesLabelArr[i] = BattleChild(taskUI.gameObject, "taskDesLabel" + i, typeof(UILabel), typeof(TweenScale)).GetComponent<UILabel>();
         BattleChild(ui, "UI_Radiu", typeof(UI_Radiu));
         BattleChild(ui, "UI_Health", typeof(UI_Health));
         BattleChild(ui, "UI_Hit", typeof(UI_Hit));

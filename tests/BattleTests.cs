@@ -24,6 +24,8 @@ public class BattleTests
         GunshipGameData.level = level;
         Engine.LoadScene(2);
         Engine.Run(2f);
+        // The device held as a player holds it: level flight (SO_Operate.TITL_UP_DOWN_MIDDLE).
+        host.Execute("tilt 0 -0.5");
         host.Execute("tap UIRoot/Camera/UI_Start/startTouchStartBtn");
         return host;
     }
