@@ -78,4 +78,96 @@ public class BattleTests
         Assert.True(UI_End.instance.warplaneDiedParentObj.activeInHierarchy);
         Assert.Empty(Engine.exceptions);
     }
+
+    /// <summary>Flies at the squad, turns onto the enemy nearest the aim and holds the missiles until none is left.</summary>
+    static void FightLevelOne(Host host)
+    {
+        host.Execute("drag SO_Controler/uiPlaneMove/moveButton 0 30 5");
+        for (int i = 0; i < 60; i++)
+        {
+            Base_AI enemy = Object.FindObjectsOfType<Base_AI>().Where(a => !a.isDied).OrderBy(a => Mathf.Abs(a.cameraView.x - 0.5f)).FirstOrDefault();
+            if (enemy == null) break;
+            float x = enemy.cameraView.x - 0.5f;
+            host.Execute(Mathf.Abs(x) < 0.1f ? "tilt 0 -0.5" : (x > 0 ? "tilt 0.2 -0.5" : "tilt -0.2 -0.5"));
+            host.Execute(Mathf.Abs(x) < 0.1f ? "drag UIRoot/Camera/UI_WeaponShoot/weaponShootParentGo" + (i % 2 == 0 ? 1 : 3) + " 0 0 1" : "wait 0.2");
+        }
+        host.Execute("wait 4");
+    }
+
+    [Fact]
+    public void LevelOneIsWonByShootingTheSquadDownAndTheEndScreenPaysTheCoins()
+    {
+        Host host = StartLevel(1, false);
+        host.Execute("wait 2");
+        host.Execute("tap UIRoot/Camera/UI_Pause/helpCloseButton");
+        FightLevelOne(host);
+        Assert.Equal(1, GunshipGameData.gameCompleteTask);
+        Assert.Equal(UI_End.STATE.Mission_Success, UI_End.instance.myState);
+        Assert.True(UI_End.instance.successParentGo.activeInHierarchy);
+        Assert.True(DocFileData.coinCount > 0);
+        Assert.Equal(DocFileData.coinCount + "", UI_End.instance.successedAllPrizeCount.text);
+        Assert.Equal(1, DocFileData.isPassLevelOne);
+        DocFileData.init();
+        Assert.True(DocFileData.coinCount > 0);
+        Assert.Empty(Engine.exceptions);
+    }
+
+    [Fact]
+    public void RetryOnTheEndScreenReplaysTheLevelInTheScene()
+    {
+        Host host = StartLevel(1, false);
+        host.Execute("wait 2");
+        host.Execute("tap UIRoot/Camera/UI_Pause/helpCloseButton");
+        FightLevelOne(host);
+        host.Execute("tap UIRoot/Camera/UI_End/successRetryGo");
+        Assert.False(GunshipGameData.isGameEnd);
+        Assert.False(UI_End.instance.successParentGo.activeInHierarchy);
+        Assert.Equal(3, Object.FindObjectsOfType<Base_AI>().Count(a => !a.isDied));
+        Assert.Equal(SO_Scene.instance.startGo.transform.position, SO_Plane.instance.planeParent.transform.position);
+        host.Execute("wait 3");
+        host.Execute("tap UIRoot/Camera/UI_Start/startTouchStartBtn");
+        host.Execute("wait 2");
+        host.Execute("tap UIRoot/Camera/UI_Pause/helpCloseButton");
+        Assert.True(GunshipGameData.isGameStart);
+        Assert.Equal(0, GunshipGameData.gameCompleteTask);
+        Assert.Equal(2, Application.loadedLevel);
+        Assert.Empty(Engine.exceptions);
+    }
+
+    [Fact]
+    public void NextOnTheEndScreenGoesBackToTheMenusLevelMap()
+    {
+        Host host = StartLevel(1, false);
+        host.Execute("wait 2");
+        host.Execute("tap UIRoot/Camera/UI_Pause/helpCloseButton");
+        FightLevelOne(host);
+        int coins = DocFileData.coinCount;
+        host.Execute("tap UIRoot/Camera/UI_End/successNextGo");
+        host.Execute("wait 2");
+        Assert.Equal(1, Application.loadedLevel);
+        Assert.Empty(Object.FindObjectsOfType<SO_Controler>());
+        Assert.Equal("LEVEL", UI_OneItem.instance.describeStateLabel.text);
+        Assert.Equal(coins, DocFileData.coinCount);
+        Assert.Empty(Engine.exceptions);
+    }
+
+    [Fact]
+    public void PauseFreezesTheBattleAndResumeGoesOn()
+    {
+        Host host = StartLevel(1, true);
+        host.Execute("wait 4");
+        host.Execute("tap UIRoot/Camera/UI_Play/pauseBtn");
+        Assert.True(GunshipGameData.isGamePause);
+        Assert.False(UI_Play.instance.playParentGo.activeInHierarchy);
+        Vector3[] at = Object.FindObjectsOfType<Base_AI>().Select(a => a.transform.position).ToArray();
+        host.Execute("wait 2");
+        Assert.Equal(at, Object.FindObjectsOfType<Base_AI>().Select(a => a.transform.position).ToArray());
+        host.Execute("tap UIRoot/Camera/UI_Pause/resumeButton");
+        host.Execute("wait 2");
+        Assert.False(GunshipGameData.isGamePause);
+        Assert.Equal(1f, Time.timeScale);
+        Assert.True(UI_Play.instance.playParentGo.activeInHierarchy);
+        Assert.NotEqual(at, Object.FindObjectsOfType<Base_AI>().Select(a => a.transform.position).ToArray());
+        Assert.Empty(Engine.exceptions);
+    }
 }
