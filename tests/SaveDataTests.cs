@@ -1,15 +1,30 @@
 // The save data (DocFileData) and the table readers, through the game's own code, each test on a
 // fresh save folder.
 using System;
+using System.Collections.Generic;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 public class SaveDataTests
 {
+    static Dictionary<FieldInfo, object> firstRun;
+
+    /// <summary>GunshipGameData's statics as a run of the game starts, before any test plays.</summary>
+    [System.Runtime.CompilerServices.ModuleInitializer]
+    internal static void RememberFirstRun()
+    {
+        firstRun = new Dictionary<FieldInfo, object>();
+        foreach (FieldInfo f in typeof(GunshipGameData).GetFields(BindingFlags.Static | BindingFlags.Public | BindingFlags.NonPublic))
+            if (!f.IsLiteral && !f.IsInitOnly) firstRun[f] = f.GetValue(null);
+    }
+
     /// <summary>Points GAME_DATA_DIR at a new empty folder and loads the save data from it.</summary>
     public static void FreshSave()
     {
+        // A new run of the game: the battle's flags (where to go back to, game state) start over.
+        foreach (KeyValuePair<FieldInfo, object> field in firstRun) field.Key.SetValue(null, field.Value);
         Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N")));
         DocFileData.init();
     }
