@@ -1,6 +1,7 @@
 // Scene 2, the battle (DESIGN: Scenes and prefabs). SO_Controler.Start runs SO_Game.init, which
 // builds the level from Resources; this table only puts the battle's objects in place.
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 public static partial class SceneTable
@@ -108,19 +109,53 @@ public static partial class SceneTable
         BattleRoot<UI_NotAllowToClick>("UI_NotAllowToClick");
 
         GameObject ui = BattleChild(new GameObject("UIRoot"), "Camera", typeof(Camera), typeof(UICamera));
-        BattleChild(ui, "UI_Start", typeof(UI_Start));
-        BattleChild(ui, "UI_Play", typeof(UI_Play));
-        BattleChild(ui, "UI_Pause", typeof(UI_Pause));
-        // The success screen's stars and progress back play clips; its drawings each change their picture.
-        UI_End end = BattleChild(ui, "UI_End", typeof(UI_End)).GetComponent<UI_End>();
-        end.successShineBack = BattleChild(end.gameObject, "successShineBack", typeof(Animation));
-        for (int i = 0; i < end.starArr.Length; i++)
-        {
-            end.starArr[i] = BattleChild(end.gameObject, "starArr" + i, typeof(Animation));
-            end.starBackScaleArr[i] = BattleChild(end.gameObject, "starBackScaleArr" + i, typeof(Animation));
-        }
-        for (int i = 0; i < end.pieceArr.Length; i++)
-            end.pieceArr[i] = BattleChild(end.gameObject, "pieceArr" + i, typeof(UISprite), typeof(ExchangePixelUnit)).GetComponent<UISprite>();
+        // Each screen's buttons and labels sit under the panel its code shows and hides (as in
+        // scene 1). The start panel waits for the loading bar; its tip belongs to the balance choice.
+        Tree(UIScreen<UI_Start>(ui), @"
+guiBackgroundGo
+  progressSprite
+startParentGo: active=false
+  startTouchStartBtn
+  gravitySettingGo
+    tipsLabel gravityButton*2 gravityChoose*2 gravityUnChoose*2
+  caculateParentGo
+    caculateNumLabel");
+        // The refill buttons stay in the HUD (the tutorials point at them); only their counts hide.
+        Tree(UIScreen<UI_Play>(ui), @"
+playParentGo
+  pauseBtn resumeHealthBtn resumeWeaponBtn calulatingTimeLabel calutatingCoinLabel aimPlaceProgress aimPlaceBackground aimPlaceLabel allWipeOutGo
+  healthStageParentGo
+    healthCountLabel
+  weaponStageParentGo
+    weaponCountLabel
+  taskOverParentGo
+    taskEnterBtn
+buyWarplaneWeaponObj: active=false
+  buyPlaneWeaponOkGo");
+        // init leaves pauseParentObj on, so its children start off: pauseStart's NGUITools.SetActive
+        // turns them all on (a parent with no active child) and hides the help; the tutorial's help
+        // (helpTeach) shows helpObj alone.
+        Tree(UIScreen<UI_Pause>(ui), @"
+pauseParentObj
+  resumeButton exitButton helpButton gravityButton*2 gravityChoose*2 gravityUnChoose*2: active=false
+  helpObj: active=false
+    helpCloseButton
+helpUI: active=false");
+        // The success screen's stars and progress back play clips; its drawings each change their
+        // picture. The coin count-up runs on the total label (displaySuccess sets calculateCoinLabel).
+        Tree(UIScreen<UI_End>(ui, "calculateCoinLabel"), @"
+warplaneDiedParentObj
+  buyBtn exitBtn coinLabel diamondLabel enemyLabel spendDiamondLabel
+successParentGo
+  successNextGo successRetryGo successNextLevelGo successStarTipsGo successedPrizeCount*2 successShineSpr successDoubleCoinParent particleStarArr*3 VideoForDoubleCoinGo
+  successShineBack starArr*3 starBackScaleArr*3: UnityEngine.Animation
+  calculateCoinParentGo
+    successedAllPrizeCount
+  pieceParentGo
+    tweenScaleAdaArr*4 pieceLightArr*4 pieceCountArr*4 pieceBgGoArr*4
+    pieceArr*4: ExchangePixelUnit
+failParentObj
+  failTaskLabelArr*3 failTaskSprteArr*3 failNext failRetry failUpgrade");
         // The task line and its clocks are tweened in when play starts (UI_Task.animationTxt).
         UI_Task taskUI = BattleChild(ui, "UI_Task", typeof(UI_Task)).GetComponent<UI_Task>();
         taskUI.taskLabelParentGo = BattleChild(taskUI.gameObject, "taskLabelParentGo", typeof(TweenAlpha), typeof(TweenPosition), typeof(TweenScale));
@@ -133,9 +168,21 @@ public static partial class SceneTable
         BattleChild(ui, "UI_Health", typeof(UI_Health));
         BattleChild(ui, "UI_Hit", typeof(UI_Hit));
         BattleChild(ui, "UI_Ani_AICoin", typeof(UI_Ani_AICoin));
-        BattleChild(ui, "UI_WeaponShoot", typeof(UI_WeaponShoot));
+        // A slot's clip and refill counts hide with its button.
+        Tree(UIScreen<UI_WeaponShoot>(ui), string.Concat(Enumerable.Range(0, UI_WeaponShoot.WEAPON_SLOT_COUNT)
+            .Select(i => "weaponShootParentGo" + i + "\n countLabel" + i + " addClipLabel" + i + "\n")));
         BattleChild(ui, "UI_Middle", typeof(UI_Middle));
-        BattleChild(ui, "UI_Notify", typeof(UI_Notify));
+        Tree(UIScreen<UI_Notify>(ui), "notifyParentGo\n notifyLabel");
+    }
+
+    /// <summary>A battle screen under the UI camera, with these fields kept null, filled at once so
+    /// that Tree can arrange its field children.</summary>
+    static T UIScreen<T>(GameObject ui, params string[] keepNull) where T : Component
+    {
+        T c = BattleChild(ui, typeof(T).Name, typeof(T)).GetComponent<T>();
+        SceneBuilder.KeepNull(c, keepNull);
+        SceneBuilder.Fill(c.gameObject);
+        return c;
     }
 
     /// <summary>SO_Pool's weapon and effect prefabs, in the order of its index constants.</summary>

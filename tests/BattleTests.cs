@@ -26,7 +26,7 @@ public class BattleTests
         Engine.Run(2f);
         // The device held as a player holds it: level flight (SO_Operate.TITL_UP_DOWN_MIDDLE).
         host.Execute("tilt 0 -0.5");
-        host.Execute("tap UIRoot/Camera/UI_Start/startTouchStartBtn");
+        host.Execute("tap UIRoot/Camera/UI_Start/startParentGo/startTouchStartBtn");
         return host;
     }
 
@@ -36,7 +36,7 @@ public class BattleTests
         // The first level 1 is the tutorial: its help panel pauses play until it is closed.
         Host host = StartLevel(1, false);
         host.Execute("wait 2");
-        host.Execute("tap UIRoot/Camera/UI_Pause/helpCloseButton");
+        host.Execute("tap UIRoot/Camera/UI_Pause/pauseParentObj/helpObj/helpCloseButton");
         host.Execute("wait 1");
         Assert.True(GunshipGameData.isGameStart);
         Assert.Equal(3, Object.FindObjectsOfType<Base_AI>().Length);
@@ -99,7 +99,7 @@ public class BattleTests
     {
         Host host = StartLevel(1, false);
         host.Execute("wait 2");
-        host.Execute("tap UIRoot/Camera/UI_Pause/helpCloseButton");
+        host.Execute("tap UIRoot/Camera/UI_Pause/pauseParentObj/helpObj/helpCloseButton");
         FightLevelOne(host);
         Assert.Equal(1, GunshipGameData.gameCompleteTask);
         Assert.Equal(UI_End.STATE.Mission_Success, UI_End.instance.myState);
@@ -117,17 +117,17 @@ public class BattleTests
     {
         Host host = StartLevel(1, false);
         host.Execute("wait 2");
-        host.Execute("tap UIRoot/Camera/UI_Pause/helpCloseButton");
+        host.Execute("tap UIRoot/Camera/UI_Pause/pauseParentObj/helpObj/helpCloseButton");
         FightLevelOne(host);
-        host.Execute("tap UIRoot/Camera/UI_End/successRetryGo");
+        host.Execute("tap UIRoot/Camera/UI_End/successParentGo/successRetryGo");
         Assert.False(GunshipGameData.isGameEnd);
         Assert.False(UI_End.instance.successParentGo.activeInHierarchy);
         Assert.Equal(3, Object.FindObjectsOfType<Base_AI>().Count(a => !a.isDied));
         Assert.Equal(SO_Scene.instance.startGo.transform.position, SO_Plane.instance.planeParent.transform.position);
         host.Execute("wait 3");
-        host.Execute("tap UIRoot/Camera/UI_Start/startTouchStartBtn");
+        host.Execute("tap UIRoot/Camera/UI_Start/startParentGo/startTouchStartBtn");
         host.Execute("wait 2");
-        host.Execute("tap UIRoot/Camera/UI_Pause/helpCloseButton");
+        host.Execute("tap UIRoot/Camera/UI_Pause/pauseParentObj/helpObj/helpCloseButton");
         Assert.True(GunshipGameData.isGameStart);
         Assert.Equal(0, GunshipGameData.gameCompleteTask);
         Assert.Equal(2, Application.loadedLevel);
@@ -139,10 +139,10 @@ public class BattleTests
     {
         Host host = StartLevel(1, false);
         host.Execute("wait 2");
-        host.Execute("tap UIRoot/Camera/UI_Pause/helpCloseButton");
+        host.Execute("tap UIRoot/Camera/UI_Pause/pauseParentObj/helpObj/helpCloseButton");
         FightLevelOne(host);
         int coins = DocFileData.coinCount;
-        host.Execute("tap UIRoot/Camera/UI_End/successNextGo");
+        host.Execute("tap UIRoot/Camera/UI_End/successParentGo/successNextGo");
         host.Execute("wait 2");
         Assert.Equal(1, Application.loadedLevel);
         Assert.Empty(Object.FindObjectsOfType<SO_Controler>());
@@ -156,13 +156,13 @@ public class BattleTests
     {
         Host host = StartLevel(1, true);
         host.Execute("wait 4");
-        host.Execute("tap UIRoot/Camera/UI_Play/pauseBtn");
+        host.Execute("tap UIRoot/Camera/UI_Play/playParentGo/pauseBtn");
         Assert.True(GunshipGameData.isGamePause);
         Assert.False(UI_Play.instance.playParentGo.activeInHierarchy);
         Vector3[] at = Object.FindObjectsOfType<Base_AI>().Select(a => a.transform.position).ToArray();
         host.Execute("wait 2");
         Assert.Equal(at, Object.FindObjectsOfType<Base_AI>().Select(a => a.transform.position).ToArray());
-        host.Execute("tap UIRoot/Camera/UI_Pause/resumeButton");
+        host.Execute("tap UIRoot/Camera/UI_Pause/pauseParentObj/resumeButton");
         host.Execute("wait 2");
         Assert.False(GunshipGameData.isGamePause);
         Assert.Equal(1f, Time.timeScale);
