@@ -2,11 +2,12 @@
 //   tap PATH            NGUI press, release and click on the active object at PATH
 //   drag PATH DX DY [SECS]  NGUI press, drag by (DX, DY), hold SECS seconds (one frame if left
 //                       out) and release on the object at PATH
-//   key KEYCODE [SECS]  holds a key for SECS seconds (one frame if left out)
+//   key KEYCODE [SECS]  holds one of the phone's keys (Escape, its back key, or Menu) for SECS
+//                       seconds (one frame if left out); another key is refused
 //   tilt X Y            sets the device's acceleration
 //   wait SECONDS        runs frames
 //   screen              prints every active label with its text and every active button, by path
-//   quit                ends the game
+//   quit                ends the game, as does the game's own Application.Quit
 using System;
 using System.Globalization;
 using System.IO;
@@ -17,6 +18,8 @@ using UnityEngine;
 public class Host
 {
     public const float FrameTime = 1f / 30f;
+    /// <summary>The keys a phone has: Escape is its back key.</summary>
+    static readonly KeyCode[] PhoneKeys = { KeyCode.Escape, KeyCode.Menu };
     readonly TextWriter output;
 
     public Host(TextWriter output) { this.output = output; }
@@ -30,7 +33,7 @@ public class Host
         Engine.Step(FrameTime);
     }
 
-    /// <summary>Runs one command; false once the game is to end.</summary>
+    /// <summary>Runs one command; false once the game is to end (the quit command or Application.Quit).</summary>
     public bool Execute(string line)
     {
         string[] words = line.Trim().Split(new[] { ' ', '\t' }, StringSplitOptions.RemoveEmptyEntries);
@@ -48,6 +51,11 @@ public class Host
                     break;
                 case "key":
                     KeyCode key = (KeyCode)Enum.Parse(typeof(KeyCode), words[1], true);
+                    if (!PhoneKeys.Contains(key))
+                    {
+                        output.WriteLine("the phone has no key " + key + "; its keys: " + string.Join(", ", PhoneKeys));
+                        break;
+                    }
                     Input.SetKey(key, true);
                     Engine.Run(words.Length > 2 ? float.Parse(words[2], inv) : FrameTime, FrameTime);
                     Input.SetKey(key, false);
@@ -73,7 +81,7 @@ public class Host
         catch (IndexOutOfRangeException) { output.WriteLine("missing argument: " + line.Trim()); }
         catch (FormatException) { output.WriteLine("bad argument: " + line.Trim()); }
         catch (ArgumentException) { output.WriteLine("bad argument: " + line.Trim()); }
-        return true;
+        return !Engine.quit;
     }
 
     GameObject Find(string path)

@@ -1,5 +1,5 @@
 // Stand-in of the Unity engine's Application and Screen: the platform the game is built for
-// (Android), the loaded level and level loading, the save folder, a 1280 x 720 screen.
+// (Android), the loaded level and level loading, the save folder, quitting, a 1280 x 720 screen.
 using System;
 using System.IO;
 
@@ -36,9 +36,11 @@ namespace UnityEngine
         /// <summary>Loads the level at the end of the current frame, as Unity does.</summary>
         public static void LoadLevel(int index) { Engine.RequestLevel(index); }
 
+        /// <summary>Ends the app, as the phone does: OnApplicationQuit, then no more frames (Engine.quit).</summary>
         public static void Quit()
         {
             Engine.SendApplicationMessage("OnApplicationQuit");
+            Engine.quit = true;
         }
 
     }

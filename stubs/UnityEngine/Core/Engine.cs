@@ -17,6 +17,12 @@ namespace UnityEngine
         /// <summary>Every exception a callback threw, in order (the loop logs it and goes on).</summary>
         public static readonly List<Exception> exceptions = new List<Exception>();
 
+        /// <summary>The wall clock when the world started; the platform's clock runs on from it by game time.</summary>
+        public static DateTimeOffset startClock = DateTimeOffset.UtcNow;
+
+        /// <summary>Set by Application.Quit: the app has ended and runs no more frames.</summary>
+        public static bool quit { get; internal set; }
+
         internal static int assetBuildDepth;
         static int deferDepth;
         static readonly List<GameObject> pendingActivation = new List<GameObject>();
@@ -358,7 +364,7 @@ namespace UnityEngine
         /// <summary>Runs frames of dt seconds until the given real time has passed.</summary>
         public static void Run(float seconds, float dt = 1f / 30f)
         {
-            for (float t = 0f; t < seconds - 1e-4f; t += dt) Step(dt);
+            for (float t = 0f; t < seconds - 1e-4f && !quit; t += dt) Step(dt);
         }
 
         static void EndOfFrame()
@@ -423,6 +429,8 @@ namespace UnityEngine
             pendingLevel = -1;
             fixedAccumulator = 0f;
             Application.loadedLevelIndex = 0;
+            quit = false;
+            startClock = DateTimeOffset.UtcNow;
             Time.ResetClock();
             Input.ResetState();
             Resources.ClearCache();
