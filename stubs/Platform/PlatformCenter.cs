@@ -1,7 +1,8 @@
 // Stand-in of the game's bridge to the native mobile platform (billing, analytics, ad views,
 // notifications, server time and the Android activity). Billing always answers unpaid: no
 // purchase ever completes, so Afford.affordSuccess is never called. Analytics and ad calls are
-// logged and show nothing. Times come from this machine's clock.
+// logged and show nothing. Its clock is this machine's clock at the start plus the game's time
+// since (Engine.startClock + Time.realtimeSinceStartup), so waiting in the game is time passing.
 using System;
 using System.IO;
 using UnityEngine;
@@ -15,9 +16,14 @@ public static class PlatformCenter
 	/// <summary>The Android activity; its native energy timing is done here from the clock.</summary>
 	public static AndroidJavaObject currentActivity = new Activity();
 
+	/// <summary>The phone's clock: the wall clock at the start plus the game's time since.</summary>
+	private static DateTimeOffset now
+	{
+		get { return Engine.startClock.AddSeconds(Time.realtimeSinceStartup); }
+	}
+
 	public static void getServerTime()
 	{
-		DateTimeOffset now = DateTimeOffset.UtcNow;
 		serverTime = now.ToUnixTimeSeconds();
 		weeklyDayIndex = (int)now.DayOfWeek;
 	}
@@ -25,7 +31,7 @@ public static class PlatformCenter
 	/// <summary>Day of the week on the phone, 0 = Sunday.</summary>
 	public static int getNowPhoneDay()
 	{
-		return (int)DateTime.Now.DayOfWeek;
+		return (int)now.ToLocalTime().DayOfWeek;
 	}
 
 	public static void callBilling(int productIndex) { log("callBilling " + productIndex + ": unpaid"); }
@@ -59,8 +65,9 @@ public static class PlatformCenter
 	}
 
 	/// <summary>
-	/// The activity's energy clock: one point every ENERGY_SECONDS, counted from the last time
-	/// points were handed out, which is kept in a file under Application.persistentDataPath.
+	/// The activity's energy clock, on the phone's clock: one point every ENERGY_SECONDS, counted
+	/// from the last time points were handed out, which is kept in a file under
+	/// Application.persistentDataPath.
 	/// </summary>
 	public class Activity : AndroidJavaObject
 	{
@@ -73,7 +80,7 @@ public static class PlatformCenter
 
 		public override T Call<T>(string methodName, params object[] args)
 		{
-			long now = DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+			long now = PlatformCenter.now.ToUnixTimeSeconds();
 			long last;
 			if (!File.Exists(clockPath) || !long.TryParse(File.ReadAllText(clockPath), out last))
 			{
