@@ -21,12 +21,12 @@ public class Host
 
     public Host(TextWriter output) { this.output = output; }
 
-    /// <summary>Builds the scene table and loads scene 1, the main menu, then runs its first frame.</summary>
-    public void Start()
+    /// <summary>Builds the scene table and loads a scene, by default 1, the main menu, then runs its first frame.</summary>
+    public void Start(int scene = 1)
     {
         Engine.Reset();
         SceneTable.Register();
-        Engine.LoadScene(1);
+        Engine.LoadScene(scene);
         Engine.Step(FrameTime);
     }
 

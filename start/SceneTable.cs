@@ -9,5 +9,6 @@ public static partial class SceneTable
     {
         Engine.scenes[1] = MainMenu;
         Engine.scenes[2] = Battle;
+        Engine.scenes[ToolsScene] = Tools;
     }
 }
