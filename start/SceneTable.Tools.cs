@@ -28,7 +28,9 @@ public static partial class SceneTable
     static void Tools()
     {
         // The files are named after this root: <root>_bounds.txt, <root>_config.txt and
-        // <root>_<part>_height.txt (BorderToolDifficult's after GunshipGameData.mapIndex).
+        // <root>_<part>_height.txt (BorderToolDifficult's after GunshipGameData.mapIndex, here 0,
+        // a map no level uses, so that the game's own map files stay as they are).
+        GunshipGameData.mapIndex = 0;
         GameObject map = new GameObject("tools");
         Vector3 one = Vector3.one, across = new Vector3(0f, 0f, 90f), along = new Vector3(0f, 90f, 0f);
 
