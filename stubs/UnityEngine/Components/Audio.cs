@@ -1,6 +1,6 @@
 // Stand-in of the Unity engine's AudioClip and AudioSource: a source keeps its clip and settings and knows
-// whether it is playing (a non-looping clip ends after its length; a clip of length 0 plays until stopped).
-// Nothing is heard.
+// whether it is playing (a non-looping clip ends after its length, a blank clip of length 0 at once; one that
+// plays on awake starts each time it is enabled, and stops when disabled). Nothing is heard.
 namespace UnityEngine
 {
     public sealed class AudioClip : Object
@@ -10,7 +10,7 @@ namespace UnityEngine
 
     public sealed class AudioSource : Behaviour
     {
-        bool playing;
+        bool playing, wasEnabled;
         float startedAt;
 
         public AudioClip clip;
@@ -25,7 +25,7 @@ namespace UnityEngine
             {
                 if (!playing || !isActiveAndEnabled) return false;
                 float len = clip != null ? clip.length : 0f;
-                if (loop || len <= 0f || (Time.realtimeSinceStartup - startedAt) * System.Math.Abs(pitch) < len) return true;
+                if (loop || (Time.realtimeSinceStartup - startedAt) * System.Math.Abs(pitch) < len) return true;
                 playing = false;
                 return false;
             }
@@ -39,6 +39,15 @@ namespace UnityEngine
         }
 
         public void Stop() { playing = false; }
+
+        /// <summary>The engine's call when the source or its object is switched on or off.</summary>
+        internal void Refresh()
+        {
+            bool on = isActiveAndEnabled;
+            if (!on) playing = false;
+            else if (!wasEnabled && playOnAwake) Play();
+            wasEnabled = on;
+        }
 
         public void Pause() { playing = false; }
 

@@ -122,9 +122,9 @@ namespace UnityEngine
         internal static void OnComponentAdded(Component c)
         {
             if (sceneBuilding) sceneHeld.Add(c);
-            MonoBehaviour b = c as MonoBehaviour;
+            Behaviour b = c as Behaviour;
             if (b == null || c.owner.isAsset) return;
-            behaviours.Add(b);
+            if (b is MonoBehaviour m) behaviours.Add(m);
             if (deferDepth > 0) { pendingActivation.Add(c.owner); return; }
             RefreshBehaviour(b);
         }
@@ -135,13 +135,18 @@ namespace UnityEngine
             if (deferDepth > 0) { pendingActivation.Add(go); return; }
             foreach (Component c in go.components.ToArray())
             {
-                if (c is MonoBehaviour b) RefreshBehaviour(b);
+                if (c is Behaviour b) RefreshBehaviour(b);
             }
             foreach (Transform t in go.transform.children.ToArray()) RefreshActivation(t.gameObject);
         }
 
         internal static void RefreshBehaviour(Behaviour behaviour)
         {
+            if (behaviour is AudioSource source)
+            {
+                if (deferDepth == 0 && !source.destroyed && source.owner != null && !source.owner.isAsset) source.Refresh();
+                return;
+            }
             MonoBehaviour b = behaviour as MonoBehaviour;
             if (b == null || deferDepth > 0 || b.destroyed || b.owner == null || b.owner.isAsset) return;
             if (!b.awoken && b.owner.activeInHierarchy)
