@@ -10,7 +10,7 @@ public class AudioDebark : MonoBehaviour
     private float start;
     private float end;
 
-    private bool isStart;
+    internal bool isStart;
     private float startTime;
     private float time = 8.0f;
 

@@ -750,6 +750,8 @@ public class SO_Audio : MonoBehaviour {
 
 	public void settingUpdateAudio()
 	{
+		// The player's level replaces a music fade still running.
+		AudioDebark.instance.isStart = false;
 		((Component)AudioDebark.instance).audio.volume = DocFileData.music;
 
 		if (!((Component)AudioDebark.instance).audio.isPlaying) {

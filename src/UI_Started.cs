@@ -6,7 +6,8 @@ using UnityEngine;
 /// loading view while the menu's screens are shown once and hidden again. After it the menu opens
 /// where the last battle sent the player (level map, next level, upgrade or main menu), or on the
 /// start screen on a fresh start. The start screen enters the main menu or opens the settings;
-/// back on it leaves the game. load shows the loading view before the battle scene loads.
+/// back on it leaves the game. load shows the loading view before the battle scene loads. init
+/// fades the music in to the saved level, load fades it down.
 /// </summary>
 public class UI_Started : UI_BaseLogic
 {
@@ -50,6 +51,8 @@ public class UI_Started : UI_BaseLogic
     {
         //界面比例与平台标志: 其后的界面都要用
         GunshipGameData.init();
+        //菜单出现: 背景音乐渐入到保存的音量
+        AudioDebark.instance.playAudio();
         canTouchCount = false;
         NGUITools.SetActive(startParentGo, false);
         NGUITools.SetActive(loadingParentGo, true);
@@ -185,6 +188,8 @@ public class UI_Started : UI_BaseLogic
     {
         canTouchCount = false;
         isLoading = true;
+        //背景音乐渐弱
+        AudioDebark.instance.endAudio();
         loadStartTime = Time.realtimeSinceStartup;
         GunshipGameData.progress = 0;
         showProgress(0);

@@ -14,10 +14,13 @@ public static partial class SceneTable
     {
         // AudioDebark comes first: its Awake loads the save data that every other object reads. The
         // table readers ride on it, so they persist with it (AccomplishmentCvsReader reads its table
-        // once a run, and SO_Accomplishment reads that list in both scenes).
-        new GameObject("AudioDebark", typeof(AudioSource), typeof(AudioDebark), typeof(AccomplishmentCvsReader),
+        // once a run, and SO_Accomplishment reads that list in both scenes). Its source is the menu's
+        // music: a blank placeholder clip that loops and plays on awake.
+        AudioSource music = new GameObject("AudioDebark", typeof(AudioSource), typeof(AudioDebark), typeof(AccomplishmentCvsReader),
             typeof(ArmamentPropertyCvsReader), typeof(OneItemCvsReader), typeof(WarplaneLoadCvsReader), typeof(DailyTaskCvsReader),
-            typeof(MonthClockCvsReader), typeof(SO_SlotCvsReader), typeof(TaskCvsReader));
+            typeof(MonthClockCvsReader), typeof(SO_SlotCvsReader), typeof(TaskCvsReader)).audio;
+        music.clip = new AudioClip();
+        music.loop = music.playOnAwake = true;
         ResourceUnloadScenc unload = new GameObject("ResourceUnloadScenc").AddComponent<ResourceUnloadScenc>();
         // The screens load these prefabs on first use and cache them here: the scene holds none.
         SceneBuilder.KeepNull(unload, "TaskUnit", "TaskUnitUI", "upgradeChooseArmamentType");
