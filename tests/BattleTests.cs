@@ -6,7 +6,7 @@ using Xunit;
 public class BattleTests
 {
     /// <summary>The menu's readers kept across the load as the menu keeps them, then level's battle loaded.</summary>
-    static Host StartLevel(int level, bool passedLevelOne)
+    internal static Host StartLevel(int level, bool passedLevelOne)
     {
         SaveDataTests.FreshSave();
         Host host = new Host(System.IO.TextWriter.Null);

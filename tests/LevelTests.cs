@@ -1,0 +1,40 @@
+// Levels past the first, played through the game's own code as the start plays them.
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class LevelTests
+{
+    /// <summary>Level 8 (the second page: a ship, planes, a building and the level's own stage
+    /// objects) and a boss of the boss screen's third band.</summary>
+    [Theory]
+    [InlineData(8)]
+    [InlineData(122)]
+    public void ALaterLevelAndABossLevelStartAndSpawnTheirSquads(int level)
+    {
+        Host host = BattleTests.StartLevel(level, true);
+        host.Execute("wait 8");
+        Assert.True(GunshipGameData.isGameStart);
+        Assert.True(UI_Play.instance.playParentGo.activeInHierarchy);
+        Assert.Equal(GroupCvsReader.instance.grounpList.Count, Hostile_AI.instance.grounpAIList.Count);
+        Assert.All(Hostile_AI.instance.grounpAIList, g => Assert.True(g.isBlush));
+        Assert.Equal(GroupCvsReader.instance.grounpList.Sum(g => g.memberList.Count),
+            Object.FindObjectsOfType<Base_AI>().Count(a => a.gameObject.activeInHierarchy && !a.isDied));
+        if (level == 8)
+            Assert.Equal(2, SO_Scene.instance.stageAIList.Count);
+        Assert.Empty(Engine.exceptions);
+    }
+
+    [Fact]
+    public void ATimedLevelFailsWhenItsClockRunsOut()
+    {
+        // Level 4 gives 60 seconds to reach its two places; the plane stays where it starts.
+        Host host = BattleTests.StartLevel(4, true);
+        host.Execute("wait 60");
+        Assert.Equal(0, GunshipGameData.gameCompleteTask);
+        host.Execute("wait 8");
+        Assert.Equal(-1, GunshipGameData.gameCompleteTask);
+        Assert.True(UI_End.instance.failParentObj.activeInHierarchy);
+        Assert.Empty(Engine.exceptions);
+    }
+}
