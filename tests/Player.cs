@@ -1,6 +1,7 @@
 // A player at the start: a fresh save, the start's Host, typed lines, the paths they tap.
 using System;
 using System.IO;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -46,8 +47,23 @@ public class Player
         // The device held as a player holds it: level flight.
         p.Play("tilt 0 -0.5", "tap UIRoot/Camera/UI_Start/startParentGo/startTouchStartBtn", "wait 2");
         if (UI_Pause.instance.helpObj.activeInHierarchy)
-            p.Play("tap UIRoot/Camera/UI_Pause/pauseParentObj/helpObj/helpCloseButton", "wait 0.5");
+            p.Play(TapLine(UI_Pause.instance.helpCloseButton), "wait 0.5");
         return p;
+    }
+
+    /// <summary>Flies at the squad, turns onto the enemy nearest the aim and holds the missiles until none is left.</summary>
+    public void Fight()
+    {
+        Play("drag SO_Controler/uiPlaneMove/moveButton 0 30 5");
+        for (int i = 0; i < 60; i++)
+        {
+            Base_AI enemy = UnityEngine.Object.FindObjectsOfType<Base_AI>().Where(a => !a.isDied).OrderBy(a => Mathf.Abs(a.cameraView.x - 0.5f)).FirstOrDefault();
+            if (enemy == null) break;
+            float x = enemy.cameraView.x - 0.5f;
+            Play(Mathf.Abs(x) < 0.1f ? "tilt 0 -0.5" : (x > 0 ? "tilt 0.2 -0.5" : "tilt -0.2 -0.5"));
+            Play(Mathf.Abs(x) < 0.1f ? "drag UIRoot/Camera/UI_WeaponShoot/weaponShootParentGo1 0 0 1" : "wait 0.2");
+        }
+        Play("wait 4");
     }
 
     /// <summary>Types the lines; each tapped object was there to tap.</summary>
@@ -67,7 +83,7 @@ public class Player
     }
 
     /// <summary>Taps the object a screen's field holds, wherever its panel puts it.</summary>
-    public void Tap(Component c) { Tap(c.gameObject); }
+    public void Tap(GameObject go) { Play(TapLine(go), "wait 1"); }
 
-    public void Tap(GameObject go) { Play("tap " + Engine.PathOf(go.transform), "wait 1"); }
+    public static string TapLine(GameObject go) { return "tap " + Engine.PathOf(go.transform); }
 }
