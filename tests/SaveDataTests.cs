@@ -48,7 +48,7 @@ public class SaveDataTests
     {
         Player first = Player.Menu();
         first.Play("tap UI_Main/mainParentObj/mainButton0", "wait 1.5",
-            "tap UI_Main/prizeParentObj/AwardUI(Clone)/scrollView/dailySignParentObj/dailySignReciveUnit(Clone)", "wait 2", "quit");
+            "tap UI_Main/prizeParentObj/AwardUI(Clone)/scrollView/dailySignParentObj/dailySignReciveUnit(Clone)", "wait 2");
         int coins = DocFileData.coinCount;
         Assert.True(coins > 0);
 
