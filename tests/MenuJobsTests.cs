@@ -2,6 +2,7 @@
 // settings, the plane choice, the shop's and hangar's refusals, the level map, the prizes, the
 // boss screen and the tutorial.
 using System;
+using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -123,9 +124,7 @@ public class MenuJobsTests
 
     /// <summary>What the player holds, each store counted once.</summary>
     static int Held() => DocFileData.coinCount + DocFileData.diamondCount + DocFileData.enemyCount
-        + DocFileData.resumeHealthCount + DocFileData.resumeWeaponCount + Sum(DocFileData.pieceTypeCount);
-
-    static int Sum(int[] a) { int s = 0; foreach (int i in a) s += i; return s; }
+        + DocFileData.resumeHealthCount + DocFileData.resumeWeaponCount + DocFileData.pieceTypeCount.Sum();
 
     [Fact]
     public void TheSlotMachineSpinsOnceADayAndPaysWhereItStops()
