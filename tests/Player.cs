@@ -1,0 +1,89 @@
+// A player at the start: a fresh save, the start's Host, typed lines, the paths they tap.
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+public class Player
+{
+    public readonly StringWriter output = new StringWriter();
+    public Host host;
+
+    /// <summary>The menu on a fresh save (with what the player has earned), past the start screen.</summary>
+    public static Player Menu(Action earned = null)
+    {
+        SaveDataTests.FreshSave();
+        if (earned != null) { earned(); DocFileData.save(); }
+        Player p = new Player();
+        p.host = new Host(p.output);
+        p.host.Start();
+        p.Play("wait 1", "tap UI_Started/startParentGo/startButton", "wait 2");
+        // Until a first battle, the main menu opens on its tip.
+        if (UI_Main.instance.tipsNewWarlane.activeInHierarchy) p.Play("tap UI_Main/mainParentObj/tipsNewWarlane/tipsToCloseButton", "wait 1");
+        return p;
+    }
+
+    /// <summary>Battle, mission 1, on to its weapon screen.</summary>
+    public void ToUpgrade()
+    {
+        Play("tap UI_Main/mainParentObj/mainButton3", "wait 1.5",
+            "tap UI_Task2/taskParent/mission(Clone)/taskChooseParentObj/chooseLevelParentObj/1/mapSprite", "wait 1",
+            "tap UI_Task2/taskParent/mission(Clone)/taskDescribeParentObj/taskDescribeNextButton", "wait 1.5");
+    }
+
+    /// <summary>Mission 1's battle loaded from the weapon screen, on its start screen.</summary>
+    public void ToBattle()
+    {
+        ToUpgrade();
+        Play("tap UI_Upgrade/upgradeChooseArmamentTypeUnitParentGo/weaponType(Clone)/battleBtn", "wait 3");
+    }
+
+    /// <summary>Level 1 played past its start screen, its first-time help closed.</summary>
+    public static Player Fly(Action earned = null)
+    {
+        Player p = Menu(earned);
+        p.ToBattle();
+        // The device held as a player holds it: level flight.
+        p.Play("tilt 0 -0.5", "tap UIRoot/Camera/UI_Start/startParentGo/startTouchStartBtn", "wait 2");
+        if (UI_Pause.instance.helpObj.activeInHierarchy)
+            p.Play(TapLine(UI_Pause.instance.helpCloseButton), "wait 0.5");
+        return p;
+    }
+
+    /// <summary>Flies at the squad, turns onto the enemy nearest the aim and holds the missiles until none is left.</summary>
+    public void Fight()
+    {
+        Play("drag SO_Controler/uiPlaneMove/moveButton 0 30 5");
+        for (int i = 0; i < 60; i++)
+        {
+            Base_AI enemy = UnityEngine.Object.FindObjectsOfType<Base_AI>().Where(a => !a.isDied).OrderBy(a => Mathf.Abs(a.cameraView.x - 0.5f)).FirstOrDefault();
+            if (enemy == null) break;
+            float x = enemy.cameraView.x - 0.5f;
+            Play(Mathf.Abs(x) < 0.1f ? "tilt 0 -0.5" : (x > 0 ? "tilt 0.2 -0.5" : "tilt -0.2 -0.5"));
+            Play(Mathf.Abs(x) < 0.1f ? "drag UIRoot/Camera/UI_WeaponShoot/weaponShootParentGo1 0 0 1" : "wait 0.2");
+        }
+        Play("wait 4");
+    }
+
+    /// <summary>Types the lines; each tapped object was there to tap.</summary>
+    public void Play(params string[] lines)
+    {
+        foreach (string line in lines) host.Execute(line);
+        Assert.DoesNotContain("no active object", output.ToString());
+    }
+
+    /// <summary>Taps what the game refuses: the tip it shows then (null if none), once the tip has gone.</summary>
+    public string Refused(string tap)
+    {
+        Play(tap);
+        string tip = UI_OneItem.instance.easyTipsParentItemGo.activeInHierarchy ? UI_OneItem.instance.easyTipDesLab.text : null;
+        Play("wait 2");
+        return tip;
+    }
+
+    /// <summary>Taps the object a screen's field holds, wherever its panel puts it.</summary>
+    public void Tap(GameObject go) { Play(TapLine(go), "wait 1"); }
+
+    public static string TapLine(GameObject go) { return "tap " + Engine.PathOf(go.transform); }
+}
