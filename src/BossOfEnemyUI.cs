@@ -160,7 +160,7 @@ public class BossOfEnemyUI : UI_BaseLogic
     public void chooseDiff(int diff)
     {
         int level = 101 + bossType * 8 + diff;
-        if (!GunshipGameData.isEditor && !checkDiffUnlock(diff))
+        if (!checkDiffUnlock(diff))
         {
             UI_OneItem.instance.showEasyTipsItem("Complete the previous level to unlock.");
         }

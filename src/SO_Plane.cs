@@ -108,7 +108,7 @@ public class SO_Plane : MonoBehaviour
 	
 	public GameObject speedLineParent; //速度线的父物体
 	public float speedLineAlpha; //速度线的alpha值
-	public WaveMove speedLineMove; //速度线的重复速度
+	public SpeedByLineMove speedLineMove; //速度线的重复速度
 	public Material speedLineMaterial; //速度线的材质
 	private float planeSelfRotateMaxAngle_UpDown = 25.0f; //上下翻转时的最大角度
 	public GameObject planeBodyClone; //飞机模型的克隆体，用于全聚焦状态 展示飞机的偏移

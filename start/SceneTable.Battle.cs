@@ -46,7 +46,7 @@ public static partial class SceneTable
         SceneBuilder.KeepNull(plane, "planeSelf", "planeBodyClone");
         // The speed lines scroll their renderer's material.
         plane.speedLineParent = BattleChild(plane.gameObject, "speedLineParent");
-        plane.speedLineMove = BattleChild(plane.speedLineParent, "speedLine", typeof(MeshRenderer), typeof(WaveMove)).GetComponent<WaveMove>();
+        plane.speedLineMove = BattleChild(plane.speedLineParent, "speedLine", typeof(MeshRenderer), typeof(SpeedByLineMove)).GetComponent<SpeedByLineMove>();
         plane.speedLineMove.renderer.sharedMaterial = new Material(Shader.Find("Diffuse"));
         BattleRoot<WarplaneMine>("WarplaneMine");
         BattleRoot<SO_Weapon>("SO_Weapon");
