@@ -118,12 +118,13 @@ public class UI_Started : UI_BaseLogic
         }
     }
 
-    //离开开始界面, 显示道具栏
+    //离开开始界面, 显示道具栏和其中的金币, 钻石, 体力
     private void enterMenu()
     {
         canTouchCount = true;
         NGUITools.SetActive(startParentGo, false);
         UI_OneItem.instance.showAll();
+        UI_OneItem.instance.show();
         NGUITools.SetActive(UI_OneItem.instance.itemParentGo, true);
     }
 
