@@ -4,9 +4,9 @@ using UnityEngine;
 /// <summary>
 /// The component on a button object, bound to its screen by UI_BaseLogic.initButton. NGUI sends
 /// OnPress, OnDrag, OnClick and OnScroll to the tapped object; each becomes the screen's
-/// common*Button call with this button, whose sign tells the screen which button it was. While
-/// UI_NotAllowToClick blocks input, new presses, taps and scrolls are dropped, and so is the rest
-/// of a press that began while blocked.
+/// common*Button call with this button (a press commonPressButton, its release commonLeaveButton),
+/// whose sign tells the screen which button it was. While UI_NotAllowToClick blocks input, new
+/// presses, taps and scrolls are dropped, and so is the rest of a press that began while blocked.
 /// </summary>
 public class UI_BaseButton : MonoBehaviour
 {
@@ -22,7 +22,6 @@ public class UI_BaseButton : MonoBehaviour
     public UI_BaseLogic logic;
 
     private bool isBlockedPress;
-    private bool isDragged;
 
     //每个手指最近一次领取时按下的位置, 奖励飞向道具栏的起点
     private static Dictionary<int, Vector3> pressPostionDic = new Dictionary<int, Vector3>();
@@ -51,7 +50,6 @@ public class UI_BaseButton : MonoBehaviour
             {
                 return;
             }
-            isDragged = false;
             fingerId = Input.touches.Length > 0 ? Input.touches[0].fingerId : -1;
             isPress = true;
             logic.commonPressButton(this);
@@ -59,12 +57,7 @@ public class UI_BaseButton : MonoBehaviour
         else if (!isBlockedPress)
         {
             isPress = false;
-            logic.commonPressButton(this);
-            if (isDragged)
-            {
-                isDragged = false;
-                logic.commonLeaveButton(this);
-            }
+            logic.commonLeaveButton(this);
         }
     }
 
@@ -75,7 +68,6 @@ public class UI_BaseButton : MonoBehaviour
             return;
         }
         this.delta = delta;
-        isDragged = true;
         logic.commonDragButton(this);
     }
 

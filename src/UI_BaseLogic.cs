@@ -37,8 +37,8 @@ public class UI_BaseLogic : MonoBehaviour
         Debug.Log(name + ": no handler for button " + obj.sign);
     }
 
-    // A press, drag or scroll on a button inside a scroll view goes on to the scroll view, so a
-    // list can be dragged from its buttons. Screens with their own handling override these.
+    // A press, drag, release or scroll on a button inside a scroll view goes on to the scroll view,
+    // so a list can be dragged from its buttons. Screens with their own handling override these.
     public virtual void commonPressButton(UI_BaseButton obj)
     {
         UIScrollView scrollView = findScrollView(obj);
@@ -68,10 +68,14 @@ public class UI_BaseLogic : MonoBehaviour
         }
     }
 
-    //拖动后手指离开按钮; the scroll view already had the release through commonPressButton
+    //手指离开按钮, 滚动列表随之松开
     public virtual void commonLeaveButton(UI_BaseButton obj)
     {
-        Debug.Log(name + ": drag on button " + obj.sign + " ended");
+        UIScrollView scrollView = findScrollView(obj);
+        if (scrollView != null)
+        {
+            scrollView.Press(false);
+        }
     }
 
     //按钮所在的滚动列表, 没有则为空

@@ -28,9 +28,13 @@ public class UI_PlaneMove : UI_BaseLogic {
 	}
 
 	public override void commonPressButton(UI_BaseButton obj){
-		isPress = obj.isPress;
+		isPress = true;
 		offset = Vector2.zero;
 		moveSign.localPosition = Vector3.zero;
+	}
+
+	public override void commonLeaveButton(UI_BaseButton obj){
+		reset();
 	}
 
 	public override void commonDragButton(UI_BaseButton obj){

@@ -92,14 +92,12 @@ public class UI_WeaponShoot : UI_BaseLogic
 
 	public override void commonPressButton(UI_BaseButton obj)
 	{
-		if (obj.isPress)
-		{
-			isPressSlot[obj.sign] = true;
-		}
-		else
-		{
-			releaseSlot(obj.sign);
-		}
+		isPressSlot[obj.sign] = true;
+	}
+
+	public override void commonLeaveButton(UI_BaseButton obj)
+	{
+		releaseSlot(obj.sign);
 	}
 
 	void releaseSlot(int slot)

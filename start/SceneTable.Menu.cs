@@ -101,6 +101,11 @@ shopParentGo: active=false
         Root<UI_MonthSign>();
         Tree(Root<BossOfEnemyUI>(), "bossParentGo: active=false");
         Tree(Root<UI_Border>(), "borderParentGo: active=false");
+        // The planes on show stand at their anchors (UI_Main.warplane1), at the origin; the menu camera
+        // looks at them from 8 m off and a little above, and SO_CameraUI circles them at that distance.
+        Transform menuCamera = Engine.FindPath("Camera").transform;
+        menuCamera.position = new Vector3(0f, 2f, -8f);
+        menuCamera.rotation = Quaternion.LookRotation(-menuCamera.position);
         // Last: its Start opens the start screen (UI_Started.init), the menu's only entry.
         new GameObject("JumpToStartUI", typeof(JumpToStartUI));
     }

@@ -94,6 +94,30 @@ public class MenuTests
     }
 
     [Fact]
+    public void ThePlaneViewTurnsAroundThePlaneAndCoasts()
+    {
+        Menu();
+        Transform camera = SO_CameraUI.instance.transform;
+        Vector3 plane = UI_Main.instance.warplane1[DocFileData.choosePlaneIndex].transform.position;
+        float distance = Vector3.Distance(camera.position, plane);
+        Vector3 before = camera.position;
+        Play("drag UI_Main/rotatePlaneButton 60 0");
+        Vector3 released = camera.position;
+        Assert.NotEqual(before, released);
+        Play("wait 0.3");
+        Vector3 coasted = camera.position;
+        Assert.NotEqual(released, coasted);
+        Assert.True(distance > 1f);
+        Assert.Equal(distance, Vector3.Distance(coasted, plane), 3);
+        // It slows down and stops.
+        Play("wait 4");
+        Vector3 stopped = camera.position;
+        Play("wait 1");
+        Assert.Equal(stopped, camera.position);
+        Assert.Empty(Engine.exceptions);
+    }
+
+    [Fact]
     public void TheDailySignInGivesItsPrize()
     {
         Menu();
