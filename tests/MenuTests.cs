@@ -67,12 +67,12 @@ public class MenuTests
         Menu(() => { DocFileData.coinCount = 100000; DocFileData.weaponTypeLevel[18] = 0; for (int i = 0; i < DocFileData.PIECE_TYPE_COUNT; i++) DocFileData.pieceTypeCount[i] = 50; });
         ToUpgrade();
         Play("tap " + Slots + "chooseWarplaneParentGo/scrollView/armamentTypeParentGo/slot(Clone)#1/armamentPicSpr", "wait 2",
-            "tap " + Weapon + "upgradeButton", "wait 2",
+            "tap " + Weapon + "haveBuyParent/upgradeButton", "wait 2",
             "tap UI_Upgrade/upgradeDetailParentGo/upgradeComfirm(Clone)/upgradeConfirmButton", "wait 3");
         Assert.Equal(1, DocFileData.weaponTypeLevel[17]);
         Assert.Equal(99500, DocFileData.coinCount);
 
-        Play("tap " + Weapon + "weaponChooseParent/list/w1/button", "wait 1", "tap " + Weapon + "equipButton", "wait 1");
+        Play("tap " + Weapon + "weaponChooseParent/list/w1/button", "wait 1", "tap " + Weapon + "haveBuyParent/equipButton", "wait 1");
         Assert.Equal("202", DocFileData.planeLoadWeaponStr[0].Split('|')[1]);
 
         int health = DocFileData.planeHealthLevel[0];
@@ -114,6 +114,26 @@ public class MenuTests
         Vector3 stopped = camera.position;
         Play("wait 1");
         Assert.Equal(stopped, camera.position);
+        Assert.Empty(Engine.exceptions);
+    }
+
+    [Fact]
+    public void TheHangarOffersNothingForAWeaponNotOwned()
+    {
+        // Missile 2 (weapon 202, save index 18) is not owned; the missile slot holds Missile 1.
+        Menu(() => DocFileData.coinCount = 100000);
+        ToUpgrade();
+        Play("tap " + Slots + "chooseWarplaneParentGo/scrollView/armamentTypeParentGo/slot(Clone)#1/armamentPicSpr", "wait 2");
+        Assert.Contains("button " + Weapon + "haveBuyParent/equipButton", Host.Screen());
+        Play("tap " + Weapon + "weaponChooseParent/list/w1/button", "wait 1");
+        // Its equip, upgrade and ammo are gone with haveBuyParent; the buy went when the owned
+        // Missile 1 was shown (showArmament only hides the two parents).
+        Assert.DoesNotContain(Weapon + "haveBuyParent", Host.Screen());
+        Assert.DoesNotContain(Weapon + "notHaveBuyParent", Host.Screen());
+        host.Execute("tap " + Weapon + "haveBuyParent/equipButton");
+        Assert.Equal("201", DocFileData.planeLoadWeaponStr[0].Split('|')[1]);
+        Assert.Equal(-1, DocFileData.weaponTypeLevel[18]);
+        Assert.Equal(100000, DocFileData.coinCount);
         Assert.Empty(Engine.exceptions);
     }
 
