@@ -580,6 +580,7 @@ public class UI_Main : UI_BaseLogic{
 			curPrizeObj.GetComponent<UI_Prize>().Awake();
 			UI_Prize.instance.startInit();
 		}
+		UI_Prize.instance.myOldState = UI_Prize.temp_state;
 		UI_Prize.instance.show();
 		NGUITools.SetActive(mainParentObj, false);
 		GunshipGameLogShow.Instance.GameShowUpdate();

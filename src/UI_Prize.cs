@@ -345,7 +345,8 @@ public class UI_Prize : UI_BaseLogic {
 	{
 		playAni (true);
 		
-		// Reopening the screen returns to the last tab that was shown.
+		// Opens on the tab in myOldState: the one the main menu's button asked for (temp_state)
+		// or the one a how-to-get route set.
 		myState = myOldState;
 		
 		UI_OneItem.instance.show (UI_Main.instance.myState);

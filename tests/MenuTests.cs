@@ -1,6 +1,7 @@
 // The main menu's jobs, scene 1, played as a player types them, each on a fresh save.
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -17,6 +18,8 @@ public class MenuTests
     void Menu(Action earned = null)
     {
         SaveDataTests.FreshSave();
+        // A new run reads the achievement table again (AccomplishmentCvsReader reads it once a run).
+        typeof(AccomplishmentCvsReader).GetField("isHaveRead", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
         if (earned != null) { earned(); DocFileData.save(); }
         host = new Host(output);
         host.Start();
@@ -94,6 +97,32 @@ public class MenuTests
     }
 
     [Fact]
+    public void TheDailySignInGivesItsPrize()
+    {
+        Menu();
+        // The prize button opens the daily tasks (their page loads behind a loading circle); the
+        // second tab is the sign-in.
+        Play("tap UI_Main/mainParentObj/mainButton0", "wait 3", "tap " + Prize + "prizeStyleArray1", "wait 1",
+            "tap " + Prize + "scrollView/dailySignParentObj/dailySignReciveUnit(Clone)", "wait 2");
+        // Day 1 of Table/MonthClock: 500 coins.
+        Assert.Equal(1, DocFileData.monthSignCount);
+        Assert.Equal(500, DocFileData.coinCount);
+        Assert.Empty(Engine.exceptions);
+    }
+
+    [Fact]
+    public void TheAchievementsButtonOpensAchievements()
+    {
+        Menu();
+        // The prizes first (daily tasks), back, past the new-plane tip, then the achievements.
+        Play("tap UI_Main/mainParentObj/mainButton0", "wait 3", "tap " + Items + "backParentGo/backBtn", "wait 2",
+            "tap UI_Main/mainParentObj/tipsNewWarlane/tipsToCloseButton", "wait 1", "tap UI_Main/mainParentObj/mainButton2", "wait 1.5");
+        Assert.Equal(UI_Prize.PrizeState.achievement, UI_Prize.instance.myState);
+        Assert.Contains("label " + Prize + "scrollView/achievement(Clone)/row0/description", Host.Screen());
+        Assert.Empty(Engine.exceptions);
+    }
+
+    [Fact]
     public void ThePlaneViewTurnsAroundThePlaneAndCoasts()
     {
         Menu();
@@ -134,17 +163,6 @@ public class MenuTests
         Assert.Equal("201", DocFileData.planeLoadWeaponStr[0].Split('|')[1]);
         Assert.Equal(-1, DocFileData.weaponTypeLevel[18]);
         Assert.Equal(100000, DocFileData.coinCount);
-        Assert.Empty(Engine.exceptions);
-    }
-
-    [Fact]
-    public void TheDailySignInGivesItsPrize()
-    {
-        Menu();
-        Play("tap UI_Main/mainParentObj/mainButton0", "wait 1.5", "tap " + Prize + "scrollView/dailySignParentObj/dailySignReciveUnit(Clone)", "wait 2");
-        // Day 1 of Table/MonthClock: 500 coins.
-        Assert.Equal(1, DocFileData.monthSignCount);
-        Assert.Equal(500, DocFileData.coinCount);
         Assert.Empty(Engine.exceptions);
     }
 
