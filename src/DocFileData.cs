@@ -65,6 +65,7 @@ public static class DocFileData
 	public static int[] dailyTaskReceive;
 	public static int monthSignMonth;
 	public static int monthSignCount;
+	public static int monthSignDay;//the day of the last sign-in, in days since 1970
 	public static int isSlotHaveTime;
 
 	//时间
@@ -211,7 +212,7 @@ public static class DocFileData
 		isHaveCompleteAccom = 0;
 		dailyTaskProgress = new int[DAILY_TASK_COUNT];
 		dailyTaskReceive = new int[DAILY_TASK_COUNT];
-		monthSignMonth = monthSignCount = isSlotHaveTime = 0;
+		monthSignMonth = monthSignCount = monthSignDay = isSlotHaveTime = 0;
 		isFirstTimeLoading = serverDay = loadGameDay = 0;
 		teachHaveUseHealthStage = teachHaveUseWeaponStage = teachPassBattleUI = teachAddClip = teachAddHealth = 0;
 		teachUpgradeWeapon = teachAskHelp = teachBoss = teachPrize = teachUseLift = isPassLevelOne = 0;

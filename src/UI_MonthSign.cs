@@ -5,7 +5,7 @@ using UnityEngine;
 /// The month's sign-in page of the prize screen. Each day of MonthClockCvsReader's list is a cell
 /// cloned from one of UI_Prize's three templates (already received, today's to receive, still to
 /// come; each with a SlotInfoUnit for its prize) and laid out seven to a row. One day's prize can
-/// be taken for each day of the month so far; DocFileData keeps how many were taken this month.
+/// be taken a day; DocFileData keeps how many were taken this month and the day of the last.
 /// The object is in the scene, so the check and the badge work before the page is open.
 /// </summary>
 public class UI_MonthSign : UI_BaseLogic
@@ -26,13 +26,19 @@ public class UI_MonthSign : UI_BaseLogic
     }
 
     /// <summary>
-    /// One sign-in per day of the month so far: on the 5th, five can have been taken, so days
-    /// missed can still be taken. checkRenovateMonthSign starts the count again each month.
+    /// One sign-in a day, up to the month's list: DocFileData keeps the day of the last one.
+    /// checkRenovateMonthSign starts the count again each month.
     /// </summary>
     public bool checkMonthSignCanRecive()
     {
         return DocFileData.monthSignCount < MonthClockCvsReader.instance.signList.Count
-            && DocFileData.monthSignCount < All_Powerful_Func.getNowTime().Day;
+            && DocFileData.monthSignDay != today();
+    }
+
+    //今天, 从 1970 年起的天数
+    private static int today()
+    {
+        return (int)(All_Powerful_Func.getNowTime().Date - new System.DateTime(1970, 1, 1)).TotalDays;
     }
 
     //模板只作复制用
@@ -124,6 +130,7 @@ public class UI_MonthSign : UI_BaseLogic
             SO_Audio.instance.play(SO_Audio.AUDIO_TYPE.NOTIFY_ACH_DAILY);
             var sign = MonthClockCvsReader.instance.signList[obj.sign];
             DocFileData.monthSignCount++;
+            DocFileData.monthSignDay = today();
             DocFileData.save();
             UI_Main.instance.setAward(sign.awardIndex, sign.awardType, sign.awardCount, false, obj.fingerId);
             refresh(true);

@@ -97,7 +97,7 @@ public class MenuTests
     }
 
     [Fact]
-    public void TheDailySignInGivesItsPrize()
+    public void TheDailySignInGivesItsPrizeOnceADay()
     {
         Menu();
         // The prize button opens the daily tasks (their page loads behind a loading circle); the
@@ -107,6 +107,13 @@ public class MenuTests
         // Day 1 of Table/MonthClock: 500 coins.
         Assert.Equal(1, DocFileData.monthSignCount);
         Assert.Equal(500, DocFileData.coinCount);
+
+        // The same day, back and in again (past the new-plane tip): no day left to take.
+        Play("tap " + Items + "backParentGo/backBtn", "wait 2", "tap UI_Main/mainParentObj/tipsNewWarlane/tipsToCloseButton", "wait 1",
+            "tap UI_Main/mainParentObj/mainButton0", "wait 1.5", "tap " + Prize + "prizeStyleArray1", "wait 1");
+        Assert.DoesNotContain("dailySignReciveUnit(Clone)", Host.Screen());
+        Assert.Contains("Come back tomorrow", Host.Screen());
+        Assert.Equal(1, DocFileData.monthSignCount);
         Assert.Empty(Engine.exceptions);
     }
 
