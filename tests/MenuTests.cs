@@ -174,6 +174,17 @@ public class MenuTests
     }
 
     [Fact]
+    public void BattleOpensTheLevelMapAfterAnotherScreen()
+    {
+        Menu();
+        // Back on the main menu the new-plane tip shows again until the first battle; it is closed first.
+        Play("tap UI_Main/mainParentObj/mainButton1", "wait 1.5", "tap " + Items + "backParentGo/backBtn", "wait 2",
+            "tap UI_Main/mainParentObj/tipsNewWarlane/tipsToCloseButton", "wait 1", "tap UI_Main/mainParentObj/mainButton3", "wait 1.5");
+        Assert.Contains("button UI_Task2/taskParent/mission(Clone)/taskChooseParentObj/chooseLevelParentObj/1/mapSprite", Host.Screen());
+        Assert.Empty(Engine.exceptions);
+    }
+
+    [Fact]
     public void EnergyIsBoughtWithDiamondsAndACoinPackStaysUnpaid()
     {
         Menu(() => DocFileData.diamondCount = 50);
