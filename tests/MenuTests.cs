@@ -1,6 +1,7 @@
 // The main menu's jobs, scene 1, played as a player types them, each on a fresh save.
 using System;
 using System.IO;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -17,6 +18,8 @@ public class MenuTests
     void Menu(Action earned = null)
     {
         SaveDataTests.FreshSave();
+        // A new run reads the achievement table again (AccomplishmentCvsReader reads it once a run).
+        typeof(AccomplishmentCvsReader).GetField("isHaveRead", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
         if (earned != null) { earned(); DocFileData.save(); }
         host = new Host(output);
         host.Start();
@@ -67,12 +70,12 @@ public class MenuTests
         Menu(() => { DocFileData.coinCount = 100000; DocFileData.weaponTypeLevel[18] = 0; for (int i = 0; i < DocFileData.PIECE_TYPE_COUNT; i++) DocFileData.pieceTypeCount[i] = 50; });
         ToUpgrade();
         Play("tap " + Slots + "chooseWarplaneParentGo/scrollView/armamentTypeParentGo/slot(Clone)#1/armamentPicSpr", "wait 2",
-            "tap " + Weapon + "upgradeButton", "wait 2",
+            "tap " + Weapon + "haveBuyParent/upgradeButton", "wait 2",
             "tap UI_Upgrade/upgradeDetailParentGo/upgradeComfirm(Clone)/upgradeConfirmButton", "wait 3");
         Assert.Equal(1, DocFileData.weaponTypeLevel[17]);
         Assert.Equal(99500, DocFileData.coinCount);
 
-        Play("tap " + Weapon + "weaponChooseParent/list/w1/button", "wait 1", "tap " + Weapon + "equipButton", "wait 1");
+        Play("tap " + Weapon + "weaponChooseParent/list/w1/button", "wait 1", "tap " + Weapon + "haveBuyParent/equipButton", "wait 1");
         Assert.Equal("202", DocFileData.planeLoadWeaponStr[0].Split('|')[1]);
 
         int health = DocFileData.planeHealthLevel[0];
@@ -94,13 +97,90 @@ public class MenuTests
     }
 
     [Fact]
-    public void TheDailySignInGivesItsPrize()
+    public void TheDailySignInGivesItsPrizeOnceADay()
     {
         Menu();
-        Play("tap UI_Main/mainParentObj/mainButton0", "wait 1.5", "tap " + Prize + "scrollView/dailySignParentObj/dailySignReciveUnit(Clone)", "wait 2");
+        // The prize button opens the daily tasks (their page loads behind a loading circle); the
+        // second tab is the sign-in.
+        Play("tap UI_Main/mainParentObj/mainButton0", "wait 3", "tap " + Prize + "prizeStyleArray1", "wait 1",
+            "tap " + Prize + "scrollView/dailySignParentObj/dailySignReciveUnit(Clone)", "wait 2");
         // Day 1 of Table/MonthClock: 500 coins.
         Assert.Equal(1, DocFileData.monthSignCount);
         Assert.Equal(500, DocFileData.coinCount);
+
+        // The same day, back and in again (past the new-plane tip): no day left to take.
+        Play("tap " + Items + "backParentGo/backBtn", "wait 2", "tap UI_Main/mainParentObj/tipsNewWarlane/tipsToCloseButton", "wait 1",
+            "tap UI_Main/mainParentObj/mainButton0", "wait 1.5", "tap " + Prize + "prizeStyleArray1", "wait 1");
+        Assert.DoesNotContain("dailySignReciveUnit(Clone)", Host.Screen());
+        Assert.Contains("Come back tomorrow", Host.Screen());
+        Assert.Equal(1, DocFileData.monthSignCount);
+        Assert.Empty(Engine.exceptions);
+    }
+
+    [Fact]
+    public void TheAchievementsButtonOpensAchievements()
+    {
+        Menu();
+        // The prizes first (daily tasks), back, past the new-plane tip, then the achievements.
+        Play("tap UI_Main/mainParentObj/mainButton0", "wait 3", "tap " + Items + "backParentGo/backBtn", "wait 2",
+            "tap UI_Main/mainParentObj/tipsNewWarlane/tipsToCloseButton", "wait 1", "tap UI_Main/mainParentObj/mainButton2", "wait 1.5");
+        Assert.Equal(UI_Prize.PrizeState.achievement, UI_Prize.instance.myState);
+        Assert.Contains("label " + Prize + "scrollView/achievement(Clone)/row0/description", Host.Screen());
+        Assert.Empty(Engine.exceptions);
+    }
+
+    [Fact]
+    public void ThePlaneViewTurnsAroundThePlaneAndCoasts()
+    {
+        Menu();
+        Transform camera = SO_CameraUI.instance.transform;
+        Vector3 plane = UI_Main.instance.warplane1[DocFileData.choosePlaneIndex].transform.position;
+        float distance = Vector3.Distance(camera.position, plane);
+        Vector3 before = camera.position;
+        Play("drag UI_Main/rotatePlaneButton 60 0");
+        Vector3 released = camera.position;
+        Assert.NotEqual(before, released);
+        Play("wait 0.3");
+        Vector3 coasted = camera.position;
+        Assert.NotEqual(released, coasted);
+        Assert.True(distance > 1f);
+        Assert.Equal(distance, Vector3.Distance(coasted, plane), 3);
+        // It slows down and stops.
+        Play("wait 4");
+        Vector3 stopped = camera.position;
+        Play("wait 1");
+        Assert.Equal(stopped, camera.position);
+        Assert.Empty(Engine.exceptions);
+    }
+
+    [Fact]
+    public void TheHangarOffersNothingForAWeaponNotOwned()
+    {
+        // Missile 2 (weapon 202, save index 18) is not owned; the missile slot holds Missile 1.
+        Menu(() => DocFileData.coinCount = 100000);
+        ToUpgrade();
+        Play("tap " + Slots + "chooseWarplaneParentGo/scrollView/armamentTypeParentGo/slot(Clone)#1/armamentPicSpr", "wait 2");
+        Assert.Contains("button " + Weapon + "haveBuyParent/equipButton", Host.Screen());
+        Play("tap " + Weapon + "weaponChooseParent/list/w1/button", "wait 1");
+        // Its equip, upgrade and ammo are gone with haveBuyParent; the buy went when the owned
+        // Missile 1 was shown (showArmament only hides the two parents).
+        Assert.DoesNotContain(Weapon + "haveBuyParent", Host.Screen());
+        Assert.DoesNotContain(Weapon + "notHaveBuyParent", Host.Screen());
+        host.Execute("tap " + Weapon + "haveBuyParent/equipButton");
+        Assert.Equal("201", DocFileData.planeLoadWeaponStr[0].Split('|')[1]);
+        Assert.Equal(-1, DocFileData.weaponTypeLevel[18]);
+        Assert.Equal(100000, DocFileData.coinCount);
+        Assert.Empty(Engine.exceptions);
+    }
+
+    [Fact]
+    public void BattleOpensTheLevelMapAfterAnotherScreen()
+    {
+        Menu();
+        // Back on the main menu the new-plane tip shows again until the first battle; it is closed first.
+        Play("tap UI_Main/mainParentObj/mainButton1", "wait 1.5", "tap " + Items + "backParentGo/backBtn", "wait 2",
+            "tap UI_Main/mainParentObj/tipsNewWarlane/tipsToCloseButton", "wait 1", "tap UI_Main/mainParentObj/mainButton3", "wait 1.5");
+        Assert.Contains("button UI_Task2/taskParent/mission(Clone)/taskChooseParentObj/chooseLevelParentObj/1/mapSprite", Host.Screen());
         Assert.Empty(Engine.exceptions);
     }
 
