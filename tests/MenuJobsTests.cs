@@ -131,7 +131,7 @@ public class MenuJobsTests
     {
         Player p = Player.Menu(() => DocFileData.enemyCount = 0);
         int held = Held();
-        p.Play("tap UI_Main/mainParentObj/mainButton0", "wait 1.5", "tap " + Prize + "prizeStyleArray4", "wait 1.5");
+        p.Play("tap UI_Main/mainParentObj/mainButton0", "wait 3", "tap " + Prize + "prizeStyleArray4", "wait 1.5");
         Assert.Equal(1, DocFileData.isSlotHaveTime);
         p.Play("tap " + Prize + "siteParentObj/Slot(Clone)/startButton", "wait 8");
         Assert.Equal(0, DocFileData.isSlotHaveTime);

@@ -47,7 +47,7 @@ public class SaveDataTests
     public void WhatARunEarnedIsThereWhenTheStartRunsAgain()
     {
         Player first = Player.Menu();
-        first.Play("tap UI_Main/mainParentObj/mainButton0", "wait 1.5",
+        first.Play("tap UI_Main/mainParentObj/mainButton0", "wait 3", "tap UI_Main/prizeParentObj/AwardUI(Clone)/prizeStyleArray1", "wait 1",
             "tap UI_Main/prizeParentObj/AwardUI(Clone)/scrollView/dailySignParentObj/dailySignReciveUnit(Clone)", "wait 2");
         int coins = DocFileData.coinCount;
         Assert.True(coins > 0);
