@@ -1,7 +1,6 @@
 // The main menu's jobs, scene 1, played as a player types them, each on a fresh save.
 using System;
 using System.IO;
-using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -18,8 +17,6 @@ public class MenuTests
     void Menu(Action earned = null)
     {
         SaveDataTests.FreshSave();
-        // A new run reads the achievement table again (AccomplishmentCvsReader reads it once a run).
-        typeof(AccomplishmentCvsReader).GetField("isHaveRead", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, false);
         if (earned != null) { earned(); DocFileData.save(); }
         host = new Host(output);
         host.Start();
