@@ -39,14 +39,14 @@ public class SO_Teach : MonoBehaviour
 	public void teachStart()
 	{
 		isAimTeached = false;
-		show(TEACH.fly, "倾斜手机控制战机飞行");
+		show(TEACH.fly, "Tilt the phone to fly the plane");
 	}
 
 	public void moveDirTeachStart()
 	{
 		if (teachState == TEACH.none || teachState == TEACH.fly)
 		{
-			show(TEACH.moveDir, "按住屏幕两侧移动战机");
+			show(TEACH.moveDir, "Hold either side of the screen to move the plane");
 		}
 	}
 
@@ -56,7 +56,7 @@ public class SO_Teach : MonoBehaviour
 		if (GunshipGameData.isTeach && !isAimTeached && teachState == TEACH.none)
 		{
 			isAimTeached = true;
-			show(TEACH.aim, "目标已锁定, 点击导弹按钮发射");
+			show(TEACH.aim, "Target locked, tap the missile button to fire");
 		}
 	}
 
@@ -65,19 +65,19 @@ public class SO_Teach : MonoBehaviour
 	{
 		if (GunshipGameData.isTeach)
 		{
-			show(TEACH.task, "任务完成, 继续下一个任务");
+			show(TEACH.task, "Task complete, go on to the next task");
 		}
 	}
 
 	public void radarTeachStart()
 	{
-		show(TEACH.radar, "雷达上的红点是敌人的位置");
+		show(TEACH.radar, "The red dots on the radar are the enemies");
 	}
 
 	//血量低于20%
 	public void teachResumeHealthStart()
 	{
-		show(TEACH.resumeHealth, "血量不足, 点击回血道具");
+		show(TEACH.resumeHealth, "Health is low, tap the health refill");
 	}
 
 	public void teachResumeHealthEnd()
@@ -92,7 +92,7 @@ public class SO_Teach : MonoBehaviour
 		if (UI_OneItem.instance.playState == UI_Play.STATE.play)
 		{
 			UI_OneItem.instance.playState = UI_Play.STATE.resumeWeaponTeach;
-			show(TEACH.resumeWeapon, "弹药用光, 点击补弹道具");
+			show(TEACH.resumeWeapon, "Out of ammo, tap the ammo refill");
 		}
 	}
 
@@ -106,7 +106,7 @@ public class SO_Teach : MonoBehaviour
 	public void teachHealthStart()
 	{
 		GunshipGameData.isUpgradeHealth = true;
-		show(TEACH.upgradeHealth, "点击升级, 提升战机血量");
+		show(TEACH.upgradeHealth, "Tap Upgrade to raise the plane's health");
 	}
 
 	public void teachHealthEnd()
