@@ -121,6 +121,7 @@ public class SO_Weapon : MonoBehaviour
 			{
 				fillClip();
 			}
+			showClip();
 		}
 		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
