@@ -85,6 +85,8 @@ public class SO_Game : MonoBehaviour {
 		GunshipGameData.isGameEnd = false;
 		GunshipGameData.isGamePause = false;
 		UI_OneItem.instance.playState = UI_Play.STATE.play;
+		// The balance chosen on the start screen takes effect (as after the pause screen's choice).
+		controler.so_oprate.pauseReset();
 		UI_Health.instance.reset();
 		UI_Radiu.instance.init();
 		controler.uiWeaponShoot.setWeaponShootNGUI();
