@@ -96,14 +96,40 @@ public static partial class SceneTable
         BattleRoot<SO_AimPlace>("SO_AimPlace");
         BattleRoot<SO_AIDied>("SO_AIDied");
         BattleRoot<SO_Result>("SO_Result");
-        BattleRoot<SO_Teach>("SO_Teach");
+        // The hint box shows and hides with its text.
+        Tree(UIScreen<SO_Teach>(null), "teachCamera\nteachParentGo: active=false\n teachLabel");
         // Each sound channel of SO_Audio is an object with its AudioSource.
         SO_Audio audio = BattleRoot<SO_Audio>("SO_Audio", typeof(AudioSource));
         foreach (var f in typeof(SO_Audio).GetFields())
             if (f.FieldType == typeof(GameObject)) f.SetValue(audio, BattleChild(audio.gameObject, f.Name, typeof(AudioSource)));
         BattleRoot<SO_Particle>("SO_Particle");
-        // The menu's singletons that the battle calls too.
-        BattleRoot<UI_OneItem>("UI_OneItem");
+        // The menu's singletons that the battle calls too. The item bar is not shown in the battle;
+        // the dialogs are arranged as in scene 1.
+        Tree(UIScreen<UI_OneItem>(null), @"
+allItemParentGo: active=false
+  itemParentGo
+    baseItemParentGo
+      describeStateLabel
+      CoinObj
+        coinLab coinScale coinAddBtn
+      DiamondObj
+        diamondLab diamondScale diamondAddBtn
+      EnemyObj
+        enemyLab enemyAddBtn
+      settingParentGo
+        settingBtn
+      backParentGo
+        backBtn
+enemyItemParentGo: active=false
+  enemyBackAlphaAdaptor
+  enemyParentAlphaAdaptor
+    enemyParentScaleAdaptor: TweenScale
+    enemyItemOkBtn enemyItemCloseBtn enemySpendLabel enemyPurchaseLastCountLabel enemyFreshTimeLab
+easyTipsParentItemGo: active=false
+  easyTipsBackAlphaAdaptor easyTipDesLab
+purchaseParentObj: active=false
+  purchaseCoinLab purchaseDiamondLab purchaseEnemyLab healthHaveLab weaponHaveLab buyHealthBtn buyWeaponBtn purchaseClostBtn
+purchaseItemParentGo tipsParentItemGo extraPurchaseParentObj: active=false");
         BattleRoot<SO_DailyTask>("SO_DailyTask");
         BattleRoot<SO_Accomplishment>("SO_Accomplishment");
         BattleRoot<UI_NotAllowToClick>("UI_NotAllowToClick");
@@ -128,7 +154,7 @@ playParentGo
     healthCountLabel
   weaponStageParentGo
     weaponCountLabel
-  taskOverParentGo
+  taskOverParentGo: active=false
     taskEnterBtn
 buyWarplaneWeaponObj: active=false
   buyPlaneWeaponOkGo");
@@ -175,11 +201,11 @@ failParentObj
         Tree(UIScreen<UI_Notify>(ui), "notifyParentGo\n notifyLabel");
     }
 
-    /// <summary>A battle screen under the UI camera, with these fields kept null, filled at once so
-    /// that Tree can arrange its field children.</summary>
+    /// <summary>A battle screen under the UI camera (a scene root where ui is null), with these fields
+    /// kept null, filled at once so that Tree can arrange its field children.</summary>
     static T UIScreen<T>(GameObject ui, params string[] keepNull) where T : Component
     {
-        T c = BattleChild(ui, typeof(T).Name, typeof(T)).GetComponent<T>();
+        T c = ui == null ? BattleRoot<T>(typeof(T).Name) : BattleChild(ui, typeof(T).Name, typeof(T)).GetComponent<T>();
         SceneBuilder.KeepNull(c, keepNull);
         SceneBuilder.Fill(c.gameObject);
         return c;
