@@ -105,16 +105,37 @@ public class WarplaneMine : BaseWarplane
 		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
-	//扣血 (无敌时间内无效)
-	public void reduceHealth(Armament.TYPE type, float damage, Vector3 weaponVel)
-	{
-		controler.so_plane.reduceHealth(type, damage, weaponVel);
-	}
-
-	//瞄准点: 屏幕中心偏移 percent% 处, 距离 shotDistance
+	//瞄准点: 锁定时为锁定的目标; 否则为屏幕中心偏移 percent% 处的视线与地面 (高度表) 的交点,
+	//距离 shotDistance 内没有地面时为视线上 shotDistance 处
 	public Vector3 getShotEndPosition(float percentX, float percentY)
 	{
-		return controler.so_camera.myCamera.ViewportToWorldPoint(new Vector3(0.5f + percentX / 100f, 0.5f + percentY / 100f, this.shotDistance));
+		if (controler.so_aim.isIn && controler.so_aim.tran != null)
+		{
+			return controler.so_aim.tran.position;
+		}
+		Camera camera = controler.so_camera.myCamera;
+		Vector3 from = camera.transform.position;
+		Vector3 far = camera.ViewportToWorldPoint(new Vector3(0.5f + percentX / 100f, 0.5f + percentY / 100f, this.shotDistance));
+		SO_HeightManager heightManager = controler.so_scene.heightManager;
+		int stepCount = Mathf.CeilToInt((far - from).magnitude / 10f);
+		Vector3 last = from;
+		for (int i = 1; i <= stepCount; i++)
+		{
+			Vector3 point = Vector3.Lerp(from, far, (float)i / stepCount);
+			float height = heightManager.getHeightPosition(point);
+			if (height != SO_HeightManager.notInReach && point.y <= height)
+			{
+				// 在这一步内按高度插值
+				float lastHeight = heightManager.getHeightPosition(last);
+				if (lastHeight != SO_HeightManager.notInReach && last.y > lastHeight)
+				{
+					return Vector3.Lerp(last, point, (last.y - lastHeight) / (last.y - lastHeight + height - point.y));
+				}
+				return point;
+			}
+			last = point;
+		}
+		return far;
 	}
 
 	//机枪: 每次 freCount 发, 从枪口射向瞄准点

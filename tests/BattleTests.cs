@@ -61,6 +61,35 @@ public class BattleTests
     }
 
     [Fact]
+    public void TheCannonAloneKillsALockedUnit()
+    {
+        Host host = StartLevel(1, true);
+        host.Execute("wait 1");
+        host.Execute("drag SO_Controler/uiPlaneMove/moveButton 0 30 5");
+        // Turns until a unit is locked, then holds the cannon while it stays locked.
+        for (int i = 0; i < 60 && Object.FindObjectsOfType<Base_AI>().All(a => !a.isDied); i++)
+        {
+            Base_AI enemy = Object.FindObjectsOfType<Base_AI>().OrderBy(a => Mathf.Abs(a.cameraView.x - 0.5f)).First();
+            host.Execute(SO_Aim.instance.isIn ? "tilt 0 -0.5" : enemy.cameraView.x > 0.5f ? "tilt 0.2 -0.5" : "tilt -0.2 -0.5");
+            host.Execute(SO_Aim.instance.isIn ? "drag UIRoot/Camera/UI_WeaponShoot/weaponShootParentGo0 0 0 1" : "wait 0.2");
+        }
+        Assert.Contains(Object.FindObjectsOfType<Base_AI>(), a => a.isDied);
+        Assert.Empty(Engine.exceptions);
+    }
+
+    [Fact]
+    public void EnemyFireHurtsThePlaneWithinTheSquadsRange()
+    {
+        Host host = StartLevel(1, true);
+        host.Execute("wait 1");
+        host.Execute("drag SO_Controler/uiPlaneMove/moveButton 0 30 5");
+        for (int i = 0; i < 90 && WarplaneMine.instance.nowHealth == WarplaneMine.instance.allHealth; i++)
+            host.Execute("wait 1");
+        Assert.True(WarplaneMine.instance.nowHealth < WarplaneMine.instance.allHealth);
+        Assert.Empty(Engine.exceptions);
+    }
+
+    [Fact]
     public void ThePlaneShotDownEndsTheLevelOnTheEndScreen()
     {
         Host host = StartLevel(1, true);
@@ -68,7 +97,7 @@ public class BattleTests
         Assert.True(GunshipGameData.isGameStart);
         for (int i = 0; i < 20 && !GunshipGameData.isGameEnd; i++)
         {
-            SO_Controler.instance.warplane.reduceHealth(Armament.TYPE.bullet, 500f, Vector3.forward);
+            SO_Plane.instance.reduceHealth(Armament.TYPE.bullet, 500f, Vector3.forward);
             host.Execute("wait 0.5");
         }
         host.Execute("wait 3");
