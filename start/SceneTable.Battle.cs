@@ -73,6 +73,8 @@ public static partial class SceneTable
         // The AI pool's unit models, one per type slot of List_AI.createLevel.
         List_AI units = BattleChild(pool.gameObject, "listAI", typeof(List_AI)).GetComponent<List_AI>();
         pool.GetComponent<AI_Container>().listAI = units;
+        // One node holds the units: List_AI puts them there and SO_Pool.reset clears it.
+        pool.aiParentTran = units.AIParent = BattleChild(pool.gameObject, "aiParentTran").transform;
         Units(units.shipBaseList, "ship", 4);
         Units(units.tankBaseList, "tank", 6);
         Units(units.planeBaseList, "plane", 3);

@@ -90,7 +90,7 @@ public class BattleTests
     }
 
     [Fact]
-    public void ThePlaneShotDownEndsTheLevelOnTheEndScreen()
+    public void ThePlaneShotDownFailsTheLevelAndARetryStartsWithTheLevelsSquadOnly()
     {
         Host host = StartLevel(1, true);
         host.Execute("wait 1");
@@ -105,6 +105,11 @@ public class BattleTests
         // The death panel: a paid revive or the loss.
         Assert.Equal(UI_End.STATE.Plane_Die, UI_End.instance.myState);
         Assert.True(UI_End.instance.warplaneDiedParentObj.activeInHierarchy);
+        host.Execute("tap UIRoot/Camera/UI_End/warplaneDiedParentObj/exitBtn");
+        host.Execute("wait 3");
+        host.Execute("tap UIRoot/Camera/UI_End/failParentObj/failRetry");
+        host.Execute("wait 3");
+        Assert.Equal(3, Object.FindObjectsOfType<Base_AI>().Length);
         Assert.Empty(Engine.exceptions);
     }
 
