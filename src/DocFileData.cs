@@ -629,7 +629,6 @@ public static class DocFileData
 	public static bool checkHavePrize() { return teachPrize == 1; }
 	public static void havePrize() { teachPrize = 1; save(); }
 	public static bool checkTeachUseLift() { return teachUseLift == 1; }
-	public static void haveTeachUseLift() { teachUseLift = 1; save(); }
 	public static bool checkHaveResumeHealth() { return teachHaveUseHealthStage == 1; }
 	public static void haveResumeHealth() { teachHaveUseHealthStage = 1; save(); }
 	public static void haveResumeWeapon() { teachHaveUseWeaponStage = 1; save(); }

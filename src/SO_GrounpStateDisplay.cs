@@ -18,14 +18,4 @@ public class SO_GrounpStateDisplay : MonoBehaviour {
 		grounpList.Remove(grounp);
 	}
 
-	//	敌方或友方还在场上的小队数
-	public int getGrounpCount(bool isFriend){
-		int count = 0;
-		for (int i=0;i<grounpList.Count;i++){
-			if (grounpList[i].isFriend == isFriend){
-				count++;
-			}
-		}
-		return count;
-	}
 }

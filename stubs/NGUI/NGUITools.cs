@@ -34,8 +34,6 @@ public static class NGUITools
 
     public static bool GetActive(GameObject go) { return go && go.activeInHierarchy; }
 
-    public static bool GetActive(Behaviour mb) { return mb && mb.enabled && mb.gameObject.activeInHierarchy; }
-
     // The component on go or on the nearest ancestor that has one.
     public static T FindInParents<T>(GameObject go) where T : Component
     {

@@ -11,7 +11,6 @@ public class EventDelegate
     public Callback callback;
     public bool oneShot;
 
-    public EventDelegate(Callback call) { callback = call; }
 
     public void Execute() { if (callback != null) callback(); }
 
@@ -26,16 +25,6 @@ public class EventDelegate
         }
     }
 
-    public static EventDelegate Add(List<EventDelegate> list, Callback call, bool oneShot = false)
-    {
-        EventDelegate del = list.Find(d => d.callback == call);
-        if (del == null) list.Add(del = new EventDelegate(call) { oneShot = oneShot });
-        return del;
-    }
-
-    public static void Set(List<EventDelegate> list, Callback call) { list.Clear(); Add(list, call); }
-
-    public static bool Remove(List<EventDelegate> list, Callback call) { return list.RemoveAll(d => d.callback == call) > 0; }
 }
 
 public abstract class UITweener : MonoBehaviour

@@ -15,7 +15,7 @@ public class UIAnchor : MonoBehaviour
 
 public class UIStretch : MonoBehaviour
 {
-    public enum Style { None, Horizontal, Vertical, Both }
+    public enum Style { None, Horizontal, Vertical }
 
     public Style style = Style.None;
     public bool runOnlyOnce = true;

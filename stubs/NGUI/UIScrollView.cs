@@ -22,7 +22,6 @@ public class UIScrollView : MonoBehaviour
     public UIPanel panel { get { return GetComponent<UIPanel>(); } }
     // Set by the UICenterOnChild that works for this view; it recentres after every drag.
     public UICenterOnChild centerOnChild { get { return mCenterOnChild; } set { mCenterOnChild = value; } }
-    public bool isDragging { get { return mPressed && mDragStarted; } }
     public bool canMoveHorizontally
     {
         get { return movement == Movement.Horizontal || movement == Movement.Unrestricted || (movement == Movement.Custom && customMovement.x != 0f); }

@@ -24,7 +24,7 @@ public class UIWidget : UIRect
 
 public class UILabel : UIWidget
 {
-    public enum Effect { None, Shadow, Outline, Outline8 }
+    public enum Effect { None }
 
     string mText = "";
     Effect mEffectStyle = Effect.None;
@@ -36,11 +36,9 @@ public class UILabel : UIWidget
 
 public class UISprite : UIWidget
 {
-    UIAtlas mAtlas;
     string mSpriteName = "";
     float mFillAmount = 1f;
 
-    public UIAtlas atlas { get { return mAtlas; } set { mAtlas = value; } }
     public string spriteName { get { return mSpriteName; } set { mSpriteName = value ?? ""; } }
     public float fillAmount { get { return mFillAmount; } set { mFillAmount = Mathf.Clamp01(value); } }
 }
@@ -55,7 +53,7 @@ public class UITexture : UIWidget
 public class UISpriteData
 {
     public string name = "";
-    public int x, y, width, height;
+    public int width, height;
 }
 
 // A blank placeholder atlas, since the art is missing: every named sprite is there, at a plain

@@ -6,10 +6,7 @@ namespace UnityEngine
     {
         protected AndroidJavaObject() { }
 
-        public AndroidJavaObject(string className, params object[] args) { }
-
         public virtual T Call<T>(string methodName, params object[] args) { return default(T); }
 
-        public virtual void Call(string methodName, params object[] args) { }
     }
 }

@@ -4,12 +4,8 @@ using System.Collections.Generic;
 
 namespace UnityEngine
 {
-    public enum WrapMode { Default = 0, Once = 1, Clamp = 1, Loop = 2, PingPong = 4, ClampForever = 8 }
-
     public class AnimationClip : Object
     {
-        public float length { get; internal set; }
-        public WrapMode wrapMode;
     }
 
     public sealed class AnimationState
@@ -21,9 +17,6 @@ namespace UnityEngine
         public float time;
         public float weight;
         public bool enabled;
-        public WrapMode wrapMode;
-
-        public float length { get { return clip != null ? clip.length : 0f; } }
     }
 
     public sealed class Animation : Behaviour
@@ -32,7 +25,6 @@ namespace UnityEngine
 
         public AnimationClip clip;
         public bool playAutomatically = true;
-        public WrapMode wrapMode;
 
         // A copy made by Instantiate may still hold the original's states: it takes its own.
         List<AnimationState> States()
@@ -41,7 +33,7 @@ namespace UnityEngine
             {
                 List<AnimationState> own = new List<AnimationState>();
                 foreach (AnimationState s in states)
-                    own.Add(new AnimationState { owner = this, name = s.name, clip = s.clip, speed = s.speed, time = s.time, weight = s.weight, enabled = s.enabled, wrapMode = s.wrapMode });
+                    own.Add(new AnimationState { owner = this, name = s.name, clip = s.clip, speed = s.speed, time = s.time, weight = s.weight, enabled = s.enabled });
                 states = own;
             }
             return states;
@@ -61,10 +53,7 @@ namespace UnityEngine
             AnimationState s = this[newName];
             if (s == null) States().Add(s = new AnimationState { owner = this, name = newName });
             s.clip = clip;
-            s.wrapMode = clip.wrapMode;
         }
-
-        public bool isPlaying { get { return isActiveAndEnabled && States().Exists(s => s.enabled); } }
 
         public bool Play()
         {

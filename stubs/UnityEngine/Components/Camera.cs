@@ -12,7 +12,6 @@ namespace UnityEngine
         public float orthographicSize = 5f;
         public float nearClipPlane = 0.3f;
         public float farClipPlane = 1000f;
-        public float depth;
         public int cullingMask = -1;
         public Color backgroundColor = new Color(49 / 255f, 77 / 255f, 121 / 255f, 5 / 255f);
 
@@ -55,9 +54,4 @@ namespace UnityEngine
         }
     }
 
-    public sealed class Light : Behaviour
-    {
-        public Color color = new Color(1, 1, 1, 1);
-        public float intensity = 1f;
-    }
 }

@@ -5,8 +5,6 @@ namespace UnityEngine
     public sealed class GUITexture : Behaviour
     {
         public Rect pixelInset;
-        public Texture texture;
-        public Color color = new Color(0.5f, 0.5f, 0.5f, 0.5f);
     }
 
     public sealed class GUIText : Behaviour

@@ -27,15 +27,11 @@ namespace UnityEngine
         void Set(string key, object value) { props = new Dictionary<string, object>(props) { [key] = value }; }
 
         public Color color { get { return GetColor("_Color"); } set { SetColor("_Color", value); } }
-        public Texture mainTexture { get { return GetTexture("_MainTex"); } set { SetTexture("_MainTex", value); } }
         public Vector2 mainTextureOffset { get { return GetTextureOffset("_MainTex"); } set { SetTextureOffset("_MainTex", value); } }
 
         public void SetColor(string propertyName, Color value) { Set(propertyName, value); }
         public Color GetColor(string propertyName) { return Get(propertyName, new Color(1, 1, 1, 1)); }
         public void SetFloat(string propertyName, float value) { Set(propertyName, value); }
-        public float GetFloat(string propertyName) { return Get(propertyName, 0f); }
-        public void SetTexture(string propertyName, Texture value) { Set(propertyName, value); }
-        public Texture GetTexture(string propertyName) { return Get<Texture>(propertyName, null); }
         public void SetTextureOffset(string propertyName, Vector2 offset) { Set(propertyName + "/offset", offset); }
         public Vector2 GetTextureOffset(string propertyName) { return Get(propertyName + "/offset", new Vector2(0, 0)); }
         public void SetTextureScale(string propertyName, Vector2 scale) { Set(propertyName + "/scale", scale); }
@@ -60,8 +56,6 @@ namespace UnityEngine
     public class Texture : Object
     {
         internal int w, h;
-        public virtual int width { get { return w; } set { w = value; } }
-        public virtual int height { get { return h; } set { h = value; } }
     }
 
     public class Texture2D : Texture

@@ -10,14 +10,11 @@ namespace UnityEngine
         float emittingSince;
 
         public bool loop = true;
-        public bool playOnAwake = true;
         public float startSize = 1f;
         public float startSpeed = 5f;
         public float startLifetime = 5f;
         public float emissionRate = 10f;
         public int maxParticles = 1000;
-
-        public bool isPlaying { get { return playing; } }
 
         public int particleCount
         {
@@ -42,8 +39,6 @@ namespace UnityEngine
         }
 
         public void Stop(bool withChildren = true) { Each(withChildren, p => { p.playing = false; p.paused = false; }); }
-
-        public void Pause(bool withChildren = true) { Each(withChildren, p => { if (p.playing) { p.playing = false; p.paused = true; } }); }
 
         public void Clear(bool withChildren = true) { Each(withChildren, p => p.emittingSince = Time.time); }
     }

@@ -3,9 +3,9 @@
 // body by its velocity (with gravity where used), and nothing collides; a ray meets the colliders' boxes.
 namespace UnityEngine
 {
-    public enum ForceMode { Force = 0, Impulse = 1, VelocityChange = 2, Acceleration = 5 }
+    public enum ForceMode { Force = 0, Impulse = 1, Acceleration = 5 }
 
-    public enum RigidbodyInterpolation { None, Interpolate, Extrapolate }
+    public enum RigidbodyInterpolation { Interpolate = 1 }
 
     public sealed class Rigidbody : Component
     {
@@ -14,7 +14,6 @@ namespace UnityEngine
         public bool useGravity = true;
         public bool isKinematic;
         public float mass = 1f;
-        public float drag;
         public RigidbodyInterpolation interpolation;
 
         Vector3 Change(Vector3 v, ForceMode mode)
@@ -65,7 +64,6 @@ namespace UnityEngine
     public struct RaycastHit
     {
         public Vector3 point;
-        public Vector3 normal;
         public float distance;
     }
 

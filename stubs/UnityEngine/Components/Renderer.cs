@@ -41,11 +41,6 @@ namespace UnityEngine
             set { sharedMaterial = value; instance = value; instanceOwner = GetInstanceID(); }
         }
 
-        public Material[] sharedMaterials { get { return (Material[])mats.Clone(); } set { mats = (Material[])value.Clone(); } }
-
-        // Only the first slot gets its own copy, as material does.
-        public Material[] materials { get { Material first = material; return sharedMaterials; } set { sharedMaterials = value; } }
-
         public Bounds bounds
         {
             get
@@ -79,5 +74,4 @@ namespace UnityEngine
 
     public class TrailRenderer : Renderer { }
 
-    public class ParticleSystemRenderer : Renderer { }
 }

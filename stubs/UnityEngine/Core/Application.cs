@@ -7,8 +7,7 @@ namespace UnityEngine
 {
     public enum RuntimePlatform
     {
-        OSXEditor = 0, OSXPlayer = 1, WindowsPlayer = 2, WindowsEditor = 7, IPhonePlayer = 8,
-        Android = 11, LinuxPlayer = 13, LinuxEditor = 16, WebGLPlayer = 17
+        Android = 11
     }
 
     public static class Application
@@ -16,8 +15,6 @@ namespace UnityEngine
         internal static int loadedLevelIndex;
 
         public static RuntimePlatform platform { get { return RuntimePlatform.Android; } }
-        public static bool isEditor { get { return false; } }
-        public static bool isPlaying { get { return true; } }
         public static bool runInBackground;
         public static int loadedLevel { get { return loadedLevelIndex; } }
 

@@ -18,34 +18,16 @@ namespace UnityEngine
             set { if (owner != null) owner.name = value; else base.name = value; }
         }
 
-        public string tag { get { return owner.tag; } set { owner.tag = value; } }
-
         public T GetComponent<T>() { return owner.GetComponent<T>(); }
-        public Component GetComponent(Type type) { return owner.GetComponent(type); }
-        public Component GetComponent(string type) { return owner.GetComponent(type); }
-        public T[] GetComponents<T>() { return owner.GetComponents<T>(); }
         public T GetComponentInChildren<T>() { return owner.GetComponentInChildren<T>(); }
-        public T GetComponentInChildren<T>(bool includeInactive) { return owner.GetComponentInChildren<T>(includeInactive); }
         public T[] GetComponentsInChildren<T>() { return owner.GetComponentsInChildren<T>(); }
-        public T[] GetComponentsInChildren<T>(bool includeInactive) { return owner.GetComponentsInChildren<T>(includeInactive); }
-        public T GetComponentInParent<T>() { return owner.GetComponentInParent<T>(); }
-
-        public void SendMessage(string methodName) { owner.SendMessage(methodName); }
-        public void SendMessage(string methodName, object value) { owner.SendMessage(methodName, value); }
-        public void SendMessage(string methodName, object value, SendMessageOptions options) { owner.SendMessage(methodName, value, options); }
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.DontRequireReceiver) { owner.BroadcastMessage(methodName, value, options); }
-        public bool CompareTag(string t) { return owner.CompareTag(t); }
 
         public Renderer renderer { get { return owner.renderer; } }
         public AudioSource audio { get { return owner.audio; } }
         public Animation animation { get { return owner.animation; } }
         public Rigidbody rigidbody { get { return owner.rigidbody; } }
-        public Collider collider { get { return owner.collider; } }
         public ParticleSystem particleSystem { get { return owner.particleSystem; } }
-        public Camera camera { get { return owner.camera; } }
-        public Light light { get { return owner.light; } }
         public GUITexture guiTexture { get { return owner.guiTexture; } }
-        public GUIText guiText { get { return owner.guiText; } }
     }
 
     public class Behaviour : Component
@@ -72,8 +54,6 @@ namespace UnityEngine
         internal readonly List<Engine.Invocation> invokes = new List<Engine.Invocation>();
 
         public void Invoke(string methodName, float time) { Engine.AddInvoke(this, methodName, time, -1f); }
-
-        public void CancelInvoke() { invokes.Clear(); }
 
         public void CancelInvoke(string methodName) { invokes.RemoveAll(i => i.method == methodName); }
 

@@ -20,7 +20,6 @@ namespace UnityEngine
         public bool isStatic;
         public string tag = "Untagged";
 
-        public GameObject() : this("New Game Object") { }
 
         public GameObject(string name, params Type[] components)
         {
@@ -90,13 +89,6 @@ namespace UnityEngine
             return null;
         }
 
-        public Component GetComponent(string type)
-        {
-            foreach (Component c in components)
-                if (!c.destroyed && c.GetType().Name == type) return c;
-            return null;
-        }
-
         public T[] GetComponents<T>()
         {
             List<T> list = new List<T>();
@@ -131,20 +123,6 @@ namespace UnityEngine
             for (int i = 0; i < t.childCount; i++) Collect(t.GetChild(i), includeInactive, list);
         }
 
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = myTransform; t != null; t = t.parentTransform)
-            {
-                T c = t.gameObject.GetComponent<T>();
-                if (c != null && (!(c is Object) || (Object)(object)c)) return c;
-            }
-            return default(T);
-        }
-
-        public void SendMessage(string methodName) { SendMessage(methodName, null, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, object value) { SendMessage(methodName, value, SendMessageOptions.RequireReceiver); }
-        public void SendMessage(string methodName, SendMessageOptions options) { SendMessage(methodName, null, options); }
-
         public void SendMessage(string methodName, object value, SendMessageOptions options)
         {
             if (!activeInHierarchy) return;
@@ -161,31 +139,11 @@ namespace UnityEngine
                 Debug.LogError("SendMessage " + methodName + " has no receiver on " + name);
         }
 
-        public void BroadcastMessage(string methodName, object value = null, SendMessageOptions options = SendMessageOptions.DontRequireReceiver)
-        {
-            SendMessage(methodName, value, SendMessageOptions.DontRequireReceiver);
-            for (int i = 0; i < myTransform.childCount; i++)
-                myTransform.GetChild(i).gameObject.BroadcastMessage(methodName, value, options);
-        }
-
-        public bool CompareTag(string t) { return tag == t; }
-
-        public static GameObject Find(string name)
-        {
-            foreach (Transform t in Engine.AllLiveTransforms())
-                if (t.gameObject.activeInHierarchy && t.name == name) return t.gameObject;
-            return null;
-        }
-
         public Renderer renderer { get { return GetComponent<Renderer>(); } }
         public AudioSource audio { get { return GetComponent<AudioSource>(); } }
         public Animation animation { get { return GetComponent<Animation>(); } }
         public Rigidbody rigidbody { get { return GetComponent<Rigidbody>(); } }
-        public Collider collider { get { return GetComponent<Collider>(); } }
         public ParticleSystem particleSystem { get { return GetComponent<ParticleSystem>(); } }
-        public Camera camera { get { return GetComponent<Camera>(); } }
-        public Light light { get { return GetComponent<Light>(); } }
         public GUITexture guiTexture { get { return GetComponent<GUITexture>(); } }
-        public GUIText guiText { get { return GetComponent<GUIText>(); } }
     }
 }

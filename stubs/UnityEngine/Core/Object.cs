@@ -55,11 +55,6 @@ namespace UnityEngine
             return copy;
         }
 
-        public static Object Instantiate(Object original, Transform parent)
-        {
-            return Cloner.Instantiate(original, t => t.SetParent(parent, false));
-        }
-
         public static T Instantiate<T>(T original) where T : Object
         {
             return (T)Cloner.Instantiate(original);

@@ -39,30 +39,6 @@ namespace UnityEngine
                 m_Keys.Sort((p, q) => p.time.CompareTo(q.time));
             }
         }
-        public int length { get { return m_Keys.Count; } }
-        public Keyframe this[int index] { get { return m_Keys[index]; } }
-
-        // Adds the key in time order; a key at a time already held is refused (-1), as Unity does.
-        public int AddKey(Keyframe key)
-        {
-            int i = 0;
-            while (i < m_Keys.Count && m_Keys[i].time < key.time) i++;
-            if (i < m_Keys.Count && m_Keys[i].time == key.time) return -1;
-            m_Keys.Insert(i, key);
-            return i;
-        }
-        // The new key gets a smooth tangent: the slope between its neighbours (flat at an end).
-        public int AddKey(float time, float value)
-        {
-            int i = AddKey(new Keyframe(time, value));
-            if (i > 0 && i < m_Keys.Count - 1)
-            {
-                Keyframe p = m_Keys[i - 1], n = m_Keys[i + 1], k = m_Keys[i];
-                k.inTangent = k.outTangent = (n.value - p.value) / (n.time - p.time);
-                m_Keys[i] = k;
-            }
-            return i;
-        }
 
         public float Evaluate(float time)
         {
@@ -87,11 +63,6 @@ namespace UnityEngine
             if (timeStart == timeEnd) return new AnimationCurve(new Keyframe(timeStart, valueStart));
             float t = (valueEnd - valueStart) / (timeEnd - timeStart);
             return new AnimationCurve(new Keyframe(timeStart, valueStart, 0f, t), new Keyframe(timeEnd, valueEnd, t, 0f));
-        }
-        public static AnimationCurve EaseInOut(float timeStart, float valueStart, float timeEnd, float valueEnd)
-        {
-            if (timeStart == timeEnd) return new AnimationCurve(new Keyframe(timeStart, valueStart));
-            return new AnimationCurve(new Keyframe(timeStart, valueStart), new Keyframe(timeEnd, valueEnd));
         }
     }
 }

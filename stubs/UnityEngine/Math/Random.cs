@@ -6,9 +6,6 @@ namespace UnityEngine
         static int s_Seed = System.Environment.TickCount;
         static System.Random s_Rng = new System.Random(s_Seed);
 
-        public static void InitState(int seed) { s_Seed = seed; s_Rng = new System.Random(seed); }
-        public static int seed { get { return s_Seed; } set { InitState(value); } }
-
         // 0..1, both ends included.
         public static float value { get { return s_Rng.Next(0, (1 << 24) + 1) / (float)(1 << 24); } }
 
