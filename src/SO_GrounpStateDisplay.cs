@@ -17,5 +17,4 @@ public class SO_GrounpStateDisplay : MonoBehaviour {
 	public void deleteGrounp(Group_AI grounp){
 		grounpList.Remove(grounp);
 	}
-
 }

@@ -24,7 +24,6 @@ public class EventDelegate
             if (del.oneShot) list.Remove(del);
         }
     }
-
 }
 
 public abstract class UITweener : MonoBehaviour

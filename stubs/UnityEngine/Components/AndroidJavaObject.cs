@@ -7,6 +7,5 @@ namespace UnityEngine
         protected AndroidJavaObject() { }
 
         public virtual T Call<T>(string methodName, params object[] args) { return default(T); }
-
     }
 }

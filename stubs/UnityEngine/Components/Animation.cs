@@ -1,4 +1,4 @@
-// Stand-in of the Unity engine's legacy Animation, AnimationClip, AnimationState and WrapMode: an Animation
+// Stand-in of the Unity engine's legacy Animation, AnimationClip and AnimationState: an Animation
 // keeps its clips by name and which of them play; nothing moves. A state plays until stopped.
 using System.Collections.Generic;
 

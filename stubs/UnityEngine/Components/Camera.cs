@@ -1,6 +1,6 @@
-// Stand-in of the Unity engine's Camera and Light. A camera keeps its settings and maps points between world,
+// Stand-in of the Unity engine's Camera. A camera keeps its settings and maps points between world,
 // viewport and screen from its transform, field of view (or orthographic size) and the 1280 x 720 screen;
-// it draws nothing. A light keeps its colour and intensity.
+// it draws nothing.
 using System;
 
 namespace UnityEngine
@@ -53,5 +53,4 @@ namespace UnityEngine
             return Math.Abs(c.x) <= c.z * tx + r * (float)Math.Sqrt(1 + tx * tx) && Math.Abs(c.y) <= c.z * ty + r * (float)Math.Sqrt(1 + ty * ty);
         }
     }
-
 }

@@ -74,4 +74,5 @@ namespace UnityEngine
 
     public class TrailRenderer : Renderer { }
 
+    public class ParticleSystemRenderer : Renderer { }
 }
