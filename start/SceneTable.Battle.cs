@@ -107,31 +107,7 @@ public static partial class SceneTable
         BattleRoot<SO_Particle>("SO_Particle");
         // The menu's singletons that the battle calls too. The item bar is not shown in the battle;
         // the dialogs are arranged as in scene 1.
-        Tree(UIScreen<UI_OneItem>(null), @"
-allItemParentGo: active=false
-  itemParentGo
-    baseItemParentGo
-      describeStateLabel
-      CoinObj
-        coinLab coinScale coinAddBtn
-      DiamondObj
-        diamondLab diamondScale diamondAddBtn
-      EnemyObj
-        enemyLab enemyAddBtn
-      settingParentGo
-        settingBtn
-      backParentGo
-        backBtn
-enemyItemParentGo: active=false
-  enemyBackAlphaAdaptor
-  enemyParentAlphaAdaptor
-    enemyParentScaleAdaptor: TweenScale
-    enemyItemOkBtn enemyItemCloseBtn enemySpendLabel enemyPurchaseLastCountLabel enemyFreshTimeLab
-easyTipsParentItemGo: active=false
-  easyTipsBackAlphaAdaptor easyTipDesLab
-purchaseParentObj: active=false
-  purchaseCoinLab purchaseDiamondLab purchaseEnemyLab healthHaveLab weaponHaveLab buyHealthBtn buyWeaponBtn purchaseClostBtn
-purchaseItemParentGo tipsParentItemGo extraPurchaseParentObj: active=false");
+        Tree(UIScreen<UI_OneItem>(null), "\nallItemParentGo: active=false" + OneItemTree);
         BattleRoot<SO_DailyTask>("SO_DailyTask");
         BattleRoot<SO_Accomplishment>("SO_Accomplishment");
         BattleRoot<UI_NotAllowToClick>("UI_NotAllowToClick");

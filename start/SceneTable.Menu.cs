@@ -9,6 +9,32 @@ using UnityEngine;
 
 public static partial class SceneTable
 {
+    /// <summary>UI_OneItem's item bar (below its root, allItemParentGo) and dialogs, in both scenes.</summary>
+    const string OneItemTree = @"
+  itemParentGo
+    baseItemParentGo
+      describeStateLabel
+      CoinObj
+        coinLab coinScale coinAddBtn
+      DiamondObj
+        diamondLab diamondScale diamondAddBtn
+      EnemyObj
+        enemyLab enemyAddBtn
+      settingParentGo
+        settingBtn
+      backParentGo
+        backBtn
+enemyItemParentGo: active=false
+  enemyBackAlphaAdaptor
+  enemyParentAlphaAdaptor
+    enemyParentScaleAdaptor: TweenScale
+    enemyItemOkBtn enemyItemCloseBtn enemySpendLabel enemyPurchaseLastCountLabel enemyFreshTimeLab
+easyTipsParentItemGo: active=false
+  easyTipsBackAlphaAdaptor easyTipDesLab
+purchaseParentObj: active=false
+  purchaseCoinLab purchaseDiamondLab purchaseEnemyLab healthHaveLab weaponHaveLab buyHealthBtn buyWeaponBtn purchaseClostBtn
+purchaseItemParentGo tipsParentItemGo extraPurchaseParentObj: active=false";
+
     /// <summary>Scene 1, the main menu, with its persistent objects.</summary>
     static void MainMenu()
     {
@@ -51,31 +77,7 @@ mainParentObj
     tipsToCloseButton");
         // The stamina window opens and closes by its fade adaptor; its scale adaptor is also read
         // as a TweenScale (showEnemy). The panels hidden until called are shown by their own code.
-        Tree(Root<UI_OneItem>(), @"
-allItemParentGo
-  itemParentGo
-    baseItemParentGo
-      describeStateLabel
-      CoinObj
-        coinLab coinScale coinAddBtn
-      DiamondObj
-        diamondLab diamondScale diamondAddBtn
-      EnemyObj
-        enemyLab enemyAddBtn
-      settingParentGo
-        settingBtn
-      backParentGo
-        backBtn
-enemyItemParentGo: active=false
-  enemyBackAlphaAdaptor
-  enemyParentAlphaAdaptor
-    enemyParentScaleAdaptor: TweenScale
-    enemyItemOkBtn enemyItemCloseBtn enemySpendLabel enemyPurchaseLastCountLabel enemyFreshTimeLab
-easyTipsParentItemGo: active=false
-  easyTipsBackAlphaAdaptor easyTipDesLab
-purchaseParentObj: active=false
-  purchaseCoinLab purchaseDiamondLab purchaseEnemyLab healthHaveLab weaponHaveLab buyHealthBtn buyWeaponBtn purchaseClostBtn
-purchaseItemParentGo tipsParentItemGo extraPurchaseParentObj: active=false");
+        Tree(Root<UI_OneItem>(), "\nallItemParentGo" + OneItemTree);
         // The shop opens by showing shopParentGo. The plane carousel: eight units under a centring
         // parent in a scroll view (showWarplaneScrollView takes them by child index; a tap centres one
         // through its UICenterOnClick). The upgrade screen shows warplaneDesParent's parent; adding
