@@ -35,10 +35,12 @@ public class SaveDataTests
         }
     }
 
-    /// <summary>Points GAME_DATA_DIR at a new empty folder and loads the save data from it.</summary>
+    /// <summary>Points GAME_DATA_DIR at a new empty folder and loads the save data from it; the chances start over.</summary>
     internal static void FreshSave()
     {
         NewRun();
+        // The same chances in every run of a test.
+        UnityEngine.Random.InitState(1);
         Environment.SetEnvironmentVariable("GAME_DATA_DIR", Path.Combine(Path.GetTempPath(), "game-test-" + Guid.NewGuid().ToString("N")));
         DocFileData.init();
     }

@@ -3,8 +3,9 @@ namespace UnityEngine
 {
     public static class Random
     {
-        static int s_Seed = System.Environment.TickCount;
-        static System.Random s_Rng = new System.Random(s_Seed);
+        static System.Random s_Rng = new System.Random(System.Environment.TickCount);
+
+        public static void InitState(int seed) { s_Rng = new System.Random(seed); }
 
         // 0..1, both ends included.
         public static float value { get { return s_Rng.Next(0, (1 << 24) + 1) / (float)(1 << 24); } }
