@@ -1,6 +1,4 @@
 // The main menu's jobs, scene 1, played as a player types them, each on a fresh save.
-using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -10,38 +8,10 @@ public class MenuTests
     const string Weapon = "UI_Upgrade/armamentDetailParentGo/upgradeEnter(Clone)/";
     const string Items = "UI_OneItem/allItemParentGo/itemParentGo/baseItemParentGo/";
     const string Prize = "UI_Main/prizeParentObj/AwardUI(Clone)/";
-    readonly StringWriter output = new StringWriter();
-    Host host;
-
-    /// <summary>The menu on a fresh save (with what the player has earned), past the start screen.</summary>
-    void Menu(Action earned = null)
-    {
-        SaveDataTests.FreshSave();
-        if (earned != null) { earned(); DocFileData.save(); }
-        host = new Host(output);
-        host.Start();
-        Play("wait 1", "tap UI_Started/startParentGo/startButton", "wait 2", "tap UI_Main/mainParentObj/tipsNewWarlane/tipsToCloseButton", "wait 1");
-    }
-
-    /// <summary>Types the lines; each tapped object was there to tap.</summary>
-    void Play(params string[] lines)
-    {
-        foreach (string line in lines) host.Execute(line);
-        Assert.DoesNotContain("no active object", output.ToString());
-    }
-
-    /// <summary>Battle, mission 1, on to its weapon screen.</summary>
-    void ToUpgrade()
-    {
-        Play("tap UI_Main/mainParentObj/mainButton3", "wait 1.5",
-            "tap UI_Task2/taskParent/mission(Clone)/taskChooseParentObj/chooseLevelParentObj/1/mapSprite", "wait 1",
-            "tap UI_Task2/taskParent/mission(Clone)/taskDescribeParentObj/taskDescribeNextButton", "wait 1.5");
-    }
-
     [Fact]
     public void TheStartScreenOpensTheMainMenu()
     {
-        Menu();
+        Player p = Player.Menu();
         Assert.True(UI_Main.instance.mainParentObj.activeInHierarchy);
         Assert.Null(Engine.FindPath("UI_Started/startParentGo"));
         Assert.Contains("button UI_Main/mainParentObj/mainButton3", Host.Screen());
@@ -51,8 +21,8 @@ public class MenuTests
     [Fact]
     public void TheShopBuysAPlane()
     {
-        Menu(() => { DocFileData.levelPass = 10; DocFileData.coinCount = 20000; });
-        Play("tap UI_Main/mainParentObj/mainButton1", "wait 1.5",
+        Player p = Player.Menu(() => { DocFileData.levelPass = 10; DocFileData.coinCount = 20000; });
+        p.Play("tap UI_Main/mainParentObj/mainButton1", "wait 1.5",
             "tap UI_Shop/shopParentGo/warplaneScrollViewObj/warplaneParentObj/plane2/backgroundGo", "wait 1",
             "tap UI_Shop/shopParentGo/buybtn", "wait 1");
         Assert.True(DocFileData.checkThisWarplaneBuy(2));
@@ -64,19 +34,19 @@ public class MenuTests
     public void UpgradesRaiseAWeaponEquipAnotherAndAddHealth()
     {
         // Missile 2 (weapon 202, save index 18) won earlier, coins and scraps enough for an upgrade and a health level.
-        Menu(() => { DocFileData.coinCount = 100000; DocFileData.weaponTypeLevel[18] = 0; for (int i = 0; i < DocFileData.PIECE_TYPE_COUNT; i++) DocFileData.pieceTypeCount[i] = 50; });
-        ToUpgrade();
-        Play("tap " + Slots + "chooseWarplaneParentGo/scrollView/armamentTypeParentGo/slot(Clone)#1/armamentPicSpr", "wait 2",
+        Player p = Player.Menu(() => { DocFileData.coinCount = 100000; DocFileData.weaponTypeLevel[18] = 0; for (int i = 0; i < DocFileData.PIECE_TYPE_COUNT; i++) DocFileData.pieceTypeCount[i] = 50; });
+        p.ToUpgrade();
+        p.Play("tap " + Slots + "chooseWarplaneParentGo/scrollView/armamentTypeParentGo/slot(Clone)#1/armamentPicSpr", "wait 2",
             "tap " + Weapon + "haveBuyParent/upgradeButton", "wait 2",
             "tap UI_Upgrade/upgradeDetailParentGo/upgradeComfirm(Clone)/upgradeConfirmButton", "wait 3");
         Assert.Equal(1, DocFileData.weaponTypeLevel[17]);
         Assert.Equal(99500, DocFileData.coinCount);
 
-        Play("tap " + Weapon + "weaponChooseParent/list/w1/button", "wait 1", "tap " + Weapon + "haveBuyParent/equipButton", "wait 1");
+        p.Play("tap " + Weapon + "weaponChooseParent/list/w1/button", "wait 1", "tap " + Weapon + "haveBuyParent/equipButton", "wait 1");
         Assert.Equal("202", DocFileData.planeLoadWeaponStr[0].Split('|')[1]);
 
         int health = DocFileData.planeHealthLevel[0];
-        Play("tap " + Weapon + "weaponDetailBack", "wait 1", "tap " + Slots + "addHealthBtn", "wait 1.5",
+        p.Play("tap " + Weapon + "weaponDetailBack", "wait 1", "tap " + Slots + "addHealthBtn", "wait 1.5",
             "tap " + Slots + "addHealthParentGo/a/addHealthComfirmBtn", "wait 2");
         Assert.Equal(health + 1, DocFileData.planeHealthLevel[0]);
         Assert.Empty(Engine.exceptions);
@@ -85,9 +55,9 @@ public class MenuTests
     [Fact]
     public void MissionOneBattleButtonLoadsTheBattle()
     {
-        Menu();
-        ToUpgrade();
-        Play("tap " + Slots + "battleBtn", "wait 3");
+        Player p = Player.Menu();
+        p.ToUpgrade();
+        p.Play("tap " + Slots + "battleBtn", "wait 3");
         Assert.Equal(2, Application.loadedLevel);
         Assert.Equal(1, GunshipGameData.level);
         Assert.Empty(Engine.exceptions);
@@ -96,18 +66,18 @@ public class MenuTests
     [Fact]
     public void TheDailySignInGivesItsPrizeOnceADay()
     {
-        Menu();
+        Player p = Player.Menu();
         // The prize button opens the daily tasks (their page loads behind a loading circle); the
         // second tab is the sign-in.
-        Play("tap UI_Main/mainParentObj/mainButton0", "wait 3", "tap " + Prize + "prizeStyleArray1", "wait 1",
+        p.Play("tap UI_Main/mainParentObj/mainButton0", "wait 3", "tap " + Prize + "prizeStyleArray1", "wait 1",
             "tap " + Prize + "scrollView/dailySignParentObj/dailySignReciveUnit(Clone)", "wait 2");
         // Day 1 of Table/MonthClock: 500 coins.
         Assert.Equal(1, DocFileData.monthSignCount);
         Assert.Equal(500, DocFileData.coinCount);
 
         // The same day, back and in again (past the new-plane tip): no day left to take.
-        Play("tap " + Items + "backParentGo/backBtn", "wait 2", "tap UI_Main/mainParentObj/tipsNewWarlane/tipsToCloseButton", "wait 1",
-            "tap UI_Main/mainParentObj/mainButton0", "wait 1.5", "tap " + Prize + "prizeStyleArray1", "wait 1");
+        p.Back();
+        p.Play("tap UI_Main/mainParentObj/mainButton0", "wait 1.5", "tap " + Prize + "prizeStyleArray1", "wait 1");
         Assert.DoesNotContain("dailySignReciveUnit(Clone)", Host.Screen());
         Assert.Contains("Come back tomorrow", Host.Screen());
         Assert.Equal(1, DocFileData.monthSignCount);
@@ -117,10 +87,11 @@ public class MenuTests
     [Fact]
     public void TheAchievementsButtonOpensAchievements()
     {
-        Menu();
+        Player p = Player.Menu();
         // The prizes first (daily tasks), back, past the new-plane tip, then the achievements.
-        Play("tap UI_Main/mainParentObj/mainButton0", "wait 3", "tap " + Items + "backParentGo/backBtn", "wait 2",
-            "tap UI_Main/mainParentObj/tipsNewWarlane/tipsToCloseButton", "wait 1", "tap UI_Main/mainParentObj/mainButton2", "wait 1.5");
+        p.Play("tap UI_Main/mainParentObj/mainButton0", "wait 3");
+        p.Back();
+        p.Play("tap UI_Main/mainParentObj/mainButton2", "wait 1.5");
         Assert.Equal(UI_Prize.PrizeState.achievement, UI_Prize.instance.myState);
         Assert.Contains("label " + Prize + "scrollView/achievement(Clone)/row0/description", Host.Screen());
         Assert.Empty(Engine.exceptions);
@@ -129,23 +100,23 @@ public class MenuTests
     [Fact]
     public void ThePlaneViewTurnsAroundThePlaneAndCoasts()
     {
-        Menu();
+        Player p = Player.Menu();
         Transform camera = SO_CameraUI.instance.transform;
         Vector3 plane = UI_Main.instance.warplane1[DocFileData.choosePlaneIndex].transform.position;
         float distance = Vector3.Distance(camera.position, plane);
         Vector3 before = camera.position;
-        Play("drag UI_Main/rotatePlaneButton 60 0");
+        p.Play("drag UI_Main/rotatePlaneButton 60 0");
         Vector3 released = camera.position;
         Assert.NotEqual(before, released);
-        Play("wait 0.3");
+        p.Play("wait 0.3");
         Vector3 coasted = camera.position;
         Assert.NotEqual(released, coasted);
         Assert.True(distance > 1f);
         Assert.Equal(distance, Vector3.Distance(coasted, plane), 3);
         // It slows down and stops.
-        Play("wait 4");
+        p.Play("wait 4");
         Vector3 stopped = camera.position;
-        Play("wait 1");
+        p.Play("wait 1");
         Assert.Equal(stopped, camera.position);
         Assert.Empty(Engine.exceptions);
     }
@@ -154,16 +125,16 @@ public class MenuTests
     public void TheHangarOffersNothingForAWeaponNotOwned()
     {
         // Missile 2 (weapon 202, save index 18) is not owned; the missile slot holds Missile 1.
-        Menu(() => DocFileData.coinCount = 100000);
-        ToUpgrade();
-        Play("tap " + Slots + "chooseWarplaneParentGo/scrollView/armamentTypeParentGo/slot(Clone)#1/armamentPicSpr", "wait 2");
+        Player p = Player.Menu(() => DocFileData.coinCount = 100000);
+        p.ToUpgrade();
+        p.Play("tap " + Slots + "chooseWarplaneParentGo/scrollView/armamentTypeParentGo/slot(Clone)#1/armamentPicSpr", "wait 2");
         Assert.Contains("button " + Weapon + "haveBuyParent/equipButton", Host.Screen());
-        Play("tap " + Weapon + "weaponChooseParent/list/w1/button", "wait 1");
+        p.Play("tap " + Weapon + "weaponChooseParent/list/w1/button", "wait 1");
         // Its equip, upgrade and ammo are gone with haveBuyParent; the buy went when the owned
         // Missile 1 was shown (showArmament only hides the two parents).
         Assert.DoesNotContain(Weapon + "haveBuyParent", Host.Screen());
         Assert.DoesNotContain(Weapon + "notHaveBuyParent", Host.Screen());
-        host.Execute("tap " + Weapon + "haveBuyParent/equipButton");
+        p.host.Execute("tap " + Weapon + "haveBuyParent/equipButton");
         Assert.Equal("201", DocFileData.planeLoadWeaponStr[0].Split('|')[1]);
         Assert.Equal(-1, DocFileData.weaponTypeLevel[18]);
         Assert.Equal(100000, DocFileData.coinCount);
@@ -173,10 +144,11 @@ public class MenuTests
     [Fact]
     public void BattleOpensTheLevelMapAfterAnotherScreen()
     {
-        Menu();
+        Player p = Player.Menu();
         // Back on the main menu the new-plane tip shows again until the first battle; it is closed first.
-        Play("tap UI_Main/mainParentObj/mainButton1", "wait 1.5", "tap " + Items + "backParentGo/backBtn", "wait 2",
-            "tap UI_Main/mainParentObj/tipsNewWarlane/tipsToCloseButton", "wait 1", "tap UI_Main/mainParentObj/mainButton3", "wait 1.5");
+        p.Play("tap UI_Main/mainParentObj/mainButton1", "wait 1.5");
+        p.Back();
+        p.Play("tap UI_Main/mainParentObj/mainButton3", "wait 1.5");
         Assert.Contains("button UI_Task2/taskParent/mission(Clone)/taskChooseParentObj/chooseLevelParentObj/1/mapSprite", Host.Screen());
         Assert.Empty(Engine.exceptions);
     }
@@ -184,12 +156,12 @@ public class MenuTests
     [Fact]
     public void EnergyIsBoughtWithDiamondsAndACoinPackStaysUnpaid()
     {
-        Menu(() => DocFileData.diamondCount = 50);
-        Play("tap " + Items + "EnemyObj/enemyAddBtn", "wait 1", "tap UI_OneItem/enemyItemParentGo/enemyParentAlphaAdaptor/enemyItemOkBtn", "wait 1");
+        Player p = Player.Menu(() => DocFileData.diamondCount = 50);
+        p.Play("tap " + Items + "EnemyObj/enemyAddBtn", "wait 1", "tap UI_OneItem/enemyItemParentGo/enemyParentAlphaAdaptor/enemyItemOkBtn", "wait 1");
         Assert.Equal(0, DocFileData.diamondCount);
         Assert.Equal(120, DocFileData.enemyCount);
 
-        Play("tap " + Items + "CoinObj/coinAddBtn", "wait 1.5",
+        p.Play("tap " + Items + "CoinObj/coinAddBtn", "wait 1.5",
             "tap UI_OneItem/purchaseItemParentGo/PurchaseItem(Clone)/coinAffordParentObj/CoinItem(Clone)/coinAffordButton0", "wait 2");
         // The billing answers unpaid: no coins.
         Assert.Equal(0, DocFileData.coinCount);
@@ -199,9 +171,9 @@ public class MenuTests
     [Fact]
     public void SettingsPersist()
     {
-        Menu();
+        Player p = Player.Menu();
         const string Setting = "UI_Started/upestUIParent/settingAllParentGo/setting(Clone)/";
-        Play("tap " + Items + "settingParentGo/settingBtn", "wait 1", "tap " + Setting + "gravityBtnArr1",
+        p.Play("tap " + Items + "settingParentGo/settingBtn", "wait 1", "tap " + Setting + "gravityBtnArr1",
             "drag " + Setting + "soundSlider -50 0", "tap " + Setting + "exitButton", "wait 1");
         DocFileData.init();
         Assert.Equal(1, DocFileData.planeBanlanceLevel);

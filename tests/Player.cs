@@ -19,9 +19,21 @@ public class Player
         p.host = new Host(p.output);
         p.host.Start();
         p.Play("wait 1", "tap UI_Started/startParentGo/startButton", "wait 2");
-        // Until a first battle, the main menu opens on its tip.
-        if (UI_Main.instance.tipsNewWarlane.activeInHierarchy) p.Play("tap UI_Main/mainParentObj/tipsNewWarlane/tipsToCloseButton", "wait 1");
+        p.CloseTip();
         return p;
+    }
+
+    /// <summary>Until a first battle, the main menu opens on its new-plane tip: closes it.</summary>
+    void CloseTip()
+    {
+        if (UI_Main.instance.tipsNewWarlane.activeInHierarchy) Play("tap UI_Main/mainParentObj/tipsNewWarlane/tipsToCloseButton", "wait 1");
+    }
+
+    /// <summary>The top bar's back button, to the main menu, past its tip.</summary>
+    public void Back()
+    {
+        Play("tap UI_OneItem/allItemParentGo/itemParentGo/baseItemParentGo/backParentGo/backBtn", "wait 2");
+        CloseTip();
     }
 
     /// <summary>Battle, mission 1, on to its weapon screen.</summary>
