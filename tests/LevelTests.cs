@@ -12,8 +12,8 @@ public class LevelTests
     [InlineData(122)]
     public void ALaterLevelAndABossLevelStartAndSpawnTheirSquads(int level)
     {
-        Host host = BattleTests.StartLevel(level, true);
-        host.Execute("wait 8");
+        Player p = Player.StartLevel(level, true);
+        p.Play("wait 6");
         Assert.True(GunshipGameData.isGameStart);
         Assert.True(UI_Play.instance.playParentGo.activeInHierarchy);
         Assert.Equal(GroupCvsReader.instance.grounpList.Count, Hostile_AI.instance.grounpAIList.Count);
@@ -29,10 +29,10 @@ public class LevelTests
     public void ATimedLevelFailsWhenItsClockRunsOut()
     {
         // Level 4 gives 60 seconds to reach its two places; the plane stays where it starts.
-        Host host = BattleTests.StartLevel(4, true);
-        host.Execute("wait 60");
+        Player p = Player.StartLevel(4, true);
+        p.Play("wait 58");
         Assert.Equal(0, GunshipGameData.gameCompleteTask);
-        host.Execute("wait 8");
+        p.Play("wait 8");
         Assert.Equal(-1, GunshipGameData.gameCompleteTask);
         Assert.True(UI_End.instance.failParentObj.activeInHierarchy);
         Assert.Empty(Engine.exceptions);

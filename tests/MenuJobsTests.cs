@@ -15,9 +15,7 @@ public class MenuJobsTests
     [Fact]
     public void TheStartScreensSettingsCloseBackToTheStartScreen()
     {
-        SaveDataTests.FreshSave();
-        Player p = new Player { host = new Host(System.IO.TextWriter.Null) };
-        p.host.Start();
+        Player p = Player.Started();
         const string Setting = "UI_Started/upestUIParent/settingAllParentGo/setting(Clone)/";
         p.Play("wait 1", "tap UI_Started/startParentGo/settingButton", "wait 1", "tap " + Setting + "gravityBtnArr1", "tap " + Setting + "exitButton", "wait 1");
         Assert.Equal(1, DocFileData.planeBanlanceLevel);

@@ -10,14 +10,21 @@ public class Player
     public readonly StringWriter output = new StringWriter();
     public Host host;
 
-    /// <summary>The menu on a fresh save (with what the player has earned), past the start screen.</summary>
-    public static Player Menu(Action earned = null)
+    /// <summary>The start on a fresh save (with what the player has earned), on its start screen.</summary>
+    public static Player Started(Action earned = null)
     {
         SaveDataTests.FreshSave();
         if (earned != null) { earned(); DocFileData.save(); }
         Player p = new Player();
         p.host = new Host(p.output);
         p.host.Start();
+        return p;
+    }
+
+    /// <summary>The menu on a fresh save (with what the player has earned), past the start screen.</summary>
+    public static Player Menu(Action earned = null)
+    {
+        Player p = Started(earned);
         p.Play("wait 1", "tap UI_Started/startParentGo/startButton", "wait 2");
         p.CloseTip();
         return p;
@@ -56,11 +63,49 @@ public class Player
     {
         Player p = Menu(earned);
         p.ToBattle();
-        // The device held as a player holds it: level flight.
-        p.Play("tilt 0 -0.5", "tap UIRoot/Camera/UI_Start/startParentGo/startTouchStartBtn", "wait 2");
-        if (UI_Pause.instance.helpObj.activeInHierarchy)
-            p.Play(TapLine(UI_Pause.instance.helpCloseButton), "wait 0.5");
+        p.TakeOff();
         return p;
+    }
+
+    /// <summary>The level's battle loaded straight from the start screen, as the menu loads it (its
+    /// readers kept across the load), and played past its start screen and first-time help.</summary>
+    public static Player StartLevel(int level, bool passedLevelOne, Action earned = null)
+    {
+        Player p = Started(() => { DocFileData.isPassLevelOne = passedLevelOne ? 1 : 0; earned?.Invoke(); });
+        GameObject readers = new GameObject("Readers", typeof(ArmamentPropertyCvsReader), typeof(OneItemCvsReader), typeof(WarplaneLoadCvsReader),
+            typeof(TaskCvsReader), typeof(DailyTaskCvsReader), typeof(AccomplishmentCvsReader));
+        UnityEngine.Object.DontDestroyOnLoad(readers);
+        ArmamentPropertyCvsReader.instance.init();
+        OneItemCvsReader.instance.init();
+        WarplaneLoadCvsReader.instance.init();
+        TaskCvsReader.instance.init();
+        DailyTaskCvsReader.instance.init();
+        AccomplishmentCvsReader.instance.init();
+        GunshipGameData.level = level;
+        Engine.LoadScene(2);
+        p.Play("wait 2");
+        p.TakeOff();
+        return p;
+    }
+
+    /// <summary>The battle's start screen tapped with the device held as a player holds it (level
+    /// flight, SO_Operate.TITL_UP_DOWN_MIDDLE), and the first-time help closed if it shows.</summary>
+    public void TakeOff()
+    {
+        Play("tilt 0 -0.5", "tap UIRoot/Camera/UI_Start/startParentGo/startTouchStartBtn", "wait 2");
+        if (UI_Pause.instance.helpObj.activeInHierarchy)
+            Play(TapLine(UI_Pause.instance.helpCloseButton), "wait 0.5");
+    }
+
+    /// <summary>The plane brought down as enemy fire brings it, onto the end screen's death panel.</summary>
+    public void ShotDown()
+    {
+        for (int i = 0; i < 20 && !GunshipGameData.isGameEnd; i++)
+        {
+            SO_Plane.instance.reduceHealth(Armament.TYPE.bullet, 500f, Vector3.forward);
+            Play("wait 0.5");
+        }
+        Play("wait 3");
     }
 
     /// <summary>Flies at the squad, turns onto the enemy nearest the aim and holds the missiles until none is left.</summary>
