@@ -1,6 +1,6 @@
 // The battle's other jobs, scene 2, played from the start as a player reaches them: the loading
 // and start screens, the HUD's refills, the pause panel's help and exit, the tutorial's hints, and
-// the end screen's stars, mission line, clock and reward video.
+// the end screen's paid revive, stars, mission line, clock and reward video.
 using UnityEngine;
 using Xunit;
 
@@ -99,6 +99,23 @@ public class BattleJobsTests
         Assert.False(SO_Teach.instance.teachParentGo.activeInHierarchy);
         p.Play("tap " + Play + "pauseBtn", "wait 0.5");
         Assert.True(GunshipGameData.isGamePause);
+        Assert.Empty(Engine.exceptions);
+    }
+
+    [Fact]
+    public void TheDeathPanelsReviveIsPaidInDiamondsAndPlayGoesOn()
+    {
+        Player p = Flown(() => DocFileData.diamondCount = 15);
+        p.ShotDown();
+        Assert.True(UI_End.instance.warplaneDiedParentObj.activeInHierarchy);
+        // The first revive costs 10 diamonds.
+        p.Play("tap UIRoot/Camera/UI_End/warplaneDiedParentObj/buyBtn", "wait 2");
+        Assert.Equal(5, DocFileData.diamondCount);
+        Assert.Equal(WarplaneMine.instance.allHealth, WarplaneMine.instance.nowHealth);
+        Assert.False(GunshipGameData.isGameEnd);
+        Assert.False(UI_End.instance.warplaneDiedParentObj.activeInHierarchy);
+        Assert.True(UI_Play.instance.playParentGo.activeInHierarchy);
+        Assert.True(SO_Plane.instance.planeParent.activeInHierarchy);
         Assert.Empty(Engine.exceptions);
     }
 
