@@ -20,7 +20,7 @@ public class BattleJobsTests
     {
         Player p = Player.Menu();
         p.ToUpgrade();
-        p.Play("tap UI_Upgrade/upgradeChooseArmamentTypeUnitParentGo/weaponType(Clone)/battleBtn");
+        p.Play("tap " + Player.Slots + "battleBtn");
         Assert.True(UI_Started.instance.loadingParentGo.activeInHierarchy);
         p.Play("wait 3");
         Assert.Equal(2, Application.loadedLevel);

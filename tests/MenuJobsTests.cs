@@ -5,18 +5,16 @@ using System;
 using System.Linq;
 using UnityEngine;
 using Xunit;
+using static Player;
 
 public class MenuJobsTests
 {
-    const string Map = "UI_Task2/taskParent/mission(Clone)/taskChooseParentObj/chooseLevelParentObj/";
-    const string Prize = "UI_Main/prizeParentObj/AwardUI(Clone)/";
     const string Shop = "UI_Shop/shopParentGo/";
 
     [Fact]
     public void TheStartScreensSettingsCloseBackToTheStartScreen()
     {
         Player p = Player.Started();
-        const string Setting = "UI_Started/upestUIParent/settingAllParentGo/setting(Clone)/";
         p.Play("wait 1", "tap UI_Started/startParentGo/settingButton", "wait 1", "tap " + Setting + "gravityBtnArr1", "tap " + Setting + "exitButton", "wait 1");
         Assert.Equal(1, DocFileData.planeBanlanceLevel);
         Assert.Equal(UI_Main.STATE.start, UI_Main.instance.myState);
@@ -67,7 +65,7 @@ public class MenuJobsTests
     {
         Player p = Player.Menu(() => DocFileData.coinCount = 150);
         p.ToUpgrade();
-        p.Play("tap UI_Upgrade/upgradeChooseArmamentTypeUnitParentGo/weaponType(Clone)/chooseWarplaneParentGo/scrollView/armamentTypeParentGo/slot(Clone)#1/armamentPicSpr", "wait 2");
+        p.Play("tap " + Slots + "chooseWarplaneParentGo/scrollView/armamentTypeParentGo/slot(Clone)#1/armamentPicSpr", "wait 2");
         // Missile 1 (save index 17): a refill of its capacity for 100 coins.
         int clip = DocFileData.weaponTypeNowClip[17];
         int capacity = UI_Upgrade.instance.detailChooseArmamentProperty.capacityCount;
@@ -169,7 +167,7 @@ public class MenuJobsTests
         Assert.NotNull(p.Refused("tap " + Boss + "bossDiffParent/bossDiff0"));
         Assert.Equal(UI_Main.STATE.boss, UI_Main.instance.myState);
 
-        p.Play("tap UI_OneItem/allItemParentGo/itemParentGo/baseItemParentGo/backParentGo/backBtn", "wait 1",
+        p.Play("tap " + Items + "backParentGo/backBtn", "wait 1",
             "tap " + Boss + "bossTypeParent/bossType1", "wait 1");
         // Boss 2's second difficulty opens with its map tile, not passed yet.
         Assert.NotNull(p.Refused("tap " + Boss + "bossDiffParent/bossDiff1"));

@@ -1,13 +1,12 @@
 // The main menu's jobs, scene 1, played as a player types them, each on a fresh save.
 using UnityEngine;
 using Xunit;
+using static Player;
 
 public class MenuTests
 {
-    const string Slots = "UI_Upgrade/upgradeChooseArmamentTypeUnitParentGo/weaponType(Clone)/";
     const string Weapon = "UI_Upgrade/armamentDetailParentGo/upgradeEnter(Clone)/";
-    const string Items = "UI_OneItem/allItemParentGo/itemParentGo/baseItemParentGo/";
-    const string Prize = "UI_Main/prizeParentObj/AwardUI(Clone)/";
+
     [Fact]
     public void TheStartScreenOpensTheMainMenu()
     {
@@ -69,8 +68,7 @@ public class MenuTests
         Player p = Player.Menu();
         // The prize button opens the daily tasks (their page loads behind a loading circle); the
         // second tab is the sign-in.
-        p.Play("tap UI_Main/mainParentObj/mainButton0", "wait 3", "tap " + Prize + "prizeStyleArray1", "wait 1",
-            "tap " + Prize + "scrollView/dailySignParentObj/dailySignReciveUnit(Clone)", "wait 2");
+        p.SignIn();
         // Day 1 of Table/MonthClock: 500 coins.
         Assert.Equal(1, DocFileData.monthSignCount);
         Assert.Equal(500, DocFileData.coinCount);
@@ -149,7 +147,7 @@ public class MenuTests
         p.Play("tap UI_Main/mainParentObj/mainButton1", "wait 1.5");
         p.Back();
         p.Play("tap UI_Main/mainParentObj/mainButton3", "wait 1.5");
-        Assert.Contains("button UI_Task2/taskParent/mission(Clone)/taskChooseParentObj/chooseLevelParentObj/1/mapSprite", Host.Screen());
+        Assert.Contains("button " + Map + "1/mapSprite", Host.Screen());
         Assert.Empty(Engine.exceptions);
     }
 
@@ -172,7 +170,6 @@ public class MenuTests
     public void SettingsPersist()
     {
         Player p = Player.Menu();
-        const string Setting = "UI_Started/upestUIParent/settingAllParentGo/setting(Clone)/";
         p.Play("tap " + Items + "settingParentGo/settingBtn", "wait 1", "tap " + Setting + "gravityBtnArr1",
             "drag " + Setting + "soundSlider -50 0", "tap " + Setting + "exitButton", "wait 1");
         DocFileData.init();

@@ -8,15 +8,10 @@ public class PhoneTests
     [Fact]
     public void EnergyComesBackOverTheGamesTime()
     {
-        SaveDataTests.FreshSave();
-        DocFileData.saveEnemy(-2, false);
-        Host host = new Host(TextWriter.Null);
-        host.Start();
-        foreach (string line in new[] { "wait 1", "tap UI_Started/startParentGo/startButton", "wait 2", "tap UI_Main/mainParentObj/tipsNewWarlane/tipsToCloseButton" })
-            host.Execute(line);
-        host.Execute("wait 590");
+        Player p = Player.Menu(() => DocFileData.saveEnemy(-2, false));
+        p.Play("wait 589");
         Assert.Equal(58, DocFileData.enemyCount);
-        host.Execute("wait 20");
+        p.Play("wait 20");
         Assert.Equal(59, DocFileData.enemyCount);
         Assert.Empty(Engine.exceptions);
     }

@@ -7,6 +7,12 @@ using Xunit;
 
 public class Player
 {
+    public const string Items = "UI_OneItem/allItemParentGo/itemParentGo/baseItemParentGo/";
+    public const string Prize = "UI_Main/prizeParentObj/AwardUI(Clone)/";
+    public const string Setting = "UI_Started/upestUIParent/settingAllParentGo/setting(Clone)/";
+    public const string Map = "UI_Task2/taskParent/mission(Clone)/taskChooseParentObj/chooseLevelParentObj/";
+    public const string Slots = "UI_Upgrade/upgradeChooseArmamentTypeUnitParentGo/weaponType(Clone)/";
+
     public readonly StringWriter output = new StringWriter();
     public Host host;
 
@@ -19,6 +25,14 @@ public class Player
         p.host = new Host(p.output);
         p.host.Start();
         return p;
+    }
+
+    /// <summary>The start run again on the same save: the game's statics start over as a new run's.</summary>
+    public void Restart()
+    {
+        SaveDataTests.NewRun();
+        host = new Host(output);
+        host.Start();
     }
 
     /// <summary>The menu on a fresh save (with what the player has earned), past the start screen.</summary>
@@ -39,15 +53,22 @@ public class Player
     /// <summary>The top bar's back button, to the main menu, past its tip.</summary>
     public void Back()
     {
-        Play("tap UI_OneItem/allItemParentGo/itemParentGo/baseItemParentGo/backParentGo/backBtn", "wait 2");
+        Play("tap " + Items + "backParentGo/backBtn", "wait 2");
         CloseTip();
+    }
+
+    /// <summary>The prize button, the sign-in tab, today's prize taken.</summary>
+    public void SignIn()
+    {
+        Play("tap UI_Main/mainParentObj/mainButton0", "wait 3", "tap " + Prize + "prizeStyleArray1", "wait 1",
+            "tap " + Prize + "scrollView/dailySignParentObj/dailySignReciveUnit(Clone)", "wait 2");
     }
 
     /// <summary>Battle, mission 1, on to its weapon screen.</summary>
     public void ToUpgrade()
     {
         Play("tap UI_Main/mainParentObj/mainButton3", "wait 1.5",
-            "tap UI_Task2/taskParent/mission(Clone)/taskChooseParentObj/chooseLevelParentObj/1/mapSprite", "wait 1",
+            "tap " + Map + "1/mapSprite", "wait 1",
             "tap UI_Task2/taskParent/mission(Clone)/taskDescribeParentObj/taskDescribeNextButton", "wait 1.5");
     }
 
@@ -55,7 +76,7 @@ public class Player
     public void ToBattle()
     {
         ToUpgrade();
-        Play("tap UI_Upgrade/upgradeChooseArmamentTypeUnitParentGo/weaponType(Clone)/battleBtn", "wait 3");
+        Play("tap " + Slots + "battleBtn", "wait 3");
     }
 
     /// <summary>Level 1 played past its start screen, its first-time help closed.</summary>

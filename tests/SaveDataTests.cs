@@ -46,16 +46,13 @@ public class SaveDataTests
     [Fact]
     public void WhatARunEarnedIsThereWhenTheStartRunsAgain()
     {
-        Player first = Player.Menu();
-        first.Play("tap UI_Main/mainParentObj/mainButton0", "wait 3", "tap UI_Main/prizeParentObj/AwardUI(Clone)/prizeStyleArray1", "wait 1",
-            "tap UI_Main/prizeParentObj/AwardUI(Clone)/scrollView/dailySignParentObj/dailySignReciveUnit(Clone)", "wait 2");
+        Player p = Player.Menu();
+        p.SignIn();
         int coins = DocFileData.coinCount;
         Assert.True(coins > 0);
 
-        NewRun();
-        Player second = new Player { host = new Host(TextWriter.Null) };
-        second.host.Start();
-        second.Play("wait 1", "tap UI_Started/startParentGo/startButton", "wait 2");
+        p.Restart();
+        p.Play("wait 1", "tap UI_Started/startParentGo/startButton", "wait 2");
         Assert.Equal(coins, DocFileData.coinCount);
         Assert.Equal(coins + "", UI_OneItem.instance.coinLab.text);
         Assert.Empty(Engine.exceptions);
