@@ -90,9 +90,9 @@ public class Player
 
     /// <summary>The level's battle loaded straight from the start screen, as the menu loads it (its
     /// readers kept across the load), and played past its start screen and first-time help.</summary>
-    public static Player StartLevel(int level, bool passedLevelOne, Action earned = null)
+    public static Player StartLevel(int level, bool passedLevelOne)
     {
-        Player p = Started(() => { DocFileData.isPassLevelOne = passedLevelOne ? 1 : 0; earned?.Invoke(); });
+        Player p = Started(() => DocFileData.isPassLevelOne = passedLevelOne ? 1 : 0);
         GameObject readers = new GameObject("Readers", typeof(ArmamentPropertyCvsReader), typeof(OneItemCvsReader), typeof(WarplaneLoadCvsReader),
             typeof(TaskCvsReader), typeof(DailyTaskCvsReader), typeof(AccomplishmentCvsReader));
         UnityEngine.Object.DontDestroyOnLoad(readers);
