@@ -6,7 +6,7 @@ using Xunit;
 public class LevelTests
 {
     /// <summary>Level 8 (the second page: a ship, planes, a building and the level's own stage
-    /// objects) and a boss of the boss screen's third band.</summary>
+    /// objects, its ship shot down) and a boss of the boss screen's third band.</summary>
     [Theory]
     [InlineData(8)]
     [InlineData(122)]
@@ -21,7 +21,14 @@ public class LevelTests
         Assert.Equal(GroupCvsReader.instance.grounpList.Sum(g => g.memberList.Count),
             Object.FindObjectsOfType<Base_AI>().Count(a => a.gameObject.activeInHierarchy && !a.isDied));
         if (level == 8)
+        {
             Assert.Equal(2, SO_Scene.instance.stageAIList.Count);
+            // The ship hit as the player's shells hit it: it sinks and its kill counts.
+            Ship_AI ship = Object.FindObjectsOfType<Ship_AI>().Single();
+            ship.explosion(ship.allHealth, true);
+            p.Play("wait 8");
+            Assert.Contains(":1/3", UI_Task.instance.taskDesLabelArr[0].text);
+        }
         Assert.Empty(Engine.exceptions);
     }
 

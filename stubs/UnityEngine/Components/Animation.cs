@@ -25,10 +25,14 @@ namespace UnityEngine
 
         public AnimationClip clip;
         public bool playAutomatically = true;
+        // The clips the object's inspector lists (a prefab manifest names them): a state each, by the clip's name.
+        public AnimationClip[] animations;
 
         // A copy made by Instantiate may still hold the original's states: it takes its own.
         List<AnimationState> States()
         {
+            if (states.Count == 0 && animations != null)
+                foreach (AnimationClip c in animations) if (c != null) states.Add(new AnimationState { owner = this, name = c.name, clip = c });
             if (states.Count > 0 && states[0].owner != this)
             {
                 List<AnimationState> own = new List<AnimationState>();
