@@ -125,7 +125,8 @@ startParentGo: active=false
   caculateParentGo
     caculateNumLabel");
         // The refill buttons stay in the HUD (the tutorials point at them); only their counts hide.
-        Tree(UIScreen<UI_Play>(ui), @"
+        UI_Play play = UIScreen<UI_Play>(ui);
+        Tree(play, @"
 playParentGo
   pauseBtn resumeHealthBtn resumeWeaponBtn calulatingTimeLabel calutatingCoinLabel aimPlaceProgress aimPlaceBackground aimPlaceLabel allWipeOutGo
   healthStageParentGo
@@ -172,8 +173,10 @@ failParentObj
         BattleChild(ui, "UI_Health", typeof(UI_Health));
         BattleChild(ui, "UI_Hit", typeof(UI_Hit));
         BattleChild(ui, "UI_Ani_AICoin", typeof(UI_Ani_AICoin));
-        // A slot's clip and refill counts hide with its button.
-        Tree(UIScreen<UI_WeaponShoot>(ui), string.Concat(Enumerable.Range(0, UI_WeaponShoot.WEAPON_SLOT_COUNT)
+        // The weapon buttons and the move pad are in the HUD, which pause and the end hide
+        // (UI_Play.pausePlay); a slot's clip and refill counts hide with its button.
+        controler.uiPlaneMove = UIScreen<UI_PlaneMove>(play.playParentGo);
+        Tree(UIScreen<UI_WeaponShoot>(play.playParentGo), string.Concat(Enumerable.Range(0, UI_WeaponShoot.WEAPON_SLOT_COUNT)
             .Select(i => "weaponShootParentGo" + i + "\n countLabel" + i + " addClipLabel" + i + "\n")));
         BattleChild(ui, "UI_Middle", typeof(UI_Middle));
         Tree(UIScreen<UI_Notify>(ui), "notifyParentGo\n notifyLabel");

@@ -132,14 +132,14 @@ public class Player
     /// <summary>Flies at the squad, turns onto the enemy nearest the aim and holds the missiles until none is left.</summary>
     public void Fight()
     {
-        Play("drag SO_Controler/uiPlaneMove/moveButton 0 30 5");
+        Play("drag UIRoot/Camera/UI_Play/playParentGo/UI_PlaneMove/moveButton 0 30 5");
         for (int i = 0; i < 60; i++)
         {
             Base_AI enemy = UnityEngine.Object.FindObjectsOfType<Base_AI>().Where(a => !a.isDied).OrderBy(a => Mathf.Abs(a.cameraView.x - 0.5f)).FirstOrDefault();
             if (enemy == null) break;
             float x = enemy.cameraView.x - 0.5f;
             Play(Mathf.Abs(x) < 0.1f ? "tilt 0 -0.5" : (x > 0 ? "tilt 0.2 -0.5" : "tilt -0.2 -0.5"));
-            Play(Mathf.Abs(x) < 0.1f ? "drag UIRoot/Camera/UI_WeaponShoot/weaponShootParentGo1 0 0 1" : "wait 0.2");
+            Play(Mathf.Abs(x) < 0.1f ? "drag UIRoot/Camera/UI_Play/playParentGo/UI_WeaponShoot/weaponShootParentGo1 0 0 1" : "wait 0.2");
         }
         Play("wait 4");
     }
