@@ -49,7 +49,8 @@ public static partial class SceneTable
         plane.speedLineMove = BattleChild(plane.speedLineParent, "speedLine", typeof(MeshRenderer), typeof(SpeedByLineMove)).GetComponent<SpeedByLineMove>();
         plane.speedLineMove.renderer.sharedMaterial = new Material(Shader.Find("Diffuse"));
         BattleRoot<WarplaneMine>("WarplaneMine");
-        BattleRoot<SO_Weapon>("SO_Weapon");
+        // The manager's count shows nowhere: each weapon takes its button's (UI_WeaponShoot.setWeaponShootNGUI).
+        SceneBuilder.KeepNull(BattleRoot<SO_Weapon>("SO_Weapon"), "countLabel");
 
         // The camera: SO_Camera drives this Camera, the relation holds one view entry per plane.
         SO_Camera cam = BattleRoot<SO_Camera>("Camera", typeof(Camera), typeof(SO_CameraShake), typeof(SO_CameraShotFarAndNear), typeof(WarplaneCameraRelation));
