@@ -49,7 +49,8 @@ public static partial class SceneTable
         plane.speedLineMove = BattleChild(plane.speedLineParent, "speedLine", typeof(MeshRenderer), typeof(SpeedByLineMove)).GetComponent<SpeedByLineMove>();
         plane.speedLineMove.renderer.sharedMaterial = new Material(Shader.Find("Diffuse"));
         BattleRoot<WarplaneMine>("WarplaneMine");
-        BattleRoot<SO_Weapon>("SO_Weapon");
+        // The manager's count shows nowhere: each weapon takes its button's (UI_WeaponShoot.setWeaponShootNGUI).
+        SceneBuilder.KeepNull(BattleRoot<SO_Weapon>("SO_Weapon"), "countLabel");
 
         // The camera: SO_Camera drives this Camera, the relation holds one view entry per plane.
         SO_Camera cam = BattleRoot<SO_Camera>("Camera", typeof(Camera), typeof(SO_CameraShake), typeof(SO_CameraShotFarAndNear), typeof(WarplaneCameraRelation));
@@ -125,7 +126,8 @@ startParentGo: active=false
   caculateParentGo
     caculateNumLabel");
         // The refill buttons stay in the HUD (the tutorials point at them); only their counts hide.
-        Tree(UIScreen<UI_Play>(ui), @"
+        UI_Play play = UIScreen<UI_Play>(ui);
+        Tree(play, @"
 playParentGo
   pauseBtn resumeHealthBtn resumeWeaponBtn calulatingTimeLabel calutatingCoinLabel aimPlaceProgress aimPlaceBackground aimPlaceLabel allWipeOutGo
   healthStageParentGo
@@ -172,8 +174,10 @@ failParentObj
         BattleChild(ui, "UI_Health", typeof(UI_Health));
         BattleChild(ui, "UI_Hit", typeof(UI_Hit));
         BattleChild(ui, "UI_Ani_AICoin", typeof(UI_Ani_AICoin));
-        // A slot's clip and refill counts hide with its button.
-        Tree(UIScreen<UI_WeaponShoot>(ui), string.Concat(Enumerable.Range(0, UI_WeaponShoot.WEAPON_SLOT_COUNT)
+        // The weapon buttons and the move pad are in the HUD, which pause and the end hide
+        // (UI_Play.pausePlay); a slot's clip and refill counts hide with its button.
+        controler.uiPlaneMove = UIScreen<UI_PlaneMove>(play.playParentGo);
+        Tree(UIScreen<UI_WeaponShoot>(play.playParentGo), string.Concat(Enumerable.Range(0, UI_WeaponShoot.WEAPON_SLOT_COUNT)
             .Select(i => "weaponShootParentGo" + i + "\n countLabel" + i + " addClipLabel" + i + "\n")));
         BattleChild(ui, "UI_Middle", typeof(UI_Middle));
         Tree(UIScreen<UI_Notify>(ui), "notifyParentGo\n notifyLabel");
