@@ -20,12 +20,12 @@ public class BattleTests
 
         p.Play("tilt 0 0");
         Vector3 at = SO_Plane.instance.planeParent.transform.position;
-        p.Play("drag UIRoot/Camera/UI_Play/playParentGo/UI_PlaneMove/moveButton 0 30 1");
+        p.Play("drag " + Player.Pad + " 0 30 1");
         Assert.True(Vector3.Distance(at, SO_Plane.instance.planeParent.transform.position) > 5f);
 
         SO_Weapon gun = SO_Weapon.instance.soWeaponList[0];
         int clip = gun.nowCapcity;
-        p.Play("tap UIRoot/Camera/UI_Play/playParentGo/UI_WeaponShoot/weaponShootParentGo1", "tap UIRoot/Camera/UI_Play/playParentGo/UI_WeaponShoot/weaponShootParentGo0");
+        p.Play("tap " + Player.Weapons + "1", "tap " + Player.Weapons + "0");
         Assert.True(gun.nowCapcity < clip);
         Assert.Contains(Object.FindObjectsOfType<Armament>(), a => a is Dejectile);
         Assert.Empty(Engine.exceptions);
@@ -35,13 +35,13 @@ public class BattleTests
     public void TheCannonAloneKillsALockedUnit()
     {
         Player p = Player.StartLevel(1, true);
-        p.Play("drag UIRoot/Camera/UI_Play/playParentGo/UI_PlaneMove/moveButton 0 30 5");
+        p.Play("drag " + Player.Pad + " 0 30 5");
         // Turns until a unit is locked, then holds the cannon while it stays locked.
         for (int i = 0; i < 60 && Object.FindObjectsOfType<Base_AI>().All(a => !a.isDied); i++)
         {
             Base_AI enemy = Object.FindObjectsOfType<Base_AI>().OrderBy(a => Mathf.Abs(a.cameraView.x - 0.5f)).First();
             p.Play(SO_Aim.instance.isIn ? "tilt 0 -0.5" : enemy.cameraView.x > 0.5f ? "tilt 0.2 -0.5" : "tilt -0.2 -0.5");
-            p.Play(SO_Aim.instance.isIn ? "drag UIRoot/Camera/UI_Play/playParentGo/UI_WeaponShoot/weaponShootParentGo0 0 0 1" : "wait 0.2");
+            p.Play(SO_Aim.instance.isIn ? "drag " + Player.Weapons + "0 0 0 1" : "wait 0.2");
         }
         Assert.Contains(Object.FindObjectsOfType<Base_AI>(), a => a.isDied);
         Assert.Empty(Engine.exceptions);
@@ -51,7 +51,7 @@ public class BattleTests
     public void EnemyFireHurtsThePlaneWithinTheSquadsRange()
     {
         Player p = Player.StartLevel(1, true);
-        p.Play("drag UIRoot/Camera/UI_Play/playParentGo/UI_PlaneMove/moveButton 0 30 5");
+        p.Play("drag " + Player.Pad + " 0 30 5");
         for (int i = 0; i < 90 && WarplaneMine.instance.nowHealth == WarplaneMine.instance.allHealth; i++)
             p.Play("wait 1");
         Assert.True(WarplaneMine.instance.nowHealth < WarplaneMine.instance.allHealth);

@@ -12,6 +12,8 @@ public class Player
     public const string Setting = "UI_Started/upestUIParent/settingAllParentGo/setting(Clone)/";
     public const string Map = "UI_Task2/taskParent/mission(Clone)/taskChooseParentObj/chooseLevelParentObj/";
     public const string Slots = "UI_Upgrade/upgradeChooseArmamentTypeUnitParentGo/weaponType(Clone)/";
+    public const string Pad = "UIRoot/Camera/UI_Play/playParentGo/UI_PlaneMove/moveButton";
+    public const string Weapons = "UIRoot/Camera/UI_Play/playParentGo/UI_WeaponShoot/weaponShootParentGo";
 
     public readonly StringWriter output = new StringWriter();
     public Host host;
@@ -132,14 +134,14 @@ public class Player
     /// <summary>Flies at the squad, turns onto the enemy nearest the aim and holds the missiles until none is left.</summary>
     public void Fight()
     {
-        Play("drag UIRoot/Camera/UI_Play/playParentGo/UI_PlaneMove/moveButton 0 30 5");
+        Play("drag " + Pad + " 0 30 5");
         for (int i = 0; i < 60; i++)
         {
             Base_AI enemy = UnityEngine.Object.FindObjectsOfType<Base_AI>().Where(a => !a.isDied).OrderBy(a => Mathf.Abs(a.cameraView.x - 0.5f)).FirstOrDefault();
             if (enemy == null) break;
             float x = enemy.cameraView.x - 0.5f;
             Play(Mathf.Abs(x) < 0.1f ? "tilt 0 -0.5" : (x > 0 ? "tilt 0.2 -0.5" : "tilt -0.2 -0.5"));
-            Play(Mathf.Abs(x) < 0.1f ? "drag UIRoot/Camera/UI_Play/playParentGo/UI_WeaponShoot/weaponShootParentGo1 0 0 1" : "wait 0.2");
+            Play(Mathf.Abs(x) < 0.1f ? "drag " + Weapons + "1 0 0 1" : "wait 0.2");
         }
         Play("wait 4");
     }
