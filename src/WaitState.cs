@@ -1,8 +1,9 @@
 /*
  * A squad's wait phase, while its target is beyond the prepare range. A squad with a path
  * (freeWalk) walks it leg by leg and rests at each waypoint for the time in its name; a squad
- * without one (asleep) stands. Once the target comes into range, the wait hands over to the ready
- * state as soon as StateAI.isEnterPrepareState allows, which for walkers is at the end of the leg.
+ * without one (asleep) stands; a squad launched from a ship keeps chasing its target. Once the
+ * target comes into range, the wait hands over to the ready state as soon as
+ * StateAI.isEnterPrepareState allows, which for walkers is at the end of the leg.
  */
 using UnityEngine;
 using Res;
@@ -39,7 +40,9 @@ public class WaitState : State
         {
             if (movement == null)
             {
-                movement = new MoveMovement();
+                // A squad launched from a ship moves only through followTargetPathAI, so its walk
+                // is the chase, which never ends by itself.
+                movement = stateAI.grounpAI.coreAI.isDispath ? new DefenceMovement { stayTime = Mathf.Infinity } : new MoveMovement();
             }
             movement.myState = this;
             movement.startMovement();

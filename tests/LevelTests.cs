@@ -23,8 +23,17 @@ public class LevelTests
         if (level == 8)
         {
             Assert.Equal(2, SO_Scene.instance.stageAIList.Count);
-            // The ship hit as the player's shells hit it: it sinks and its kill counts.
+            // The ship launches its plane, which is then left far out of range: its wait keeps
+            // it flying.
             Ship_AI ship = Object.FindObjectsOfType<Ship_AI>().Single();
+            ship.grounp_AI.dispathWarplane(1);
+            Group_AI launched = Hostile_AI.instance.grounpAIList.Last();
+            launched.coreAI.transform.position = SO_Plane.instance.transform.position + new Vector3(0, 0, 2000);
+            Vector3 left = launched.coreAI.transform.position;
+            p.Play("wait 3");
+            Assert.Equal(Base_AI.DISTANCE_STATE.wait, launched.coreAI.distanceState);
+            Assert.NotEqual(left, launched.coreAI.transform.position);
+            // The ship hit as the player's shells hit it: it sinks and its kill counts.
             ship.explosion(ship.allHealth, true);
             p.Play("wait 8");
             Assert.Contains(":1/3", UI_Task.instance.taskDesLabelArr[0].text);
