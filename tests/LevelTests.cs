@@ -28,7 +28,7 @@ public class LevelTests
             Ship_AI ship = Object.FindObjectsOfType<Ship_AI>().Single();
             ship.grounp_AI.dispathWarplane(1);
             Group_AI launched = Hostile_AI.instance.grounpAIList.Last();
-            launched.coreAI.transform.position = SO_Plane.instance.transform.position + new Vector3(0, 0, 2000);
+            launched.coreAI.transform.position = SO_Plane.instance.planeSelf.transform.position + new Vector3(0, 0, 2000);
             Vector3 left = launched.coreAI.transform.position;
             p.Play("wait 3");
             Assert.Equal(Base_AI.DISTANCE_STATE.wait, launched.coreAI.distanceState);
