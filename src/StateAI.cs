@@ -1,7 +1,7 @@
 /*
  * A squad's state machine: wait (walk the path or stand), ready (ReadyState: stop and face, or
- * chase) and attack. The core member calls update every frame: the state its distance state asks
- * for is started, and all three states are updated. Each state's start hands over from whichever
+ * chase) and attack. The core member calls update every frame: all three states are updated, and
+ * the state its distance state asks for is started. Each state's start hands over from whichever
  * sibling is running; a start that cannot hand over yet stays pending (isStart) until a sibling's
  * end clears it.
  */
@@ -71,8 +71,15 @@ public class StateAI
         return grounpAI.checkIsWarplaneGroup() || waitPrepareState == WaitState.asleep || waitStateAI.movement.checkIsEnd();
     }
 
+    /// <summary>
+    /// The states are updated before the start, so a ready stay that ends this frame (level 8's
+    /// stay of 0) is started again at once and its chase runs on between frames.
+    /// </summary>
     public void update()
     {
+        waitStateAI.update();
+        prepareStateAI.update();
+        attackStateAI.update();
         switch (grounpAI.coreAI.distanceState)
         {
         case Base_AI.DISTANCE_STATE.wait:
@@ -85,9 +92,6 @@ public class StateAI
             attackStateAI.start();
             break;
         }
-        waitStateAI.update();
-        prepareStateAI.update();
-        attackStateAI.update();
     }
 }
 

@@ -33,6 +33,14 @@ public class LevelTests
             p.Play("wait 3");
             Assert.Equal(Base_AI.DISTANCE_STATE.wait, launched.coreAI.distanceState);
             Assert.NotEqual(left, launched.coreAI.transform.position);
+            // Between its attack and prepare ranges it keeps chasing too.
+            Group_AI.GROUNP_FIGHT fight = launched.myGroupFight;
+            launched.coreAI.transform.position = launched.coreAI.shotAimObj.transform.position
+                + new Vector3(0, 0, (fight.attackDistance + fight.prepareDistance) / 2);
+            left = launched.coreAI.transform.position;
+            p.Play("wait 1");
+            Assert.Equal(Base_AI.DISTANCE_STATE.prepare, launched.coreAI.distanceState);
+            Assert.NotEqual(left, launched.coreAI.transform.position);
             // The ship hit as the player's shells hit it: it sinks and its kill counts.
             ship.explosion(ship.allHealth, true);
             p.Play("wait 8");
