@@ -5,7 +5,6 @@ public class AI_Impact : MonoBehaviour
 {
 	[FormerlySerializedAs("smokeParticle")]
 	public ParticleSystem fumeParticle;//冒黑烟的粒子
-	[FormerlySerializedAs("houseSmokeParticle")]
 	public ParticleSystem houseFiredParticle;//起火的粒子，会时不时脉冲火苗
 	[FormerlySerializedAs("houseSmokeParticle")]
 	public ParticleSystem houseFumedParticle;//房子内部冒黑烟的粒子
