@@ -18,7 +18,7 @@ public class AccomplishmentCvsReader : MonoBehaviour
 	private const int ACHIEVEMENT_AWARD_COUNT = 3;
 	private const int ACHIEVEMENT_DES = 4;//成就描述
 	
-	private static bool isHaveRead;
+	private bool isHaveRead;
 	private List<List<String>> typeList = new List<List<String>>();
 	
 	[FormerlySerializedAs("achievementList")]
@@ -79,8 +79,8 @@ public class AccomplishmentCvsReader : MonoBehaviour
 	
 	public void init()
 	{
-		// The flag is static but the list is not, so only the instance that first calls init gets
-		// a filled list.
+		// The flag and the list both belong to the instance, so each instance fills its own list
+		// on its first init.
 		if(!isHaveRead)
 		{
 			isHaveRead = true;
