@@ -286,8 +286,8 @@ public class AutoPath_AI : MonoBehaviour
                 {
                     if (groupAI.checkIsWarplaneGroup())
                     {
-                        // Every warplane member lands on member 0's slot, not on its own.
-                        tempAI.transform.position = pathList[reachPathIndex].position + groupAI.autoPathDistanceCenterList[0];
+                        // Every warplane member lands on its own slot.
+                        tempAI.transform.position = pathList[reachPathIndex].position + groupAI.autoPathDistanceCenterList[i];
                         tempAI.stop();
                     }
                     else
