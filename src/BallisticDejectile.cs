@@ -64,14 +64,14 @@ public class BallisticDejectile : Armament
             transform.position = startPosition + (Time.time - shootStartTime) * armamentVel;
             // AI-fired missiles test collision only in the last 12 physics steps, e.g. the last
             // 0.24 s at 0.02 s steps. Player missiles, with no baseAI, test every step.
-            if (baseAI != null && Time.time - shootStartTime >= shootAllTime - 12 * Time.deltaTime)
+            if (!isDamage && baseAI != null && Time.time - shootStartTime >= shootAllTime - 12 * Time.deltaTime)
             {
                 if (checkIsCrossCollider(armamentVel))
                 {
                     ballisticShootGoal();
                 }
             }
-            else if (baseAI == null && checkIsCrossCollider(armamentVel))
+            else if (!isDamage && baseAI == null && checkIsCrossCollider(armamentVel))
             {
                 ballisticShootGoal();
             }
