@@ -132,9 +132,9 @@ public class BossOfEnemyCvsReader : MonoBehaviour
 	public static BossOfEnemyCvsReader instance;
 
 	/// <summary>
-	/// Static, so the tables are read at most once per run, whichever instance calls init.
+	/// Per instance, so each instance reads the tables into its own lists at most once.
 	/// </summary>
-	private static bool isHaveRead = false;
+	private bool isHaveRead = false;
 
 	private List<List<string>> bossList = new List<List<string>>();
 
