@@ -29,6 +29,8 @@ public class ExchangePixelUnit : MonoBehaviour {
 			UISpriteData myData = atlas.GetSprite(mySprite.spriteName);
 			if (myData == null) {
 				print ("kong");
+				GunshipGameLogShow.Instance.FuncShowLogic();
+				return;
 			}
 
 			// This sprite name gets a lower cap of 70% of maxHeight.
