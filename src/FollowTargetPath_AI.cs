@@ -14,7 +14,6 @@ public class FollowTargetPath_AI : MonoBehaviour {
 	[FormerlySerializedAs("isStartFollow")]
 	public bool isStartToFollow;
 
-	[FormerlySerializedAs("isStartFollow")]
 	public bool isAttacking;
 
 	public Vector3 targetPosition;
