@@ -321,6 +321,9 @@ public class Group_AI : MonoBehaviour {
 	/// </summary>
 	public void diedMember(int index) {
 		if (groupAIList.Count > 0) {
+			if (index == coreIndex && checkIsShipGroup()) {
+				removeParentChildRelationWithShip();
+			}
 			destoryMember(index);
 			destroyOtherMessage(index);
 			if (groupAIList.Count > 0) {
@@ -422,11 +425,16 @@ public class Group_AI : MonoBehaviour {
 				}
 				newGroup.createGroup();
 				dispathWarplaneTime = Time.time;
+				for (int m = 0; m < groupAIList.Count; m++) {
+					if (groupAIList[m] == listAI.planeAIList[reducePlaneType].list[0]) {
+						groupAIList.RemoveAt(m);
+						destroyOtherMessage(m);
+						break;
+					}
+				}
 				listAI.planeAIList[reducePlaneType].list.RemoveRange(0, 1);
 			}
-			// Removes the launched entries that sit right after the carrier at index 0, then
-			// renumbers what remains.
-			groupAIList.RemoveRange(1, dispathPlaneCount);
+			// The launched entries were removed above; renumbers what remains.
 			for (int k = 0; k < groupAIList.Count; k++) {
 				groupAIList[k].grounpIndex = k;
 			}
@@ -621,6 +629,7 @@ public class Group_AI : MonoBehaviour {
 	public void groupNotMoveStartAttack() {
 		isGrounpAttacked = true;
 		groupAttackStartTime = Time.time;
+		attackStartRotateList.Clear();
 		for (int i = 0; i < groupAIList.Count; i++) {
 			attackStartRotateList.Add(groupAIList[i].nowRotateion());
 			groupAIList[i].stop();
