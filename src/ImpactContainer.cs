@@ -291,7 +291,8 @@ public class ImpactContainer : MonoBehaviour
             case Base_AI.SHOW_TYPE.box:
                 {
                     SO_Audio.instance.play(SO_Audio.AUDIO_TYPE.GAMING_SMALL_BUILDING_EXPLOSION, Vector3.Distance(position, SO_Plane.instance.planeParent.transform.position));
-                    tinyBoxExplosion component = getCommonAIEffect(SMALL_STAGE_EXPLOSION).GetComponent<tinyBoxExplosion>();
+                    commonAIEffect = getCommonAIEffect(SMALL_STAGE_EXPLOSION);
+                    tinyBoxExplosion component = commonAIEffect.GetComponent<tinyBoxExplosion>();
                     component.fire.startSize = 25f + (25f * percent);
                     component.fire.startSpeed = 15f + (15f * percent);
                     // The smoke part may be absent from this effect.
