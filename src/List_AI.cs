@@ -609,6 +609,11 @@ public class List_AI : MonoBehaviour {
 		for(int i=0;i<buildingAIList.Count;i++){
 			buildingAIList.Clear();
 		}
+		tankIsUseList.Clear();
+		shipIsUseList.Clear();
+		planeIsUseList.Clear();
+		personIsUseList.Clear();
+		buildingIsUseList.Clear();
 		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 	
