@@ -295,13 +295,20 @@ public class RandomPath_AI : MonoBehaviour
     public Vector3 seekCanStandPosition()
     {
         // Random.Range with int bounds excludes the maximum, so the index lies in 0..count-1. The
-        // loop exits only after it finds a free point, which it then marks taken. At least one
-        // free point must therefore remain, so a non-carried round needs at least as many points
-        // as members.
+        // loop exits only after it finds a free point, which it then marks taken. When every
+        // point is already taken, all points are freed again, so members beyond the number of
+        // points share points.
         int count = groupPosList.Count;
         Vector3 tmp = Vector3.zero;
         bool isOk = false;
         int index = 0;
+        if (!groupPosCanStandList.Contains(true))
+        {
+            for (int i = 0; i < count; i++)
+            {
+                groupPosCanStandList[i] = true;
+            }
+        }
         while (!isOk)
         {
             index = Random.Range(0, count);
