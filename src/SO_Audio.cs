@@ -308,14 +308,14 @@ public class SO_Audio : MonoBehaviour {
 				WARPLANE_SWING.audio.clip = planeSwingSmall;
 				WARPLANE_SWING.audio.Play();
 				// The pitch is read after Play. setPlaneSwingPitch offsets from this value.
-				planeOrgPitch = WARPLANE_SWING.audio.pitch;
+				planeOrgPitch = isAdd ? WARPLANE_SWING.audio.pitch - 0.15f : WARPLANE_SWING.audio.pitch;
 				break;
 
 			case SO_Audio.AUDIO_TYPE.PLANE_SWING_BIG:
 				WARPLANE_SWING.audio.volume = DocFileData.sound;
 				WARPLANE_SWING.audio.clip = planeSwingBig;
 				WARPLANE_SWING.audio.Play();
-				planeOrgPitch = WARPLANE_SWING.audio.pitch;
+				planeOrgPitch = isAdd ? WARPLANE_SWING.audio.pitch - 0.15f : WARPLANE_SWING.audio.pitch;
 				break;
 
 			case SO_Audio.AUDIO_TYPE.GAMING_COUNT_DOWN:
@@ -495,8 +495,7 @@ public class SO_Audio : MonoBehaviour {
 						// Random.Range with int arguments excludes the upper bound, so this picks
 						// index 0 to 4. The array must hold five clips.
 						GAME_BULLET_EXPLOSION.audio.clip = gamingBulletExplosion[Random.Range(0, 5)];
-						// The first source fades with distance, while the second below always
-						// plays at the full sound setting.
+						// Both sources fade with distance.
 						GAME_BULLET_EXPLOSION.audio.volume = getAudio(missileMin, missileMax, dis, DocFileData.sound);
 						GAME_BULLET_EXPLOSION.audio.Play();
 						isBulletFirst = false;
@@ -507,7 +506,7 @@ public class SO_Audio : MonoBehaviour {
 						// The same random pick as the first source, so two bullet hits in a row
 						// may sound different.
 						GAME_BULLET_EXPLOSION_TWO.audio.clip = gamingBulletExplosion[Random.Range(0, 5)];
-						GAME_BULLET_EXPLOSION_TWO.audio.volume = DocFileData.sound;
+						GAME_BULLET_EXPLOSION_TWO.audio.volume = getAudio(missileMin, missileMax, dis, DocFileData.sound);
 						GAME_BULLET_EXPLOSION_TWO.audio.Play();
 						isBulletFirst = true;
 						bulletStartTimeTwo = Time.time;
@@ -625,9 +624,9 @@ public class SO_Audio : MonoBehaviour {
 			case SO_Audio.AUDIO_TYPE.GAMING_WATER_BIG_EXPLOSION:
 				if (!isMissileWaterFirst) {
 					if (Time.time - missileWaterStartTimeOne >= EXPLOSION_INTERVAL_MIN) {
-						// Both sources for the big water splash play the small water clip at the
+						// Both sources for the big water splash play the big water clip at the
 						// missileWater volume range.
-						GAME_WATER_BIG_EXPLOSION_TWO.audio.clip = gamingWaterSmallExplosion;
+						GAME_WATER_BIG_EXPLOSION_TWO.audio.clip = gamingWaterBigExplosion;
 						GAME_WATER_BIG_EXPLOSION_TWO.audio.volume = getAudio(missileWaterMin, missileWaterMax, dis, DocFileData.sound);
 						GAME_WATER_BIG_EXPLOSION_TWO.audio.Play();
 						isMissileWaterFirst = true;
@@ -635,7 +634,7 @@ public class SO_Audio : MonoBehaviour {
 					}
 				} else {
 					if (Time.time - missileWaterStartTimeTwo >= EXPLOSION_INTERVAL_MIN) {
-						GAME_WATER_BIG_EXPLOSION.audio.clip = gamingWaterSmallExplosion;
+						GAME_WATER_BIG_EXPLOSION.audio.clip = gamingWaterBigExplosion;
 						GAME_WATER_BIG_EXPLOSION.audio.volume = getAudio(missileWaterMin, missileWaterMax, dis, DocFileData.sound);
 						GAME_WATER_BIG_EXPLOSION.audio.Play();
 						isMissileWaterFirst = false;
