@@ -288,7 +288,7 @@ public class SO_Operate : MonoBehaviour
 			}
 			if (Mathf.Abs(num2) <= 0.2f && this.so_aim.isInStabilityY)
 			{
-				num2 *= this.slowCurve.Evaluate(this.so_aim.percentStabilityY);
+				num2 *= this.stabilityCurveY.Evaluate(this.so_aim.percentStabilityY);
 			}
 			if (this.isBalance && this.so_aim.isInstabilityX)
 			{
