@@ -263,6 +263,7 @@ public class SO_Para : MonoBehaviour {
         }
 
         LightmapData[] lightMapDataArray = new LightmapData[]{new LightmapData()};
+        lightMapDataArray[0].lightmapFar = lightMapTexture;
 
 
         LightmapSettings.lightmaps = lightMapDataArray;

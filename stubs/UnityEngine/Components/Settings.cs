@@ -14,6 +14,7 @@ namespace UnityEngine
 
     public sealed class LightmapData
     {
+        public Texture2D lightmapFar;
     }
 
     public sealed class LightmapSettings
