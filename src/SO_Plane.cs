@@ -1093,7 +1093,7 @@ public class SO_Plane : MonoBehaviour
 					planeSelfRotateAngleGoal_UpDown /= 2;
 			}
 		}
-		else if (titlUpDown > upDownLowBounds)
+		else if (titlUpDown > upDownHeightBounds)
 		{
 			this.isUpDown = true;
 			// The pitch goal reaches −0.66 × 25 = −16.5 degrees when titlUpDown equals
