@@ -776,6 +776,7 @@ public class SO_Scene : MonoBehaviour {
 	public void stageInit(){	// 	坦克，0不可动态测试， 2可动态测试都可以作为车类
 		//	小兵 从中寻找动态物体，同时会找出静态静态没有找脚本而已两种
 		stageListNotStatic.Clear();
+		stageAIList.Clear();
 		GameObject levelTmp = levelGo;
 		GameObject noUseTmp = null;
 		// If several children match, the last match is kept, both for stageParent and for
