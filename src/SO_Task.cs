@@ -235,7 +235,6 @@ public class SO_Task : MonoBehaviour
     /// <summary>
     /// 游戏任务数据
     /// </summary>
-    [UnityEngine.Serialization.FormerlySerializedAs("convoyGrounpMission")]
     public TaskAllData taskAllData = new TaskAllData();
 
     /// <summary>
@@ -851,8 +850,12 @@ public class SO_Task : MonoBehaviour
         {
             if (allTask.missionType[i] == TASK_TYPE.CONVOY_PROTECT_GROUNP)
             {
-                // When the convoy's time ends, a friendly convoy counts as success and any other
-                // as failure. Only the first CONVOY_PROTECT_GROUNP entry is changed.
+                // When the convoy's time ends, an unfinished friendly convoy counts as success and
+                // any other unfinished one as failure. Only the first CONVOY_PROTECT_GROUNP entry is changed.
+                if (allTask.missionIsComplete[i] != TASK_COMPLETE.DOING)
+                {
+                    break;
+                }
                 if (isFriendly)
                 {
                     allTask.missionIsComplete[i] = TASK_COMPLETE.SUCCESS;
