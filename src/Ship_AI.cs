@@ -148,6 +148,7 @@ public class Ship_AI : Logic_AI
 	public override void liveInit ()
 	{
 		if(dropDownWaterGo!=null) dropDownWaterGo.SetActiveRecursively(false);
+		isFire=false;
 	}
 	
 	public override void haveDied ()
