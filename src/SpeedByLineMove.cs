@@ -15,7 +15,7 @@ public class SpeedByLineMove : MonoBehaviour {
 	// Update is called once per frame
 	void Update () {
 
-		material.mainTextureOffset=new Vector2(Time.time*speed,0f);
+		material.mainTextureOffset+=new Vector2(Time.deltaTime*speed,0f);
 
 		if(material.mainTextureOffset.x>=10f)
 		{
