@@ -305,8 +305,11 @@ public class UI_End : UI_BaseLogic
                 return;
             case (int)STATE_BUTTON.fail_retry:
                 SO_Audio.instance.play(SO_Audio.AUDIO_TYPE.BUTTON_ONE);
-                PlatformCenter.hideFreatureView();
-                playAni(false, myState);
+                if (GunshipGameData.isFirstTimeLoadGame || DocFileData.enemyCount >= GlobalDefineData.ENERGY_COUNT)
+                {
+                    PlatformCenter.hideFreatureView();
+                    playAni(false, myState);
+                }
                 retry();
                 return;
             case (int)STATE_BUTTON.fail_upgrade:
@@ -1215,6 +1218,7 @@ public class UI_End : UI_BaseLogic
         int nowRate = 0;
         for (int i = 0,n = dropIndex.Length; i < n; i++)
         {
+            if (dropIndex[i] == 0) continue;
             nowRate += dropRate[i];
             if (range < nowRate)
             {

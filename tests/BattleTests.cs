@@ -68,7 +68,15 @@ public class BattleTests
         // The death panel: a paid revive or the loss.
         Assert.Equal(UI_End.STATE.Plane_Die, UI_End.instance.myState);
         Assert.True(UI_End.instance.warplaneDiedParentObj.activeInHierarchy);
-        p.Play("tap UIRoot/Camera/UI_End/warplaneDiedParentObj/exitBtn", "wait 3", "tap UIRoot/Camera/UI_End/failParentObj/failRetry", "wait 3");
+        p.Play("tap UIRoot/Camera/UI_End/warplaneDiedParentObj/exitBtn", "wait 3");
+        // Without the energy a retry costs, it offers energy and the fail panel stays to choose again.
+        int energy = DocFileData.enemyCount;
+        DocFileData.enemyCount = 0;
+        p.Play("tap UIRoot/Camera/UI_End/failParentObj/failRetry", "wait 1",
+            "tap UI_OneItem/enemyItemParentGo/enemyParentAlphaAdaptor/enemyItemCloseBtn", "wait 1");
+        Assert.True(UI_End.instance.failParentObj.activeInHierarchy);
+        DocFileData.enemyCount = energy;
+        p.Play("tap UIRoot/Camera/UI_End/failParentObj/failRetry", "wait 3");
         Assert.Equal(3, Object.FindObjectsOfType<Base_AI>().Length);
         Assert.Empty(Engine.exceptions);
     }
