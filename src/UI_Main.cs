@@ -48,7 +48,6 @@ public class UI_Main : UI_BaseLogic{
 	public GameObject addEnemyButton;
 	[FormerlySerializedAs("awardCanReciveObj")]
 	public GameObject prizeCanReceiveObj;
-	[FormerlySerializedAs("awardCanReciveObj")]
 	public GameObject shopCanBuyWarplaneObj;
 	public GameObject bossCanPlayObj;
 	public GameObject airport;
@@ -175,11 +174,11 @@ public class UI_Main : UI_BaseLogic{
 	public void handleWarplaneShader(){
 		if(SO_MobileLayer.checkPlaneShaderBest()){
 			// Each clone is switched on and straight back off, so the net state is inactive.
-			for(int i = 0; i < warplaneObj1.Count-1; ++i){
+			for(int i = 0; i < warplaneObj1.Count; ++i){
 				warplaneObj1[i].SetActiveRecursively(true);
 				warplaneObj1[i].SetActiveRecursively(false);
 			}
-			for(int i = 0; i < warplaneObj2.Count-1; ++i){
+			for(int i = 0; i < warplaneObj2.Count; ++i){
 				warplaneObj2[i].SetActiveRecursively(true);
 				warplaneObj2[i].SetActiveRecursively(false);
 			}
@@ -320,7 +319,7 @@ public class UI_Main : UI_BaseLogic{
 			}
 		}
 		if(beforeFlag){
-			NGUITools.SetActive(shopCanBuyWarplaneObj, false);
+			NGUITools.SetActive(shopCanBuyWarplaneObj, true);
 		}else{
 			NGUITools.SetActive(shopCanBuyWarplaneObj, false);
 		}
@@ -341,7 +340,7 @@ public class UI_Main : UI_BaseLogic{
 			postPrizeFlag = true;
 		}
 		if(postPrizeFlag){
-			NGUITools.SetActive(prizeCanReceiveObj, false);
+			NGUITools.SetActive(prizeCanReceiveObj, true);
 		}
 		
 		//挑战boss有可可挑战BOOS
@@ -907,7 +906,7 @@ public class UI_Main : UI_BaseLogic{
 	
 	//转动飞机的音效
 	public void warplaneSwingAudio(int index){
-		if(index % 2 == 0){
+		if(index < 4){
 			SO_Audio.instance.play(SO_Audio.AUDIO_TYPE.PLANE_SWING_SMALL, index);
 		}else{
 			SO_Audio.instance.play(SO_Audio.AUDIO_TYPE.PLANE_SWING_BIG, index-4);

@@ -21,6 +21,8 @@ public class MenuTests
     public void TheShopBuysAPlane()
     {
         Player p = Player.Menu(() => { DocFileData.levelPass = 10; DocFileData.coinCount = 20000; });
+        // The shop button's badge: a plane can be bought.
+        Assert.True(UI_Main.instance.shopCanBuyWarplaneObj.activeInHierarchy);
         p.Play("tap UI_Main/mainParentObj/mainButton1", "wait 1.5",
             "tap UI_Shop/shopParentGo/warplaneScrollViewObj/warplaneParentObj/plane2/backgroundGo", "wait 1",
             "tap UI_Shop/shopParentGo/buybtn", "wait 1");
@@ -66,6 +68,8 @@ public class MenuTests
     public void TheDailySignInGivesItsPrizeOnceADay()
     {
         Player p = Player.Menu();
+        // The prize button's badge: today's sign-in waits.
+        Assert.True(UI_Main.instance.prizeCanReceiveObj.activeInHierarchy);
         // The prize button opens the daily tasks (their page loads behind a loading circle); the
         // second tab is the sign-in.
         p.SignIn();
