@@ -462,6 +462,10 @@ public class UI_OneItem : UI_BaseLogic
 
             NGUITools.SetActive(enemyFreshTimeLab.gameObject, false);
         }
+        else
+        {
+            NGUITools.SetActive(enemyFreshTimeLab.gameObject, true);
+        }
     }
 
     /// <summary>
@@ -1060,7 +1064,8 @@ public class UI_OneItem : UI_BaseLogic
 
         tipsItemInit();
         NGUITools.SetActive(tipsParentItemGo, true);
-        // Each overload hides the other two sub-panels of the shared tips prefab.
+        // Each overload shows its own sub-panel of the shared tips prefab and hides the other two.
+        NGUITools.SetActive(itemDesUnit.describeItemTipsParent, true);
         NGUITools.SetActive(itemDesUnit.warplaneDesParent, false);
         NGUITools.SetActive(itemDesUnit.starItemTipsParent, false);
 
@@ -1126,6 +1131,7 @@ public class UI_OneItem : UI_BaseLogic
 
         tipsItemInit();
         NGUITools.SetActive(tipsParentItemGo, true);
+        NGUITools.SetActive(itemDesUnit.warplaneDesParent, true);
         NGUITools.SetActive(itemDesUnit.describeItemTipsParent, false);
         NGUITools.SetActive(itemDesUnit.starItemTipsParent, false);
 
@@ -1158,13 +1164,15 @@ public class UI_OneItem : UI_BaseLogic
         itemDesUnit.warplaneDestribeLabel.text = planeDesTips + string.Empty;
 
 
-        // Only the cost icon for the other currency is hidden.
+        // The cost icon for the plane's currency is shown and the other one is hidden.
         if (planeDes.planeBuyType == GlobalDefineData.Prize_TYPE.COIN)
         {
+            NGUITools.SetActive(itemDesUnit.warplaneCostCoin, true);
             NGUITools.SetActive(itemDesUnit.warplaneCostDiamond, false);
         }
         else
         {
+            NGUITools.SetActive(itemDesUnit.warplaneCostDiamond, true);
             NGUITools.SetActive(itemDesUnit.warplaneCostCoin, false);
         }
 
@@ -1212,6 +1220,7 @@ public class UI_OneItem : UI_BaseLogic
 
         tipsItemInit();
         NGUITools.SetActive(tipsParentItemGo, true);
+        NGUITools.SetActive(itemDesUnit.starItemTipsParent, true);
         NGUITools.SetActive(itemDesUnit.warplaneDesParent, false);
         NGUITools.SetActive(itemDesUnit.describeItemTipsParent, false);
 
