@@ -371,6 +371,19 @@ public class UI_Radiu : MonoBehaviour
                 }
             }
         }
+        else
+        {
+            for (i = 0; i < controler.hostileAI.grounpAIList.Count; i++)
+            {
+                if (controler.hostileAI.grounpAIList[i].isTarget && !(controler.hostileAI.grounpAIList[i].isBlush && controler.hostileAI.grounpAIList[i].isBoss))
+                    controler.hostileAI.grounpAIList[i].AIOutOfRadar();
+            }
+            for (i = 0; i < controler.friendlyAI.grounpAIList.Count; i++)
+            {
+                if (controler.friendlyAI.grounpAIList[i].isTarget)
+                    controler.friendlyAI.grounpAIList[i].AIOutOfRadar();
+            }
+        }
 
 
         // Counts are reset so the 5 common slots start empty each frame.
@@ -471,25 +484,21 @@ public class UI_Radiu : MonoBehaviour
         }
         else if (lastTargetIndex < length)
         {
-            // While there is room, the new entry is appended and swapped with the first earlier
+            // While there is room, the new entry is appended and moved left past every earlier
             // entry that is farther away. Distances [5, 9] plus 7 give [5, 7, 9].
             minGrounpArray[lastTargetIndex] = grounpAI;
             minDistance[lastTargetIndex] = distance;
             lastTargetIndex++;
             int i;
-            for (i = 0; i < lastTargetIndex-1; i++ )
+            for (i = lastTargetIndex - 1; i > 0 && minDistance[i - 1] > distance; i-- )
             {
-                if (minDistance[i] > distance)
-                {
-                    //arrange
-                    Group_AI tmpGrounpAI = minGrounpArray[lastTargetIndex - 1];
-                    minGrounpArray[lastTargetIndex - 1] = minGrounpArray[i];
-                    minGrounpArray[i] = tmpGrounpAI;
-                    float tmpDistance = minDistance[lastTargetIndex - 1];
-                    minDistance[lastTargetIndex - 1] = minDistance[i];
-                    minDistance[i] = distance;
-                    break;
-                }
+                //arrange
+                Group_AI tmpGrounpAI = minGrounpArray[i];
+                minGrounpArray[i] = minGrounpArray[i - 1];
+                minGrounpArray[i - 1] = tmpGrounpAI;
+                float tmpDistance = minDistance[i];
+                minDistance[i] = minDistance[i - 1];
+                minDistance[i - 1] = tmpDistance;
             }
         }
         else
