@@ -1423,15 +1423,28 @@ public class UI_Upgrade : UI_BaseLogic
 
     /// <summary>
     /// Writes the current weapon into slot detailChooseArmamentInPlaneLoadIndex of the saved load
-    /// string. Empty entries are kept so the other slots keep their positions: "3|7||12" with slot
-    /// 1 set to 9 becomes "3|9||12". The join uses a literal '|', which must stay the same
+    /// string, counted over its filled entries as showArmament packs them. Empty entries are kept
+    /// so the other slots keep their positions: "3|7||12" with slot 2 set to 9 becomes "3|7||9".
+    /// The join uses a literal '|', which must stay the same
     /// character as the VERTICAL_SPERTATE_CHAR used for the split.
     /// </summary>
     public void equip()
     {
         var equipWeapons = DocFileData.planeLoadWeaponStr[choosePlaneIndex].Split(GlobalDefineData.VERTICAL_SPERTATE_CHAR);
         armamentTypeIndexArr[detailChooseArmamentInPlaneLoadIndex] = armamentTypeIndex;
-        equipWeapons[detailChooseArmamentInPlaneLoadIndex] = armamentTypeIndex + string.Empty;
+        int slotPos = -1;
+        for (int i = 0, packed = 0; i < equipWeapons.Length && slotPos < 0; i++)
+        {
+            if (!equipWeapons[i].Equals(string.Empty))
+            {
+                if (packed == detailChooseArmamentInPlaneLoadIndex)
+                {
+                    slotPos = i;
+                }
+                packed++;
+            }
+        }
+        equipWeapons[slotPos] = armamentTypeIndex + string.Empty;
         string equipWeaponDateStr = string.Empty;
         for (int i = 0; i < equipWeapons.Length - 1; i++)
         {
@@ -2282,7 +2295,7 @@ public class UI_Upgrade : UI_BaseLogic
         {
             NGUITools.SetActive(upgradeEnterInfoUnit.beforeWeaponParent, false);
         }
-        else if (chooseIndex == sum - 1)
+        if (chooseIndex == sum - 1)
         {
             NGUITools.SetActive(upgradeEnterInfoUnit.nextWeaponParent, false);
         }

@@ -54,6 +54,19 @@ public class MenuTests
     }
 
     [Fact]
+    public void EquipOnAPlaneWithAnEmptySlotWritesTheChosenSlot()
+    {
+        // Plane 3 chosen with the load the shop gives it (its third weapon slot is empty), and
+        // Guided missile 2 (weapon 405, save index 34) won earlier.
+        Player p = Player.Menu(() => { DocFileData.warplaneBuy[2] = 1; DocFileData.choosePlaneIndex = 2; DocFileData.planeLoadWeaponStr[2] = "101|201||404||"; DocFileData.weaponTypeLevel[33] = 0; DocFileData.weaponTypeLevel[34] = 0; });
+        p.ToUpgrade();
+        p.Play("tap " + Slots + "chooseWarplaneParentGo/scrollView/armamentTypeParentGo/slot(Clone)#2/armamentPicSpr", "wait 2",
+            "tap " + Weapon + "weaponChooseParent/list/w1/button", "wait 1", "tap " + Weapon + "haveBuyParent/equipButton", "wait 1");
+        Assert.Equal("101|201||405||", DocFileData.planeLoadWeaponStr[2]);
+        Assert.Empty(Engine.exceptions);
+    }
+
+    [Fact]
     public void MissionOneBattleButtonLoadsTheBattle()
     {
         Player p = Player.Menu();
