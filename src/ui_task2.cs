@@ -173,7 +173,7 @@ public class UI_Task2 : UI_BaseLogic
     {
         int count = 6;
         int dis = 1;
-        float width = 1280;
+        float width = GunshipGameData.ngui_scale_vec.x;
         this.moveDir = index;
         // Direction 1 goes to the next page (content slides left by one width); any other value
         // goes back. The page index changes before the animation starts.
@@ -756,6 +756,8 @@ public class UI_Task2 : UI_BaseLogic
         for (int i = 0; i < TaskCvsReader.instance.levelList[levelIndex].task.Count; i++)
         {
             this.taskInfoUnit.taskDesArr[i].text = TaskCvsReader.instance.levelList[levelIndex].task[i].taskDes;
+            NGUITools.SetActive(this.taskInfoUnit.taskDesArr[i].gameObject, true);
+            NGUITools.SetActive(this.taskInfoUnit.taskCircle[i], true);
             if (SO_MobileLayer.checkUIHaveAni())
             {
                 TweenPosition tp = this.taskInfoUnit.taskDesArr[i].GetComponent<TweenPosition>();
@@ -788,10 +790,12 @@ public class UI_Task2 : UI_BaseLogic
         for (int i = 0; i < count; i++)
         {
             NGUITools.SetActive(this.taskInfoUnit.starUnitArray[i].starGrayObj, false);
+            NGUITools.SetActive(this.taskInfoUnit.starUnitArray[i].starLightObj, true);
         }
         for (int i = count; i < 3; i++)
         {
             NGUITools.SetActive(this.taskInfoUnit.starUnitArray[i].starLightObj, false);
+            NGUITools.SetActive(this.taskInfoUnit.starUnitArray[i].starGrayObj, true);
         }
         for (int j = 0; j < 4; j++)
         {
