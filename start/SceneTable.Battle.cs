@@ -88,7 +88,7 @@ public static partial class SceneTable
         for (int i = 0; i < task.taskBase.Length; i++) task.taskBase[i] = Resources.Load("Task/" + (i + 1)) as GameObject;
         SceneBuilder.KeepNull(task, "taskObj", "arrow");
 
-        // The squad template must not be live in the scene: it is the prefab of issue 6.
+        // The squad template must not be live in the scene: it is a prefab, AI/Grounp.
         // Its scene links are set again at each load, as the template outlives the scene.
         Group_AI squad = Resources.Load<Group_AI>("AI/Grounp");
         squad.controler = squad.listAI.controler = controler;
