@@ -13,16 +13,16 @@ public class BetweenNum: MonoBehaviour {
     /// Each match adds one, each mismatch cancels one, and a zero count takes the next entry as the
     /// candidate: {2,3,2} counts 1,0,1 and returns 2; an empty array returns -1.
     /// </summary>
-    public int getBetweenNum(int[] array) {
-        if(array.Length <= 0) { return -1;}
-        int num = 0;
+    public int getBetweenNum(int[] values) {
+        if(values.Length <= 0) { return -1;}
+        int candidate = 0;
         int count = 0;
-        for(int i = 0; i < array.Length; i++) {
+        for(int i = 0; i < values.Length; i++) {
             if(count == 0) {
-                num=array[i];
+                candidate=values[i];
                 count++;
             } else {
-                if(num == array[i]) {
+                if(candidate == values[i]) {
                     count++;
                 } else {
                     count--;
@@ -30,11 +30,11 @@ public class BetweenNum: MonoBehaviour {
             }
         }
         GunshipGameLogShow.Instance.FuncShowLogic();
-        return num;
+        return candidate;
     }
 
     void Start() {
-        float pointMax = (float)(tmpPointLen - 1) / (float)(POINT_LENGTH - 1);//即每轩加的point
+        float pointMax = (float)(tmpPointLen - 1) / (POINT_LENGTH - 1);//即每轩加的point
         float addPoint = -pointMax;//定义叠加point
         for(int i = 0; i < POINT_LENGTH; i++) {
             addPoint += pointMax;
