@@ -54,8 +54,7 @@ public class BossOfEnemyCvsReader : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Column positions in a boss row (BOSS_*) and a skill row (WEAPON_*). init uses the same
-	/// numbers as literals, so change both together.
+	/// Column positions in a boss row (BOSS_*) and a skill row (WEAPON_*).
 	/// </summary>
 	private const int BOSS_ATTACK_COUNT_FOUR = 9;
 
@@ -182,53 +181,53 @@ public class BossOfEnemyCvsReader : MonoBehaviour
 		isHaveRead = true;
 		// The skill table must be parsed before the boss table, because boss rows look their
 		// weapons up through getWeaponDetail.
-		All_Powerful_Func.readCvs(skillList, "Table/skill");
-		All_Powerful_Func.readCvs(bossList, "Table/boss");
+		All_Powerful_Func.readCvs(skillList, SKILL_CVS_READER_PATH);
+		All_Powerful_Func.readCvs(bossList, BOSS_CVS_READER_PATH);
 		for (int i = 0; i < skillList.Count; i++)
 		{
 			WeaponDetail weaponDetail = new WeaponDetail();
-			weaponDetail.weaponIndex = All_Powerful_Func.parseStrToInt(skillList[i][0]);
-			weaponDetail.weaponType = All_Powerful_Func.parseStrToInt(skillList[i][1]);
+			weaponDetail.weaponIndex = All_Powerful_Func.parseStrToInt(skillList[i][WEAPON_INDEX]);
+			weaponDetail.weaponType = All_Powerful_Func.parseStrToInt(skillList[i][WEAPON_TYPE]);
 			// Range and speed go through the integer parser, so they hold whole numbers even
 			// though they are stored as float.
-			weaponDetail.attackRange = All_Powerful_Func.parseStrToInt(skillList[i][2]);
-			weaponDetail.weaponSpeed = All_Powerful_Func.parseStrToInt(skillList[i][3]);
-			weaponDetail.allRowCount = All_Powerful_Func.parseStrToInt(skillList[i][4]);
-			weaponDetail.everyRowCount = All_Powerful_Func.parseStrToInt(skillList[i][5]);
-			weaponDetail.rowIntervalTime = All_Powerful_Func.parseStrToFloat(skillList[i][6]);
+			weaponDetail.attackRange = All_Powerful_Func.parseStrToInt(skillList[i][WEAPON_ATTACK_RANGE]);
+			weaponDetail.weaponSpeed = All_Powerful_Func.parseStrToInt(skillList[i][WEAPON_SPEED]);
+			weaponDetail.allRowCount = All_Powerful_Func.parseStrToInt(skillList[i][WEAPON_ALL_ROW_COUNT]);
+			weaponDetail.everyRowCount = All_Powerful_Func.parseStrToInt(skillList[i][WEAPON_EVERY_ROW_COUNT]);
+			weaponDetail.rowIntervalTime = All_Powerful_Func.parseStrToFloat(skillList[i][WEAPON_ROW_INTERVAL_TIME]);
 			weaponDetailList.Add(weaponDetail);
 		}
 		// Each boss row needs at least 27 columns (0 to 26), and each skill row at least 7.
 		for (int j = 0; j < bossList.Count; j++)
 		{
 			BossDetail bossDetail = new BossDetail();
-			bossDetail.index = All_Powerful_Func.parseStrToInt(bossList[j][0]);
-			bossDetail.modelStr = bossList[j][1];
-			bossDetail.attackInterval = All_Powerful_Func.parseStrToFloat(bossList[j][2]);
-			bossDetail.fireRate = All_Powerful_Func.parseStrToFloat(bossList[j][3]);
-			bossDetail.fireTargetRate = All_Powerful_Func.parseStrToFloat(bossList[j][4]);
-			bossDetail.health = All_Powerful_Func.parseStrToFloat(bossList[j][5]);
-			bossDetail.attackCount[0] = All_Powerful_Func.parseStrToFloat(bossList[j][6]);
-			bossDetail.attackCount[1] = All_Powerful_Func.parseStrToFloat(bossList[j][7]);
-			bossDetail.attackCount[2] = All_Powerful_Func.parseStrToFloat(bossList[j][8]);
-			bossDetail.attackCount[3] = All_Powerful_Func.parseStrToFloat(bossList[j][9]);
-			bossDetail.weaponDetail[0] = getWeaponDetail(All_Powerful_Func.parseStrToInt(bossList[j][10]));
-			bossDetail.weaponDetail[1] = getWeaponDetail(All_Powerful_Func.parseStrToInt(bossList[j][11]));
-			bossDetail.weaponDetail[2] = getWeaponDetail(All_Powerful_Func.parseStrToInt(bossList[j][12]));
-			bossDetail.weaponDetail[3] = getWeaponDetail(All_Powerful_Func.parseStrToInt(bossList[j][13]));
-			bossDetail.healthStage[0] = All_Powerful_Func.parseStrToFloat(bossList[j][14]);
-			bossDetail.healthStage[1] = All_Powerful_Func.parseStrToFloat(bossList[j][15]);
-			bossDetail.healthStage[2] = All_Powerful_Func.parseStrToFloat(bossList[j][16]);
-			bossDetail.healthStage[3] = All_Powerful_Func.parseStrToFloat(bossList[j][17]);
-			bossDetail.timeStage[0] = All_Powerful_Func.parseStrToFloat(bossList[j][18]);
-			bossDetail.timeStage[1] = All_Powerful_Func.parseStrToFloat(bossList[j][19]);
-			bossDetail.timeStage[2] = All_Powerful_Func.parseStrToFloat(bossList[j][20]);
-			bossDetail.timeStage[3] = All_Powerful_Func.parseStrToFloat(bossList[j][21]);
-			bossDetail.shootStr[0] = setBossStr(bossList[j][22]);
-			bossDetail.shootStr[1] = setBossStr(bossList[j][23]);
-			bossDetail.shootStr[2] = setBossStr(bossList[j][24]);
-			bossDetail.shootStr[3] = setBossStr(bossList[j][25]);
-			bossDetail.award = All_Powerful_Func.parseStrToInt(bossList[j][26]);
+			bossDetail.index = All_Powerful_Func.parseStrToInt(bossList[j][BOSS_INDEX]);
+			bossDetail.modelStr = bossList[j][BOSS_MODEL_STR];
+			bossDetail.attackInterval = All_Powerful_Func.parseStrToFloat(bossList[j][BOSS_ATTACK_INTERVAL]);
+			bossDetail.fireRate = All_Powerful_Func.parseStrToFloat(bossList[j][BOSS_FIRE_RATE]);
+			bossDetail.fireTargetRate = All_Powerful_Func.parseStrToFloat(bossList[j][BOSS_FIRE_TARGET_RATE]);
+			bossDetail.health = All_Powerful_Func.parseStrToFloat(bossList[j][BOSS_HEALTH]);
+			bossDetail.attackCount[0] = All_Powerful_Func.parseStrToFloat(bossList[j][BOSS_ATTACK_COUNT_ONE]);
+			bossDetail.attackCount[1] = All_Powerful_Func.parseStrToFloat(bossList[j][BOSS_ATTACK_COUNT_TWO]);
+			bossDetail.attackCount[2] = All_Powerful_Func.parseStrToFloat(bossList[j][BOSS_ATTACK_COUNT_THREE]);
+			bossDetail.attackCount[3] = All_Powerful_Func.parseStrToFloat(bossList[j][BOSS_ATTACK_COUNT_FOUR]);
+			bossDetail.weaponDetail[0] = getWeaponDetail(All_Powerful_Func.parseStrToInt(bossList[j][BOSS_WEAPON_INDEX_ONE]));
+			bossDetail.weaponDetail[1] = getWeaponDetail(All_Powerful_Func.parseStrToInt(bossList[j][BOSS_WEAPON_INDEX_TWO]));
+			bossDetail.weaponDetail[2] = getWeaponDetail(All_Powerful_Func.parseStrToInt(bossList[j][BOSS_WEAPON_INDEX_THREE]));
+			bossDetail.weaponDetail[3] = getWeaponDetail(All_Powerful_Func.parseStrToInt(bossList[j][BOSS_WEAPON_INDEX_FOUR]));
+			bossDetail.healthStage[0] = All_Powerful_Func.parseStrToFloat(bossList[j][BOSS_HEALTH_STAGE_ONE]);
+			bossDetail.healthStage[1] = All_Powerful_Func.parseStrToFloat(bossList[j][BOSS_HEALTH_STAGE_TWO]);
+			bossDetail.healthStage[2] = All_Powerful_Func.parseStrToFloat(bossList[j][BOSS_HEALTH_STAGE_THREE]);
+			bossDetail.healthStage[3] = All_Powerful_Func.parseStrToFloat(bossList[j][BOSS_HEALTH_STAGE_FOUR]);
+			bossDetail.timeStage[0] = All_Powerful_Func.parseStrToFloat(bossList[j][BOSS_TIME_STAGE_ONE]);
+			bossDetail.timeStage[1] = All_Powerful_Func.parseStrToFloat(bossList[j][BOSS_TIME_STAGE_TWO]);
+			bossDetail.timeStage[2] = All_Powerful_Func.parseStrToFloat(bossList[j][BOSS_TIME_STAGE_THREE]);
+			bossDetail.timeStage[3] = All_Powerful_Func.parseStrToFloat(bossList[j][BOSS_TIME_STAGE_FOUR]);
+			bossDetail.shootStr[0] = setBossStr(bossList[j][BOSS_SHOOT_STR_ONE]);
+			bossDetail.shootStr[1] = setBossStr(bossList[j][BOSS_SHOOT_STR_TWO]);
+			bossDetail.shootStr[2] = setBossStr(bossList[j][BOSS_SHOOT_STR_THREE]);
+			bossDetail.shootStr[3] = setBossStr(bossList[j][BOSS_SHOOT_STR_FOUR]);
+			bossDetail.award = All_Powerful_Func.parseStrToInt(bossList[j][BOSS_AWARD]);
 			bossDetailList.Add(bossDetail);
 		}
 		GunshipGameLogShow.Instance.FuncShowLogic();
@@ -239,15 +238,15 @@ public class BossOfEnemyCvsReader : MonoBehaviour
 	/// </summary>
 	public string setBossStr(string s)
 	{
-		string text = string.Empty;
+		string withoutSpaces = string.Empty;
 		for (int i = 0; i < s.Length; i++)
 		{
 			if (s[i] != ' ')
 			{
-				text += s[i];
+				withoutSpaces += s[i];
 			}
 		}
 		GunshipGameLogShow.Instance.FuncShowLogic();
-		return text;
+		return withoutSpaces;
 	}
 }
