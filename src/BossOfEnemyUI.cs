@@ -45,10 +45,10 @@ public class BossOfEnemyUI : UI_BaseLogic
 
     private void loadBossUnit()
     {
-        GameObject obj = Instantiate(Resources.Load("ngui/logic/boss") as GameObject) as GameObject;
-        All_Powerful_Func.setUILoadCommon(bossParentGo.transform, obj);
-        bossUnit = obj;
-        Transform[] allTransform = obj.GetComponentsInChildren<Transform>(true);
+        GameObject unitGo = Instantiate(Resources.Load("ngui/logic/boss") as GameObject) as GameObject;
+        All_Powerful_Func.setUILoadCommon(bossParentGo.transform, unitGo);
+        bossUnit = unitGo;
+        Transform[] allTransform = unitGo.GetComponentsInChildren<Transform>(true);
         typeParentGo = findPart(allTransform, "bossTypeParent");
         diffParentGo = findPart(allTransform, "bossDiffParent");
         arrowGo = findPart(allTransform, "bossArrow");
@@ -159,7 +159,7 @@ public class BossOfEnemyUI : UI_BaseLogic
 
     public void chooseDiff(int diff)
     {
-        int level = 101 + bossType * 8 + diff;
+        int level = 101 + bossType * BOSS_DIFF_COUNT + diff;
         if (!checkDiffUnlock(diff))
         {
             UI_OneItem.instance.showEasyTipsItem("Complete the previous level to unlock.");
