@@ -299,7 +299,7 @@ public class RandomPath_AI : MonoBehaviour
         // point is already taken, all points are freed again, so members beyond the number of
         // points share points.
         int count = groupPosList.Count;
-        Vector3 tmp = Vector3.zero;
+        Vector3 standPosition = Vector3.zero;
         bool isOk = false;
         int index = 0;
         if (!groupPosCanStandList.Contains(true))
@@ -316,11 +316,11 @@ public class RandomPath_AI : MonoBehaviour
             {
                 isOk = true;
                 groupPosCanStandList[index] = false;
-                tmp = groupPosList[index];
+                standPosition = groupPosList[index];
             }
         }
         GunshipGameLogShow.Instance.FuncShowLogic();
-        return tmp;
+        return standPosition;
     }
 
     /// <summary>
