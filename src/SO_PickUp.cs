@@ -24,17 +24,17 @@ public class SO_PickUp : MonoBehaviour
     {
         instance = this;
     }
-    public bool checkCanPickUp(GameObject obj)
+    public bool checkCanPickUp(GameObject pickerChild)
     {
         //用目标对象的父亲节点来判断是否有picker这个脚本,如果没有的话则返回，否则则拾取
-        if (obj.transform.parent.gameObject.GetComponent<Picker>() == null)
+        if (pickerChild.transform.parent.gameObject.GetComponent<Picker>() == null)
         {
             return false;
         }
         return true;
     }
     /**掉落初始化*/
-    public void initDrop(GameObject obj,int dropIndex)
+    public void initDrop(GameObject diedObj,int dropIndex)
     {
 
         OneItemCvsReader.ItemProperty itemProperty = OneItemCvsReader.instance.getItemProperty(dropIndex);
@@ -75,7 +75,7 @@ public class SO_PickUp : MonoBehaviour
            {
                height = 85;
            }
-                   dorpObj.transform.position = new Vector3(obj.transform.position.x,obj.transform.position.y, obj.transform.position.z);
+                   dorpObj.transform.position = new Vector3(diedObj.transform.position.x,diedObj.transform.position.y, diedObj.transform.position.z);
                Picker picker = dorpObj.AddComponent<Picker>();
                picker.startMoveUp(height);
                 // Coins are not added to dropList, so reset does not destroy them. Oil boxes and
@@ -143,23 +143,23 @@ public class SO_PickUp : MonoBehaviour
         }
         // The parent gets its own Picker, which is the one listed as the mission target and shown
         // on radar. These are not in dropList, so reset only forgets them.
-        Picker picker2 = parent.AddComponent<Picker>();
-        picker2.isBase = false;
-        pickUpTaskObjList.Add(picker2);
+        Picker parentPicker = parent.AddComponent<Picker>();
+        parentPicker.isBase = false;
+        pickUpTaskObjList.Add(parentPicker);
 
-        picker2.pickUpType=type;
+        parentPicker.pickUpType=type;
 
-        picker2.initRadar();
+        parentPicker.initRadar();
 
 
         GunshipGameLogShow.Instance.GameShowUpdate();
     }
 
     /**拾取到物品*/
-    public void pickUp(GameObject obj)
+    public void pickUp(GameObject pickerChild)
     {
         // Uses the same parent rule as checkCanPickUp, so call that first.
-        obj.transform.parent.gameObject.GetComponent<Picker>().pickUp();
+        pickerChild.transform.parent.gameObject.GetComponent<Picker>().pickUp();
     }
     /**还原操作*/
     public void reset()
