@@ -39,15 +39,15 @@ public class ShopBackgroundUnit : MonoBehaviour {
 	void Update () {
         if(isStart){
 
-            float my = Time.time - StartTime;
-            if (my > allTime)
+            float elapsed = Time.time - StartTime;
+            if (elapsed > allTime)
             {
                 // Wraps elapsed time into one cycle. For example, 6 s gives 6 - 2*2.5 = 1, so the
                 // curve is evaluated at 0.4.
-                my = my - ((int)(my / allTime) * allTime);
+                elapsed = elapsed - ((int)(elapsed / allTime) * allTime);
             }
 
-            mySprite.fillAmount=curve.Evaluate(my/allTime);
+            mySprite.fillAmount=curve.Evaluate(elapsed/allTime);
         }
 
 		GunshipGameLogShow.Instance.FuncShowLogic ();
