@@ -57,8 +57,8 @@ public class Stage_AI : MonoBehaviour
 			{
 				char[] sep=new char[1];
 				sep[0]='|';
-				string[] tempStr=transform.name.Split(sep);
-				boxStageExplosionPercent=All_Powerful_Func.parseStrToFloat(tempStr[1]);
+				string[] nameParts=transform.name.Split(sep);
+				boxStageExplosionPercent=All_Powerful_Func.parseStrToFloat(nameParts[1]);
 			}
 		}
 		else if(gameObject.name.Contains("youzhan"))
