@@ -20,7 +20,7 @@ public class UI_Health : MonoBehaviour
 	//按飞机当前血量刷新血条
 	public void setWarplaneHealth()
 	{
-		float percent = Mathf.Clamp01((float)WarplaneMine.instance.nowHealth / (float)WarplaneMine.instance.allHealth);
+		float percent = Mathf.Clamp01(WarplaneMine.instance.nowHealth / WarplaneMine.instance.allHealth);
 		healthSprite.fillAmount = percent;
 		healthLabel.text = Mathf.CeilToInt(percent * 100) + "%";
 	}
