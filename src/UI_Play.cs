@@ -669,14 +669,14 @@ public class UI_Play : UI_BaseLogic {
 		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 	
-	public void OnApplicationFocus(bool flag){
-		// Losing or gaining focus during play opens the pause. flag is not checked, and the editor
+	public void OnApplicationFocus(bool hasFocus){
+		// Losing or gaining focus during play opens the pause. hasFocus is not checked, and the editor
 		// is excluded.
 		if(!GunshipGameData.isEditor && UI_OneItem.instance != null && UI_OneItem.instance.playState == STATE.play){
 			pauseStart();
 		}
 	}
-	public void OnApplicationPause(bool flag){
+	public void OnApplicationPause(bool pauseStatus){
 		if(!GunshipGameData.isEditor && UI_OneItem.instance != null && UI_OneItem.instance.playState == STATE.play){
 			pauseStart();
 		}
