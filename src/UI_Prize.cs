@@ -251,12 +251,12 @@ public class UI_Prize : UI_BaseLogic {
 
 		if (accomplishmentParentObj == null) {
 			// The prefab is loaded and init runs only on first use. After that only renovate runs.
-			GameObject temp_loadObj = Resources.Load ("NGUI/Logic/achievement")as GameObject;
-			temp_loadObj = Instantiate (temp_loadObj)as GameObject;
+			GameObject loadObj = Resources.Load ("NGUI/Logic/achievement")as GameObject;
+			loadObj = Instantiate (loadObj)as GameObject;
 
-			accomplishmentParentObj = temp_loadObj;
+			accomplishmentParentObj = loadObj;
 
-			All_Powerful_Func.setUILoadCommon (scrollView.transform, temp_loadObj);
+			All_Powerful_Func.setUILoadCommon (scrollView.transform, loadObj);
 
 			AccomplishmentUI.instance.init ();
 
@@ -323,12 +323,12 @@ public class UI_Prize : UI_BaseLogic {
 	{
 
 		if (dailyTaskParentObj == null) {
-			GameObject temp_loadObj = Resources.Load ("NGUI/Logic/dailyMission")as GameObject;
-			temp_loadObj = Instantiate (temp_loadObj)as GameObject;
+			GameObject loadObj = Resources.Load ("NGUI/Logic/dailyMission")as GameObject;
+			loadObj = Instantiate (loadObj)as GameObject;
 			
-			dailyTaskParentObj = temp_loadObj;
+			dailyTaskParentObj = loadObj;
 			
-			All_Powerful_Func.setUILoadCommon (scrollView.transform, temp_loadObj);
+			All_Powerful_Func.setUILoadCommon (scrollView.transform, loadObj);
 			
 			DailyTaskUI.instance.init ();
 					
@@ -370,17 +370,17 @@ public class UI_Prize : UI_BaseLogic {
 	public void showSlot ()
 	{
 		if (UI_Slot.instance == null) {
-			GameObject temp_loadObj = Resources.Load ("NGUI/Logic/Slot")as GameObject;
-			temp_loadObj = Instantiate (temp_loadObj)as GameObject;
+			GameObject loadObj = Resources.Load ("NGUI/Logic/Slot")as GameObject;
+			loadObj = Instantiate (loadObj)as GameObject;
 			
-			UI_Slot temp_uiSlot = temp_loadObj.GetComponent <UI_Slot>();
+			UI_Slot uiSlot = loadObj.GetComponent <UI_Slot>();
 			
 			// The slot view goes under siteParentObj, not the scroll view like the other tabs.
-			All_Powerful_Func.setUILoadCommon (siteParentObj.transform, temp_loadObj);
+			All_Powerful_Func.setUILoadCommon (siteParentObj.transform, loadObj);
 			
 			// Awake is called directly here, before startInit, which goes through UI_Slot.instance
-			// rather than temp_uiSlot.
-			temp_uiSlot.Awake ();
+			// rather than uiSlot.
+			uiSlot.Awake ();
 			
 			UI_Slot.instance.startInit ();
 			
