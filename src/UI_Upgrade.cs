@@ -544,26 +544,26 @@ public class UI_Upgrade : UI_BaseLogic
             {
                 for (int i = 0; i < 5; i++)
                 {
-                    OneItemCvsReader.ItemProperty instance = OneItemCvsReader.instance.getItemProperty(property.combineIndex[i]);
-                    if (DocFileData.pieceTypeCount[instance.arrayIndex] < property.combineCount)
+                    OneItemCvsReader.ItemProperty piece = OneItemCvsReader.instance.getItemProperty(property.combineIndex[i]);
+                    if (DocFileData.pieceTypeCount[piece.arrayIndex] < property.combineCount)
                     {
-                        upgradeEnterInfoUnit.pieceNumber[i].text = "[FF3131]" + DocFileData.pieceTypeCount[instance.arrayIndex] + "[-]/"
+                        upgradeEnterInfoUnit.pieceNumber[i].text = "[FF3131]" + DocFileData.pieceTypeCount[piece.arrayIndex] + "[-]/"
                             + property.combineCount;
                     }
                     else
                     {
                         NGUITools.SetActive(upgradeEnterInfoUnit.lackPiece[i].gameObject, false);
-                        upgradeEnterInfoUnit.pieceNumber[i].text = "[FFFF00]" + DocFileData.pieceTypeCount[instance.arrayIndex] + "[-]/" +
+                        upgradeEnterInfoUnit.pieceNumber[i].text = "[FFFF00]" + DocFileData.pieceTypeCount[piece.arrayIndex] + "[-]/" +
                             property.combineCount;
                     }
 
-                    upgradeEnterInfoUnit.pieceArray[i].spriteName = UI_Main.instance.getPrizeSpringName(instance.itemIndex, GlobalDefineData.Prize_TYPE.PIECE);
+                    upgradeEnterInfoUnit.pieceArray[i].spriteName = UI_Main.instance.getPrizeSpringName(piece.itemIndex, GlobalDefineData.Prize_TYPE.PIECE);
                     var pPixelUnitI = upgradeEnterInfoUnit.pieceArray[i].gameObject.GetComponent<ExchangePixelUnit>();
                     if (pPixelUnitI == null)
                     {
                         pPixelUnitI = upgradeEnterInfoUnit.pieceArray[i].gameObject.AddComponent<ExchangePixelUnit>();
                     }
-                    pPixelUnitI.change(UI_Main.instance.prizeAtlas, 30, 0.7f, ref pieceArrayLight[i], instance.itemIndex, GlobalDefineData.Prize_TYPE.PIECE);
+                    pPixelUnitI.change(UI_Main.instance.prizeAtlas, 30, 0.7f, ref pieceArrayLight[i], piece.itemIndex, GlobalDefineData.Prize_TYPE.PIECE);
                 }
             }
             else
@@ -1042,25 +1042,25 @@ public class UI_Upgrade : UI_BaseLogic
             upgradeComfirmInfoUnit.upgradeCostCount.text = string.Empty + cost;
             for (int i = 0; i < 4; i++)
             {
-                OneItemCvsReader.ItemProperty instance = OneItemCvsReader.instance.getItemProperty(detailChooseArmamentProperty.levelUpCostPieceIndex[detailChooseArmamentProperty.level, i]);
-                upgradeComfirmInfoUnit.upgradeDetailPieceArray[i].spriteName = UI_Main.instance.getPrizeSpringName(instance.itemIndex, GlobalDefineData.Prize_TYPE.PIECE);
+                OneItemCvsReader.ItemProperty piece = OneItemCvsReader.instance.getItemProperty(detailChooseArmamentProperty.levelUpCostPieceIndex[detailChooseArmamentProperty.level, i]);
+                upgradeComfirmInfoUnit.upgradeDetailPieceArray[i].spriteName = UI_Main.instance.getPrizeSpringName(piece.itemIndex, GlobalDefineData.Prize_TYPE.PIECE);
                 var pPixelUnitI = upgradeComfirmInfoUnit.upgradeDetailPieceArray[i].gameObject.GetComponent<ExchangePixelUnit>();
                 if (pPixelUnitI == null)
                 {
                     pPixelUnitI = upgradeComfirmInfoUnit.upgradeDetailPieceArray[i].gameObject.AddComponent<ExchangePixelUnit>();
                 }
-                pPixelUnitI.change(UI_Main.instance.prizeAtlas, 30, 0.7f, ref upgradeDetailPieceArrayLight[i], instance.itemIndex, GlobalDefineData.Prize_TYPE.PIECE);
+                pPixelUnitI.change(UI_Main.instance.prizeAtlas, 30, 0.7f, ref upgradeDetailPieceArrayLight[i], piece.itemIndex, GlobalDefineData.Prize_TYPE.PIECE);
 
-                if (DocFileData.pieceTypeCount[instance.arrayIndex] < detailChooseArmamentProperty.levelUpCostPieceCount[detailChooseArmamentProperty.level])
+                if (DocFileData.pieceTypeCount[piece.arrayIndex] < detailChooseArmamentProperty.levelUpCostPieceCount[detailChooseArmamentProperty.level])
                 {
                     isUpgradeDetailPieceHaveAll = false;
-                    upgradeComfirmInfoUnit.upgradeDetailPieceNumber[i].text = "[FF3131]" + DocFileData.pieceTypeCount[instance.arrayIndex]
+                    upgradeComfirmInfoUnit.upgradeDetailPieceNumber[i].text = "[FF3131]" + DocFileData.pieceTypeCount[piece.arrayIndex]
                         + "[-]/" + detailChooseArmamentProperty.levelUpCostPieceCount[detailChooseArmamentProperty.level];
                 }
                 else
                 {
                     NGUITools.SetActive(upgradeComfirmInfoUnit.upgradeLackPiece[i], false);
-                    upgradeComfirmInfoUnit.upgradeDetailPieceNumber[i].text = "[FFFF00]" + DocFileData.pieceTypeCount[instance.arrayIndex]
+                    upgradeComfirmInfoUnit.upgradeDetailPieceNumber[i].text = "[FFFF00]" + DocFileData.pieceTypeCount[piece.arrayIndex]
                         + "[-]/" + detailChooseArmamentProperty.levelUpCostPieceCount[detailChooseArmamentProperty.level];
                 }
             }
@@ -2075,11 +2075,11 @@ public class UI_Upgrade : UI_BaseLogic
         return armamentTypeIndexArr[detailChooseArmamentInPlaneLoadIndex] == weaponIndex;
     }
 
-    public bool checkThisArmamentTypeCanUpgrade(System.Collections.Generic.List<string> list)
+    public bool checkThisArmamentTypeCanUpgrade(System.Collections.Generic.List<string> armamentTypeList)
     {
-        for (int i = 0; i < list.Count; i++)
+        for (int i = 0; i < armamentTypeList.Count; i++)
         {
-            if (checkThisArmamentCanUpgrade(All_Powerful_Func.parseStrToInt(list[i])))
+            if (checkThisArmamentCanUpgrade(All_Powerful_Func.parseStrToInt(armamentTypeList[i])))
             {
                 return true;
             }
@@ -2102,9 +2102,9 @@ public class UI_Upgrade : UI_BaseLogic
             isUpgradeDetailPieceHaveAll = true;
             for (int i = 0; i < 4; i++)
             {
-                OneItemCvsReader.ItemProperty instance = OneItemCvsReader.instance.getItemProperty(property.levelUpCostPieceIndex[property.level, i]);
+                OneItemCvsReader.ItemProperty piece = OneItemCvsReader.instance.getItemProperty(property.levelUpCostPieceIndex[property.level, i]);
 
-                if (DocFileData.pieceTypeCount[instance.arrayIndex] < property.levelUpCostPieceCount[property.level])
+                if (DocFileData.pieceTypeCount[piece.arrayIndex] < property.levelUpCostPieceCount[property.level])
                 {
                     isUpgradeDetailPieceHaveAll = false;
                 }
@@ -2478,36 +2478,36 @@ public class UI_Upgrade : UI_BaseLogic
 
         upgradeUpHaveShowed();
         NGUITools.SetActive(upgradeChooseArmamentTypeUnit.howToGetParentGo, true);
-        OneItemCvsReader.ItemProperty instance = OneItemCvsReader.instance.getItemProperty(detailChooseArmamentProperty.combineIndex[index]);
+        OneItemCvsReader.ItemProperty piece = OneItemCvsReader.instance.getItemProperty(detailChooseArmamentProperty.combineIndex[index]);
         howToGetIndex = detailChooseArmamentProperty.combineIndex[index];
         // Cancels the parent's vertical offset so the buttons sit at the parent's origin height.
         upgradeChooseArmamentTypeUnit.howToGetButtonParentGo.transform.localPosition = new Vector3(upgradeChooseArmamentTypeUnit.howToGetButtonParentGo.transform.localPosition.x, -upgradeChooseArmamentTypeUnit.howToGetButtonParentGo.transform.parent.localPosition.y, upgradeChooseArmamentTypeUnit.howToGetButtonParentGo.transform.localPosition.z);
         for (int i = 0; i < 6; i++)
         {
-            if (instance.paraArray[i] != 0)
+            if (piece.paraArray[i] != 0)
             {
                 NGUITools.SetActive(upgradeChooseArmamentTypeUnit.getPieceBtnArr[i], true);
-                if (instance.paraArray[i] > 0)
+                if (piece.paraArray[i] > 0)
                 {
-                    if (instance.paraArray[i] >= 101)
+                    if (piece.paraArray[i] >= 101)
                     {
-                        int bossType = (instance.paraArray[i] - 101) / 8;
-                        int bossDiff = (instance.paraArray[i] - 101) % 8;
+                        int bossType = (piece.paraArray[i] - 101) / 8;
+                        int bossDiff = (piece.paraArray[i] - 101) % 8;
                         // Same boss packing as goTask.
                         upgradeChooseArmamentTypeUnit.howToGetLabArr[i].text = "BOSS " + bossType + "-" + bossDiff;
                     }
                     else
                     {
-                        upgradeChooseArmamentTypeUnit.howToGetLabArr[i].text = "LEVEL " + instance.paraArray[i];
+                        upgradeChooseArmamentTypeUnit.howToGetLabArr[i].text = "LEVEL " + piece.paraArray[i];
                     }
                 }
                 else
                 {
                     // Negative codes map into howToGetStr: -1 "SignIn", -2 "Achievement", -3
                     // "Dily", -4 "Slot". A code below -4 would run past the array.
-                    upgradeChooseArmamentTypeUnit.howToGetLabArr[i].text = howToGetStr[Mathf.Abs(instance.paraArray[i]) - 1];
+                    upgradeChooseArmamentTypeUnit.howToGetLabArr[i].text = howToGetStr[Mathf.Abs(piece.paraArray[i]) - 1];
                 }
-                howToGetLevel[i] = instance.paraArray[i];
+                howToGetLevel[i] = piece.paraArray[i];
 
             }
             else
@@ -2907,26 +2907,26 @@ public class UI_Upgrade : UI_BaseLogic
             upgradeChooseArmamentTypeUnit.addHealthCostLab.text = cost + string.Empty;
             for (int i = 0; i < 4; i++)
             {
-                OneItemCvsReader.ItemProperty instance = OneItemCvsReader.instance.getItemProperty(property.levelUpCostPieceIndex[level, i]);
-                upgradeChooseArmamentTypeUnit.addHealthPieceSprArray[i].spriteName = UI_Main.instance.getPrizeSpringName(instance.itemIndex, GlobalDefineData.Prize_TYPE.PIECE);
+                OneItemCvsReader.ItemProperty piece = OneItemCvsReader.instance.getItemProperty(property.levelUpCostPieceIndex[level, i]);
+                upgradeChooseArmamentTypeUnit.addHealthPieceSprArray[i].spriteName = UI_Main.instance.getPrizeSpringName(piece.itemIndex, GlobalDefineData.Prize_TYPE.PIECE);
                 var pPixelUnitI = upgradeChooseArmamentTypeUnit.addHealthPieceSprArray[i].gameObject.GetComponent<ExchangePixelUnit>();
                 if (pPixelUnitI == null)
                 {
                     pPixelUnitI = upgradeChooseArmamentTypeUnit.addHealthPieceSprArray[i].gameObject.AddComponent<ExchangePixelUnit>();
                 }
-                pPixelUnitI.change(UI_Main.instance.prizeAtlas, 30, 0.7f, ref addHealthPieceArrayLight[i], instance.itemIndex, GlobalDefineData.Prize_TYPE.PIECE);
+                pPixelUnitI.change(UI_Main.instance.prizeAtlas, 30, 0.7f, ref addHealthPieceArrayLight[i], piece.itemIndex, GlobalDefineData.Prize_TYPE.PIECE);
 
-                if (DocFileData.pieceTypeCount[instance.arrayIndex] < property.levelUpCostPieceCount[level])
+                if (DocFileData.pieceTypeCount[piece.arrayIndex] < property.levelUpCostPieceCount[level])
                 {
                     isUpgradeDetailPieceHaveAll = false;
 
-                    upgradeChooseArmamentTypeUnit.addHealthPieceLabArr[i].text = "[FF3131]" + DocFileData.pieceTypeCount[instance.arrayIndex] + "[-]/"
+                    upgradeChooseArmamentTypeUnit.addHealthPieceLabArr[i].text = "[FF3131]" + DocFileData.pieceTypeCount[piece.arrayIndex] + "[-]/"
                         + property.levelUpCostPieceCount[level];
                 }
                 else
                 {
                     NGUITools.SetActive(upgradeChooseArmamentTypeUnit.pieceLackTipGoArr[i], false);
-                    upgradeChooseArmamentTypeUnit.addHealthPieceLabArr[i].text = "[64BC71]" + DocFileData.pieceTypeCount[instance.arrayIndex] + "[-]/"
+                    upgradeChooseArmamentTypeUnit.addHealthPieceLabArr[i].text = "[64BC71]" + DocFileData.pieceTypeCount[piece.arrayIndex] + "[-]/"
                         + property.levelUpCostPieceCount[level];
                 }
             }
