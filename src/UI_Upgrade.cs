@@ -2454,7 +2454,7 @@ public class UI_Upgrade : UI_BaseLogic
         else
         {
             // Kept for howToGetPrizeInvoke, which may run 1 s later.
-            this.index = index;
+            howToGetButtonIndex = index;
             isFromHowToGet = true;
             if (UI_Prize.instance == null || (UI_Prize.instance != null && UI_Prize.instance.accomplishmentParentObj != null)
                 || (UI_Prize.instance != null && UI_Prize.instance.dailyTaskParentObj != null)
@@ -3075,7 +3075,7 @@ public class UI_Upgrade : UI_BaseLogic
 
     #region 公共方法
     /// <summary>
-    /// The index comes from goTask's this.index. The prize screen is chosen by the negative code,
+    /// The index is goTask's howToGetButtonIndex. The prize screen is chosen by the negative code,
     /// with the same mapping as howToGetStr, and the prize UI is loaded and initialized on first
     /// use.
     /// </summary>
@@ -3092,22 +3092,22 @@ public class UI_Upgrade : UI_BaseLogic
             asset_awardui.GetComponent<UI_Prize>().Awake();
             UI_Prize.instance.startInit();
         }
-        if (howToGetLevel[index] == -1)
+        if (howToGetLevel[howToGetButtonIndex] == -1)
         {
             UI_Prize.instance.myState = UI_Prize.PrizeState.sign;
 
         }
-        else if (howToGetLevel[index] == -3)
+        else if (howToGetLevel[howToGetButtonIndex] == -3)
         {
             UI_Prize.instance.myState = UI_Prize.PrizeState.dailyMission;
             UI_Prize.instance.myOldState = UI_Prize.PrizeState.dailyMission;
         }
-        else if (howToGetLevel[index] == -2)
+        else if (howToGetLevel[howToGetButtonIndex] == -2)
         {
             UI_Prize.instance.myState = UI_Prize.PrizeState.achievement;
             UI_Prize.instance.myOldState = UI_Prize.PrizeState.achievement;
         }
-        else if (howToGetLevel[index] == -4)
+        else if (howToGetLevel[howToGetButtonIndex] == -4)
         {
             UI_Prize.instance.myState = UI_Prize.PrizeState.slot;
             UI_Prize.instance.myOldState = UI_Prize.PrizeState.slot;
@@ -3296,7 +3296,7 @@ public class UI_Upgrade : UI_BaseLogic
     private int chooseWeaponInvokeIndex;
     private bool displayWeaponTypeStart;
     private int displayWeaponTypeStartCount;
-    private int index;
+    private int howToGetButtonIndex;
     public static UI_Upgrade instance;
     private bool isAddHealthDisplay;
     private bool isLabelDesAnimation;
