@@ -427,7 +427,7 @@ public class SO_Pool : MonoBehaviour {
 
 			// level/8 maps levels 0–8 onto 0–1 before the curve. Each setter divides by the
 			// highest level its material arrays allow (8, 6, 5 or 4).
-			float percent = (float)level / 8f;
+			float percent = level / 8f;
 			percent = levelPercentCurve.Evaluate(percent);
 
 			// 设置大圈
@@ -488,7 +488,7 @@ public class SO_Pool : MonoBehaviour {
 				}
 			}
 
-			float percent = (float)level / 8f;
+			float percent = level / 8f;
 			percent = levelPercentCurve.Evaluate(percent);
 
 			//  设置大圈
@@ -576,7 +576,7 @@ public class SO_Pool : MonoBehaviour {
 				}
 			}
 
-			float percent = (float)level / 8f;
+			float percent = level / 8f;
 			percent = levelPercentCurve.Evaluate(percent);
 
 			// 设置大圈
@@ -624,7 +624,7 @@ public class SO_Pool : MonoBehaviour {
 			GameObject splash = unit.splash;
 
 			// Line-missile levels run 0–6, matching seven materials.
-			float percent = (float)level / 6f;
+			float percent = level / 6f;
 			percent = levelPercentCurve.Evaluate(percent);
 
 			// 调整shinePanel
@@ -697,7 +697,7 @@ public class SO_Pool : MonoBehaviour {
 			GameObject circle = unit.circle;
 			GameObject particle = unit.middle;
 
-			float percent = (float)level / 6f;
+			float percent = level / 6f;
 			percent = levelPercentCurve.Evaluate(percent);
 
 			// 调整circle
@@ -753,7 +753,7 @@ public class SO_Pool : MonoBehaviour {
 			GameObject shine = unit.shine;
 			GameObject panel = unit.panel;
 
-			float percent = (float)level / 8f;
+			float percent = level / 8f;
 			percent = levelPercentCurve.Evaluate(percent);
 
 			// 调整大小
@@ -813,7 +813,7 @@ public class SO_Pool : MonoBehaviour {
 			GameObject circle = unit.circle;
 			GameObject particle = unit.middle;
 
-			float percent = (float)level / 8f;
+			float percent = level / 8f;
 			percent = levelPercentCurve.Evaluate(percent);
 
 			// 调整circle
@@ -1008,7 +1008,7 @@ public class SO_Pool : MonoBehaviour {
 			// Rocket levels run 0–4. fire, smoke, splash and circle are used without null checks,
 			// so the rocket effect must always have all four. The mobile layer has no branch that
 			// removes them.
-			float percent = (float)level / 4f;
+			float percent = level / 4f;
 			percent = levelPercentCurve.Evaluate(percent);
 
 			// 设置fire
@@ -1080,7 +1080,7 @@ public class SO_Pool : MonoBehaviour {
 			GameObject circle = unit.circle;
 			GameObject particle = unit.middle;
 
-			float percent = (float)level / 4f;
+			float percent = level / 4f;
 			percent = levelPercentCurve.Evaluate(percent);
 
 			// 调整circle
@@ -1137,7 +1137,7 @@ public class SO_Pool : MonoBehaviour {
 
 			// Target levels run 0–5. shinePanel and fire are required, while addFire may have been
 			// destroyed by the mobile layer.
-			float percent = (float)level / 5f;
+			float percent = level / 5f;
 			percent = levelPercentCurve.Evaluate(percent);
 
 			// 设置shinePanel
@@ -1205,7 +1205,7 @@ public class SO_Pool : MonoBehaviour {
 			GameObject circle = unit.circle;
 			GameObject particle = unit.middle;
 
-			float percent = (float)level / 5f;
+			float percent = level / 5f;
 			percent = levelPercentCurve.Evaluate(percent);
 
 			// 调整circle
@@ -1372,15 +1372,15 @@ public class SO_Pool : MonoBehaviour {
 					// The replacement keeps the old panel's name, so the setters that search for
 					// "panel" find it and assign its material. smallMobilePanel therefore needs a
 					// renderer.
-					GameObject temp = (GameObject)(UnityEngine.Object.Instantiate(smallMobilePanel));
-					temp.name = panel.name;
-					temp.transform.localScale = new Vector3(1, 1, 1);
+					GameObject replacementPanel = (GameObject)(UnityEngine.Object.Instantiate(smallMobilePanel));
+					replacementPanel.name = panel.name;
+					replacementPanel.transform.localScale = new Vector3(1, 1, 1);
 					// The replacement takes the old panel's parent and world position, rotated 90°
 					// back around X, and starts inactive.
-					temp.transform.parent = panel.transform.parent;
-					temp.transform.position = panel.transform.position;
-					temp.transform.eulerAngles = panel.transform.eulerAngles - new Vector3(90, 0, 0);
-					temp.active = false;
+					replacementPanel.transform.parent = panel.transform.parent;
+					replacementPanel.transform.position = panel.transform.position;
+					replacementPanel.transform.eulerAngles = panel.transform.eulerAngles - new Vector3(90, 0, 0);
+					replacementPanel.active = false;
 
 					DestroyImmediate(panel.gameObject);
 				}
@@ -1467,11 +1467,11 @@ public class SO_Pool : MonoBehaviour {
 		if (!SO_MobileLayer.checkMissileSmokeParticle()) {
 			// At most the first two transforms get smoke, matching the pool of two. An empty array
 			// does nothing.
-			int num = tran.Length;
-			if (num >= 2) {
-				num = 2;
+			int smokeCount = tran.Length;
+			if (smokeCount >= 2) {
+				smokeCount = 2;
 			}
-			for (int i = 0; i < num; i++) {
+			for (int i = 0; i < smokeCount; i++) {
 				GameObject smokeEffect = null;
 				if (tran[i].childCount == 0) {
 					smokeEffect = armamentModelList[WEAPON_MODEL_MISSILE_SMOKE].use();
@@ -1965,29 +1965,29 @@ public class SO_Pool : MonoBehaviour {
 				GameObject obj = (GameObject)UnityEngine.Object.Instantiate(armamentList[i].baseObj);
 				obj.transform.parent = armamentPartParent;
 				obj.name = obj.name + "_" + j;
-				Armament ct_SO_Weapon = null;
+				Armament armament = null;
 				switch (i) {
 				case WEAPON_BULLET:
-					ct_SO_Weapon = obj.AddComponent<Pill>();
+					armament = obj.AddComponent<Pill>();
 					break;
 				case WEAPON_MISSILE:
-					ct_SO_Weapon = obj.AddComponent<Dejectile>();
+					armament = obj.AddComponent<Dejectile>();
 					break;
 				case WEAPON_TRACK_MISSILE:
-					ct_SO_Weapon = obj.AddComponent<TrackDejectile>();
+					armament = obj.AddComponent<TrackDejectile>();
 					break;
 				case WEAPON_ROCKET:
-					ct_SO_Weapon = obj.AddComponent<Roquette>();
+					armament = obj.AddComponent<Roquette>();
 					break;
 				case WEAPON_BALLISTIC:
-					ct_SO_Weapon = obj.AddComponent<BallisticDejectile>();
+					armament = obj.AddComponent<BallisticDejectile>();
 					break;
 				}
 
 				// Each slot index must be one of the five WEAPON_* values. Any other slot with a
-				// positive count leaves ct_SO_Weapon null, and this call throws.
-				ct_SO_Weapon.init(controler);
-				armamentList[i].listObj.Add(ct_SO_Weapon);
+				// positive count leaves armament null, and this call throws.
+				armament.init(controler);
+				armamentList[i].listObj.Add(armament);
 				obj.SetActiveRecursively(false);
 			}
 		}
