@@ -208,7 +208,7 @@ public class UI_Radiu : MonoBehaviour
                 radarPos = new Vector3(realPosition.x / GlobalDefineData.MAX_RADAR_DISTANCE * radiuScale,
                 realPosition.z / GlobalDefineData.MAX_RADAR_DISTANCE * radiuScale, 0);
                 // Turns the offset by the start orientation, then moves it to the radar centre.
-                radarPos = (Vector3)All_Powerful_Func.rotateAngle(radarPos, controler.so_start.cosStart, controler.so_start.sinStart) + radiuBoundsGo.transform.localPosition;
+                radarPos = All_Powerful_Func.rotateAngle(radarPos, controler.so_start.cosStart, controler.so_start.sinStart) + radiuBoundsGo.transform.localPosition;
                 controler.so_pickUp.pickUpTaskObjList[pickIndex].setRadar(radarPos);
             }
             else
@@ -218,7 +218,7 @@ public class UI_Radiu : MonoBehaviour
                 float distancef = Mathf.Sqrt(realPosition.x * realPosition.x + realPosition.z * realPosition.z);
                 radarPos = new Vector3(realPosition.x / distancef * allScale,
                     realPosition.z / distancef * allScale, 0);
-                radarPos = (Vector3)All_Powerful_Func.rotateAngle(radarPos, controler.so_start.cosStart, controler.so_start.sinStart) + radiuBoundsGo.transform.localPosition;
+                radarPos = All_Powerful_Func.rotateAngle(radarPos, controler.so_start.cosStart, controler.so_start.sinStart) + radiuBoundsGo.transform.localPosition;
                 
                 controler.so_pickUp.pickUpTaskObjList[pickIndex].setRadar(radarPos);
             }
@@ -236,7 +236,7 @@ public class UI_Radiu : MonoBehaviour
             {
                 radarPos = new Vector3(realPosition.x / GlobalDefineData.MAX_RADAR_DISTANCE * radiuScale,
                 realPosition.z / GlobalDefineData.MAX_RADAR_DISTANCE * radiuScale, 0);
-                radarPos = (Vector3)All_Powerful_Func.rotateAngle(radarPos, controler.so_start.cosStart, controler.so_start.sinStart) + radiuBoundsGo.transform.localPosition;
+                radarPos = All_Powerful_Func.rotateAngle(radarPos, controler.so_start.cosStart, controler.so_start.sinStart) + radiuBoundsGo.transform.localPosition;
                 controler.so_targetPlace.aimPlaceList[i].setRadar(radarPos);
             }
             else
@@ -244,7 +244,7 @@ public class UI_Radiu : MonoBehaviour
                 float distancef = Mathf.Sqrt(realPosition.x * realPosition.x + realPosition.z * realPosition.z);
                 radarPos = new Vector3(realPosition.x / distancef * allScale,
                     realPosition.z / distancef * allScale, 0);
-                radarPos = (Vector3)All_Powerful_Func.rotateAngle(radarPos, controler.so_start.cosStart, controler.so_start.sinStart) + radiuBoundsGo.transform.localPosition;
+                radarPos = All_Powerful_Func.rotateAngle(radarPos, controler.so_start.cosStart, controler.so_start.sinStart) + radiuBoundsGo.transform.localPosition;
 
                 controler.so_targetPlace.aimPlaceList[i].setRadar(radarPos);
             }
@@ -269,7 +269,7 @@ public class UI_Radiu : MonoBehaviour
                 radarPos = new Vector3(realPosition.x / distancef * allScale,
                     realPosition.z / distancef * allScale, 0);
             }
-            radarPos = (Vector3)All_Powerful_Func.rotateAngle(radarPos, controler.so_start.cosStart, controler.so_start.sinStart) + radiuBoundsGo.transform.localPosition;
+            radarPos = All_Powerful_Func.rotateAngle(radarPos, controler.so_start.cosStart, controler.so_start.sinStart) + radiuBoundsGo.transform.localPosition;
             controler.hostileAI.grounpAIList[i].AISetInRadar(radarPos);
         }
 
@@ -311,7 +311,7 @@ public class UI_Radiu : MonoBehaviour
                     radarPos = new Vector3(realPosition.x / tmpAimGrounpDistance[i] * allScale,
                         realPosition.z / tmpAimGrounpDistance[i] * allScale, 0);
                 }
-                radarPos = (Vector3)All_Powerful_Func.rotateAngle(radarPos, controler.so_start.cosStart, controler.so_start.sinStart) + radiuBoundsGo.transform.localPosition;
+                radarPos = All_Powerful_Func.rotateAngle(radarPos, controler.so_start.cosStart, controler.so_start.sinStart) + radiuBoundsGo.transform.localPosition;
                 tmpAimGrounpArr[i].AISetInRadar(radarPos);
             }
             int tmpTarget = 0;
@@ -425,7 +425,7 @@ public class UI_Radiu : MonoBehaviour
                 radarPos = new Vector3(realPosition.x / commonDistance[j] * allScale,
                     realPosition.z / commonDistance[j] * allScale, 0);
             }
-            radarPos = (Vector3)All_Powerful_Func.rotateAngle(radarPos, controler.so_start.cosStart, controler.so_start.sinStart) + radiuBoundsGo.transform.localPosition;
+            radarPos = All_Powerful_Func.rotateAngle(radarPos, controler.so_start.cosStart, controler.so_start.sinStart) + radiuBoundsGo.transform.localPosition;
             commonGrounp[j].AISetInRadar(radarPos);
         }
         // Any non-target group that is not among the kept common groups is hidden.
