@@ -109,28 +109,28 @@ public class SO_RayTool : MonoBehaviour
     {
         // Only one row, index setBoundsCount, is handled per call. Cubes are placed only along row
         // 0 and column 0.
-        for (int count = setBoundsCount; count < setBoundsCount + 1; count++)
+        for (int row = setBoundsCount; row < setBoundsCount + 1; row++)
         {
-            for (int count2 = 0; count2 < length / scale; count2++)
+            for (int column = 0; column < length / scale; column++)
             {
-                if (count == 0 || count2 == 0)
+                if (row == 0 || column == 0)
                 {
                     GameObject go = Instantiate(trueObj) as GameObject;
                     go.transform.localScale = new Vector3(scale, scale, scale);
-                    go.name = count + "_" + count2;
-                    float yyy = 0;
-                    if (count == 0 && count2 == 0)
+                    go.name = row + "_" + column;
+                    float height = 0;
+                    if (row == 0 && column == 0)
                     {
-                        yyy = rayHeight[0, 0];
+                        height = rayHeight[0, 0];
                     }
                     else
                     {
                         // The absolute height is rebuilt from the base cell plus the stored
                         // offset.
-                        yyy = rayHeight[0, 0] + rayHeight[count, count2];
+                        height = rayHeight[0, 0] + rayHeight[row, column];
                     }
-                    go.transform.position = new Vector3(-length / 2 + center.transform.position.x + scale * count2, yyy,
-                                                        -width / 2 + center.transform.position.z + scale * count);
+                    go.transform.position = new Vector3(-length / 2 + center.transform.position.x + scale * column, height,
+                                                        -width / 2 + center.transform.position.z + scale * row);
                 }
             }
         }
@@ -158,13 +158,13 @@ public class SO_RayTool : MonoBehaviour
         // Handles one row (Z step) per frame. Row 0 column 0 is sampled first, so the base height
         // exists before compare needs it. With 600/1 this gives 600 rows of 600 cells over 600
         // frames.
-        for (int count = setBoundsCount; count < setBoundsCount + 1; count++)
+        for (int row = setBoundsCount; row < setBoundsCount + 1; row++)
         {
-            for (int count2 = 0; count2 < length / scale; count2++)
+            for (int column = 0; column < length / scale; column++)
             {
-                float startX = -length / 2 + center.transform.position.x + scale * count2;
+                float startX = -length / 2 + center.transform.position.x + scale * column;
                 float startY = 0;
-                float startZ = -width / 2 + center.transform.position.z + scale * count;
+                float startZ = -width / 2 + center.transform.position.z + scale * row;
                 Vector3 startPos = new Vector3(startX, startY, startZ);
                 startY = All_Powerful_Func.setGroundPosition(startPos);
                 // -256 is stored unchanged rather than as an offset.
@@ -172,11 +172,11 @@ public class SO_RayTool : MonoBehaviour
                 {
                     // The sample and the offset are each rounded to one decimal through the "0.0"
                     // format.
-                    rayHeight[count, count2] = float.Parse(compare(count, count2, float.Parse(startY.ToString("0.0"))).ToString("0.0"));
+                    rayHeight[row, column] = float.Parse(compare(row, column, float.Parse(startY.ToString("0.0"))).ToString("0.0"));
                 }
                 else
                 {
-                    rayHeight[count, count2] = -256;
+                    rayHeight[row, column] = -256;
                 }
             }
         }
@@ -197,11 +197,11 @@ public class SO_RayTool : MonoBehaviour
         // The file is the header width|length|scale| followed by every cell row by row, each value
         // ending in '|'.
         raystr = raystr + width + "|" + length + "|" + scale + "|";
-        for (int count = 0; count < width / scale; count++)
+        for (int row = 0; row < width / scale; row++)
         {
-            for (int count2 = 0; count2 < length / scale; count2++)
+            for (int column = 0; column < length / scale; column++)
             {
-                raystr = raystr + rayHeight[count, count2] + "|";
+                raystr = raystr + rayHeight[row, column] + "|";
             }
         }
         raySw.Write(raystr);
@@ -326,7 +326,7 @@ public class SO_Rocket : SO_Weapon
         if (isResume == true)
         {
             // Shows the reload countdown from the time elapsed since resumeStartTime.
-            countShow((float)weaponProperty.resumeAllTime, Time.time - resumeStartTime);
+            countShow(weaponProperty.resumeAllTime, Time.time - resumeStartTime);
         }
     }
 }
