@@ -10,8 +10,7 @@ public class UI_Scale_Middle : MonoBehaviour
 
         float tmpW;
         float tmpH;
-        Rect tmpR = guiTexture.pixelInset;
-        tmpW = tmpR.width * GlobalDefineData.screenScale.x;
+        tmpW = guiTexture.pixelInset.width * GlobalDefineData.screenScale.x;
         tmpH = guiTexture.pixelInset.height * GlobalDefineData.screenScale.y;
 
         if (tmpW>=tmpH)
