@@ -78,11 +78,11 @@ public class StartToMove : MonoBehaviour {
                 else{
 
                     // Sweep progress from 0 to 1, used as the curve input.
-                    float my=(pro-startPos)/(endPos-startPos);
+                    float sweepProgress=(pro-startPos)/(endPos-startPos);
                 
                     for(int i=0;i<starCount;i++){
                         
-                        starMaterial[i].SetFloat("_Alpha",curve.Evaluate(my));
+                        starMaterial[i].SetFloat("_Alpha",curve.Evaluate(sweepProgress));
                         starMaterial[i].SetTextureOffset("_ControlTex",new Vector2(pro,0));
                     }
 
