@@ -30,7 +30,7 @@ public class AI_ContainerCreatorCvsReader : MonoBehaviour
 		// Gives each kind one zero per slot between the index constants: 6 tank, 3 person, 4 ship,
 		// 3 plane, 10 building. These sizes match the name loops below.
 		AiCreateList.reset();
-		setList(0, PERSON_INDEX, AiCreateList.tankListCount);
+		setList(TANK_INDEX, PERSON_INDEX, AiCreateList.tankListCount);
 		setList(PERSON_INDEX, SHIP_INDEX, AiCreateList.personListCount);
 		setList(SHIP_INDEX, PLANE_INDEX, AiCreateList.shipListCount);
 		setList(PLANE_INDEX, BUILDING_INDEX, AiCreateList.planeListCount);
