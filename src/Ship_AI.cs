@@ -277,29 +277,29 @@ public class Ship_AI : Logic_AI
 		damageParticleIndex=1;
 		for(int i=0;i<explosionGoList.Count;i++)
 		{
-			AI_Impact myTemp=null;
+			AI_Impact burst=null;
 			if(typeIndex==0)
 			{
-				myTemp=SO_Pool.instance.myImpactPool.useShipOneExplosion();
+				burst=SO_Pool.instance.myImpactPool.useShipOneExplosion();
 			}
 			else if(typeIndex==1)
 			{
-				myTemp=SO_Pool.instance.myImpactPool.useShipTwoExplosion();
+				burst=SO_Pool.instance.myImpactPool.useShipTwoExplosion();
 			}
 			else if(typeIndex==2)
 			{
-				myTemp=SO_Pool.instance.myImpactPool.useShipThreeExplosion();
+				burst=SO_Pool.instance.myImpactPool.useShipThreeExplosion();
 			}
 			else
 			{
-				myTemp=SO_Pool.instance.myImpactPool.useShipFourExplosion();
+				burst=SO_Pool.instance.myImpactPool.useShipFourExplosion();
 			}
 			
-			myTemp.transform.position=explosionGoList[i].transform.position;
+			burst.transform.position=explosionGoList[i].transform.position;
 			// Parented to the ship so the bursts follow it while it sinks.
-			myTemp.transform.parent=this.transform;
+			burst.transform.parent=this.transform;
 			
-			tankDamageImapctGoList.Add(myTemp);
+			tankDamageImapctGoList.Add(burst);
 
 		}
 		
@@ -344,9 +344,8 @@ public class Ship_AI : Logic_AI
 		{
 			transform.rotation = Quaternion.Slerp(rotateStartQua,qua, (Time.time-rotateStartTime)/rotateAllTime);
 			
-			Quaternion myQua=transform.rotation;
 			// Snaps to the target and reports done once the yaw is within 0.5 degrees.
-			if(Mathf.Abs(myQua.eulerAngles.y-qua.eulerAngles.y)<=0.5f)
+			if(Mathf.Abs(transform.rotation.eulerAngles.y-qua.eulerAngles.y)<=0.5f)
 			{
 				transform.rotation=qua;
 
@@ -421,11 +420,11 @@ public class Ship_AI : Logic_AI
 				{
 					for(int i=0;i<shotGojList.Count;i++)
 					{					
-						Vector3 my=grounp_AI.coreAI.shotAimObj.transform.position;
+						Vector3 aimPosition=grounp_AI.coreAI.shotAimObj.transform.position;
 						
 						// Aim uses the turret's own height, so turrets only yaw and never pitch
 						// toward the target.
-						Quaternion tempQua=Quaternion.LookRotation(new Vector3(my.x,shotGojList[i].transform.position.y,grounp_AI.coreAI.shotAimObj.transform.position.z)-shotGojList[i].transform.position);
+						Quaternion tempQua=Quaternion.LookRotation(new Vector3(aimPosition.x,shotGojList[i].transform.position.y,grounp_AI.coreAI.shotAimObj.transform.position.z)-shotGojList[i].transform.position);
 						
                                                 // Snap straight to the aim when rotation speed-up is
                                                 // on or the ship is off screen; otherwise ease
@@ -490,19 +489,19 @@ public class Ship_AI : Logic_AI
 				{
 					for(int i=0;i<fireGoList.Count;i++)
 					{	
-						AI_Impact myTemp=null;
+						AI_Impact smoke=null;
 						if(typeIndex<=1)
 						{
-							myTemp=SO_Pool.instance.myImpactPool.useShipSmoke();
+							smoke=SO_Pool.instance.myImpactPool.useShipSmoke();
 						}
 						else
 						{
-							myTemp=SO_Pool.instance.myImpactPool.useShipBigSmoke();
+							smoke=SO_Pool.instance.myImpactPool.useShipBigSmoke();
 						}
-						fireParticleGoList.Add(myTemp);
+						fireParticleGoList.Add(smoke);
 						
-						myTemp.transform.position=fireGoList[i].transform.position;
-						myTemp.transform.parent=shipGo.transform;
+						smoke.transform.position=fireGoList[i].transform.position;
+						smoke.transform.parent=shipGo.transform;
 					}
 				}
 				
