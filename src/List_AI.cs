@@ -114,14 +114,14 @@ public class List_AI : MonoBehaviour {
 
 			GameObject baseAI = shipBaseList[i];
 			for(int j=0;j<member.shipEveryListCount[i];j++){
-				GameObject gbj = Instantiate(baseAI) as GameObject;
-				gbj.transform.parent = AIParent;
-				tLIST_AI.list.Add(gbj.AddComponent<Ship_AI>());
+				GameObject unitGo = Instantiate(baseAI) as GameObject;
+				unitGo.transform.parent = AIParent;
+				tLIST_AI.list.Add(unitGo.AddComponent<Ship_AI>());
 				// Each unit receives its slot index j and type index i.
 				tLIST_AI.list[j].init(controler,j,i);
 				tLIST_AI_IS_USE.list.Add(false);
 				// Units start inactive. Their matching in-use flag is false.
-				gbj.SetActiveRecursively(false);
+				unitGo.SetActiveRecursively(false);
 			}
 
 			shipAIList.Add(tLIST_AI);
@@ -134,12 +134,12 @@ public class List_AI : MonoBehaviour {
 			
 			GameObject baseAI = tankBaseList[i];
 			for(int j=0;j<member.tankEveryListCount[i];j++){
-				GameObject gbj = Instantiate(baseAI) as GameObject;
-				gbj.transform.parent = AIParent;
-				tLIST_AI.list.Add(gbj.AddComponent<Tank_AI>());
+				GameObject unitGo = Instantiate(baseAI) as GameObject;
+				unitGo.transform.parent = AIParent;
+				tLIST_AI.list.Add(unitGo.AddComponent<Tank_AI>());
 				tLIST_AI.list[j].init(controler,j,i);
 				tLIST_AI_IS_USE.list.Add(false);
-				gbj.SetActiveRecursively(false);
+				unitGo.SetActiveRecursively(false);
 			}
 			
 			tankAIList.Add(tLIST_AI);
@@ -152,17 +152,16 @@ public class List_AI : MonoBehaviour {
 			
 			GameObject baseAI = planeBaseList[i];
 			for(int j=0;j<member.planeEveryListCount[i];j++){
-				GameObject gbj = Instantiate(baseAI) as GameObject;
-				gbj.transform.parent = AIParent;
-				tLIST_AI.list.Add(gbj.AddComponent<Warplane_AI>());
+				GameObject unitGo = Instantiate(baseAI) as GameObject;
+				unitGo.transform.parent = AIParent;
+				tLIST_AI.list.Add(unitGo.AddComponent<Warplane_AI>());
 				
-				//AddComponent之后,如果想获得赋在obj上的组件,可以调用gbj.GetComponent<组件名>
-				Warplane_AI sc = gbj.GetComponent<Warplane_AI>();
-				sc.commonInit();
+				//AddComponent之后,如果想获得赋在obj上的组件,可以调用unitGo.GetComponent<组件名>
+				unitGo.GetComponent<Warplane_AI>().commonInit();
 				
 				tLIST_AI.list[j].init(controler,j,i);
 				tLIST_AI_IS_USE.list.Add(false);
-				gbj.SetActiveRecursively(false);
+				unitGo.SetActiveRecursively(false);
 			}
 			
 			planeAIList.Add(tLIST_AI);
@@ -175,13 +174,13 @@ public class List_AI : MonoBehaviour {
 			
 			GameObject baseAI = personBaseList[i];
 			for(int j=0;j<member.personEveryListCount[i];j++){
-				GameObject gbj = Instantiate(baseAI) as GameObject;
-				gbj.transform.parent = AIParent;
+				GameObject unitGo = Instantiate(baseAI) as GameObject;
+				unitGo.transform.parent = AIParent;
 				
-				tLIST_AI.list.Add(gbj.AddComponent<PersonOfEnemy_AI>());
+				tLIST_AI.list.Add(unitGo.AddComponent<PersonOfEnemy_AI>());
 				tLIST_AI.list[j].init(controler,j,i);
 				tLIST_AI_IS_USE.list.Add(false);
-				gbj.SetActiveRecursively(false);
+				unitGo.SetActiveRecursively(false);
 			}
 			
 			personAIList.Add(tLIST_AI);
@@ -194,13 +193,13 @@ public class List_AI : MonoBehaviour {
 			
 			GameObject baseAI = buildingBaseList[i];
 			for(int j=0;j<member.buildingEveryListCount[i];j++){
-				GameObject gbj = Instantiate(baseAI) as GameObject;
-				gbj.transform.parent = AIParent;
+				GameObject unitGo = Instantiate(baseAI) as GameObject;
+				unitGo.transform.parent = AIParent;
 				
-				tLIST_AI.list.Add(gbj.AddComponent<Building_AI>());
+				tLIST_AI.list.Add(unitGo.AddComponent<Building_AI>());
 				tLIST_AI.list[j].init(controler,j,i);
 				tLIST_AI_IS_USE.list.Add(false);
-				gbj.SetActiveRecursively(false);
+				unitGo.SetActiveRecursively(false);
 			}
 			
 			buildingAIList.Add(tLIST_AI);
