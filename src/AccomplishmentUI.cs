@@ -21,16 +21,16 @@ public class AccomplishmentUI : UI_BaseLogic
     /// 单元格数组
     /// </summary>
     [FormerlySerializedAs("achievementArray")]
-    public AccomplishmentUnit[] accomplishmentArray = new AccomplishmentUnit[14];
+    public AccomplishmentUnit[] accomplishmentArray = new AccomplishmentUnit[DocFileData.ACCOMPLISHMENT_TYPE_COUNT];
 
     /// <summary>
     /// 普通物体数组
     /// </summary>
-    private UI_BaseButton[] nguiAchievementGo = new UI_BaseButton[14];
+    private UI_BaseButton[] nguiAchievementGo = new UI_BaseButton[DocFileData.ACCOMPLISHMENT_TYPE_COUNT];
     /// <summary>
     /// 领取物体数组
     /// </summary>
-    private UI_BaseButton[] nguiAchievementRec = new UI_BaseButton[14];
+    private UI_BaseButton[] nguiAchievementRec = new UI_BaseButton[DocFileData.ACCOMPLISHMENT_TYPE_COUNT];
 
     /// <summary>
     /// 正常的物体
@@ -70,7 +70,7 @@ public class AccomplishmentUI : UI_BaseLogic
     /// <returns>可否领取</returns>
     public bool examineAccomCanRecive()
     {
-        for (int i = 0; i < 14; i++)
+        for (int i = 0; i < DocFileData.ACCOMPLISHMENT_TYPE_COUNT; i++)
         {
             List<AccomplishmentCvsReader.Accplishment> tempList = AccomplishmentCvsReader.instance.getAccomList(i);
             int index = i;
@@ -192,7 +192,7 @@ public class AccomplishmentUI : UI_BaseLogic
                 LabelCorrect correct = unit.progressLabel.gameObject.GetComponent<LabelCorrect>();
                 unit.progressLabel.transform.localScale = new Vector3(correct.startScaleX, unit.progressLabel.transform.localScale.y, unit.progressLabel.transform.localScale.z);
             }
-            unit.pro = (float)DocFileData.accomplishmentProgressData[typeIndex] / (float)accom.typePara;
+            unit.pro = (float)DocFileData.accomplishmentProgressData[typeIndex] / accom.typePara;
             if (unit.pro >= 1)
             {
                 unit.pro = 1.0f;
@@ -362,7 +362,7 @@ public class AccomplishmentUI : UI_BaseLogic
         if (DocFileData.accomplishmentStage[index] < tempList.Count)
         {
             AccomplishmentCvsReader.Accplishment accom = tempList[DocFileData.accomplishmentStage[index]];
-            if ((float)DocFileData.accomplishmentProgressData[index] / (float)accom.typePara >= 1)
+            if ((float)DocFileData.accomplishmentProgressData[index] / accom.typePara >= 1)
             {
                 UI_Main.instance.setAward(tempList[DocFileData.accomplishmentStage[index]].awardIndex, tempList[DocFileData.accomplishmentStage[index]].awardType, tempList[DocFileData.accomplishmentStage[index]].awardCount, false, fingerId);
                 DocFileData.receiveAccom(index);
@@ -389,14 +389,14 @@ public class AccomplishmentUI : UI_BaseLogic
         }
         recivedCount = 0;
         NGUITools.SetActive(accomplishmentParentObj, true);
-        for (int i = 0; i < 14; i++)
+        for (int i = 0; i < DocFileData.ACCOMPLISHMENT_TYPE_COUNT; i++)
         {
             showUnit(accomplishmentArray[i], AccomplishmentCvsReader.instance.getAccomList(accomplishmentArray[i].styleIndex), accomplishmentArray[i].styleIndex);
         }
         sortUnit();
         informUI();
 
-        UI_Prize.instance.commonDesSignLabel.text = "Achievement:[FFFF00]" + recivedCount + "[-]/" + 14;
+        UI_Prize.instance.commonDesSignLabel.text = "Achievement:[FFFF00]" + recivedCount + "[-]/" + DocFileData.ACCOMPLISHMENT_TYPE_COUNT;
         UI_Prize.instance.commonDesSignLeftLabel.text = string.Empty;
         GunshipGameLogShow.Instance.GameShowUpdate();
     }
@@ -404,10 +404,10 @@ public class AccomplishmentUI : UI_BaseLogic
     /// <summary>
     /// 设置滚动离开
     /// </summary>
-    /// <param name="obj">父对象</param>
-    private void setAnthor(GameObject obj)
+    /// <param name="widgetGo">父对象</param>
+    private void setAnthor(GameObject widgetGo)
     {
-        UIAnchor anchor = obj.GetComponent<UIAnchor>();
+        UIAnchor anchor = widgetGo.GetComponent<UIAnchor>();
         if (anchor != null && anchor.enabled == true)
         {
             float distance = 0;
@@ -424,9 +424,9 @@ public class AccomplishmentUI : UI_BaseLogic
     /// </summary>
     private void sortUnit()
     {
-        for (int i = 1; i < 14; i++)
+        for (int i = 1; i < DocFileData.ACCOMPLISHMENT_TYPE_COUNT; i++)
         {
-            for (int j = 0; j < 14 - i; j++)
+            for (int j = 0; j < DocFileData.ACCOMPLISHMENT_TYPE_COUNT - i; j++)
             {
                 if (accomplishmentArray[j].pro < accomplishmentArray[j + 1].pro || (accomplishmentArray[j].pro == accomplishmentArray[j + 1].pro && accomplishmentArray[j].styleIndex > accomplishmentArray[j + 1].styleIndex))
                 {
