@@ -562,10 +562,10 @@ public class UI_Shop : UI_BaseLogic
         warplaneFix.text = planeDes.planeFiexibility + "";
         warplaneName.text = (planeDes.planeName) + "";
 
-        hpBack.width = (int)(HP_LENGTH);
-        topSpeedBack.width = (int)(TOP_SPEED_LENGTH);
-        turnRateBack.width = (int)(TURN_RATE_LENGTH);
-        autoAimBack.width = (int)(AUTO_AIM_LENGTH);
+        hpBack.width = HP_LENGTH;
+        topSpeedBack.width = TOP_SPEED_LENGTH;
+        turnRateBack.width = TURN_RATE_LENGTH;
+        autoAimBack.width = AUTO_AIM_LENGTH;
 
 
         if (planeDes.isHavePlane)
@@ -628,7 +628,7 @@ public class UI_Shop : UI_BaseLogic
         }
 
         //显示武器描述按钮
-        int i1 = 0;
+        int buttonIndex = 0;
         // Non-empty load slots are packed into the first buttons. For example, if only slots 0 and
         // 3 are loaded, button 0 shows "wuqi1" and maps to slot 0, button 1 shows "wuqi4" and maps
         // to slot 3, and buttons 2 to 4 are hidden.
@@ -637,17 +637,17 @@ public class UI_Shop : UI_BaseLogic
             //为空不显示
             if (planeDes.planeLoad[i].Count != 0)
             {
-                NGUITools.SetActive(warplaneWeaponDesParentArr[i1].gameObject, true);
-                warplaneWeaponDesArr[i1].spriteName = "wuqi" + (i + 1);
-                warplaneWeaponDesIndex[i1] = i;
-                i1++;
+                NGUITools.SetActive(warplaneWeaponDesParentArr[buttonIndex].gameObject, true);
+                warplaneWeaponDesArr[buttonIndex].spriteName = "wuqi" + (i + 1);
+                warplaneWeaponDesIndex[buttonIndex] = i;
+                buttonIndex++;
             }
 
 
             
         }
         //剩下的全不显示
-        for (int i = i1; i < 5; i++)
+        for (int i = buttonIndex; i < 5; i++)
         {
             NGUITools.SetActive(warplaneWeaponDesParentArr[i].gameObject, false);
         }
@@ -879,19 +879,19 @@ public class UI_Shop : UI_BaseLogic
         }
 
         unit.warplanePic.GetComponent<UITexture>().mainTexture = PlaneManager._instance.warplaneTextureArr[index];
-        unit.warplanePic.GetComponent<UITexture>().height = (int)(86);
-        unit.warplanePic.GetComponent<UITexture>().width = (int)(178);
+        unit.warplanePic.GetComponent<UITexture>().height = 86;
+        unit.warplanePic.GetComponent<UITexture>().width = 178;
 
         
         // The ExchangeWeaponPixelUnit component is added the first time only, so repeated
         // refreshes reuse one component.
-        ExchangeWeaponPixelUnit temp = unit.warplanePic.gameObject.GetComponent<ExchangeWeaponPixelUnit>();
-        if (temp == null)
+        ExchangeWeaponPixelUnit pixUnit = unit.warplanePic.gameObject.GetComponent<ExchangeWeaponPixelUnit>();
+        if (pixUnit == null)
         {
-            temp = unit.warplanePic.gameObject.AddComponent<ExchangeWeaponPixelUnit>();
+            pixUnit = unit.warplanePic.gameObject.AddComponent<ExchangeWeaponPixelUnit>();
 
         }
-        temp.change(UI_Main.instance.prizeAtlas, 100.0F, 0.78f);
+        pixUnit.change(UI_Main.instance.prizeAtlas, 100.0F, 0.78f);
 
         GunshipGameLogShow.Instance.FuncShowLogic();
     }
