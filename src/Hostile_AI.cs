@@ -10,7 +10,7 @@ public class Hostile_AI : MonoBehaviour
 {
     /// <summary>
     /// Squared distances, compared against SqrMagnitude without a square root: 32400 = 180², 129600
-    /// = 360². They match the literals in updateLinkGrounpMessage.
+    /// = 360². updateLinkGrounpMessage compares against them.
     /// </summary>
     private const float link_grounp_common_distance = 32400f;
     private const float link_grounp_ship_distance = 129600f;
@@ -36,15 +36,15 @@ public class Hostile_AI : MonoBehaviour
     /// </summary>
     public void checkLackGrounp()
     {
-        int num = 0;
+        int blushCount = 0;
         for (int i = 0; i < grounpAIList.Count; i++)
         {
             if (grounpAIList[i].isBlush)
             {
-                num++;
+                blushCount++;
             }
         }
-        if (num >= 3)
+        if (blushCount >= 3)
         {
             isLackGrounp = false;
         }
@@ -82,8 +82,7 @@ public class Hostile_AI : MonoBehaviour
         }
         item.grounpMemberDetail = memberList;
         Group_AI.GROUNP_FIGHT typeFight = new Group_AI.GROUNP_FIGHT();
-        StateAI ai = new StateAI();
-        typeFight.stateAI = ai;
+        typeFight.stateAI = new StateAI();
         typeFight.attackDistance = attackDis;
         typeFight.prepareDistance = defenceDistance;
         // On devices flagged by SO_MobileLayer, avoid rates drop to zero and both distances shrink
@@ -176,12 +175,12 @@ public class Hostile_AI : MonoBehaviour
     public void reset()
     {
         randomCount = 0;
-        Group_AI[] list = grounpAIList.ToArray();
-        for (int i = 0; i < list.Length; i++)
+        Group_AI[] groups = grounpAIList.ToArray();
+        for (int i = 0; i < groups.Length; i++)
         {
-            controler.so_grounpStateDisplay.deleteGrounp(list[i]);
-            list[i].clearAll();
-            DestroyImmediate(list[i].gameObject);
+            controler.so_grounpStateDisplay.deleteGrounp(groups[i]);
+            groups[i].clearAll();
+            DestroyImmediate(groups[i].gameObject);
         }
         grounpAIList.Clear();
         grounpInit();
@@ -216,37 +215,37 @@ public class Hostile_AI : MonoBehaviour
             grounpAIList[i].linkGroup[1] = null;
             grounpAIList[i].linkIndex = 0;
         }
-        Group_AI group = null;
-        Group_AI group2 = null;
-        float num2 = 0f;
+        Group_AI laterGroup = null;
+        Group_AI earlierGroup = null;
+        float sqrDistance = 0f;
         for (int j = 0; j < grounpAIList.Count; j++)
         {
-            group2 = grounpAIList[j];
+            earlierGroup = grounpAIList[j];
             if (grounpAIList[j].isBlush && !grounpAIList[j].checkIsWarplaneGroup())
             {
                 // Each pair is visited once (k > j), and links are set in both directions.
                 // Warplane groups and groups without isBlush are never linked.
                 for (int k = j + 1; k < grounpAIList.Count; k++)
                 {
-                    group = grounpAIList[k];
-                    if ((group != null) && (group.isBlush && !group.checkIsWarplaneGroup()))
+                    laterGroup = grounpAIList[k];
+                    if ((laterGroup != null) && (laterGroup.isBlush && !laterGroup.checkIsWarplaneGroup()))
                     {
-                        num2 = Vector3.SqrMagnitude(group2.coreAI.transform.position - group.coreAI.transform.position);
+                        sqrDistance = Vector3.SqrMagnitude(earlierGroup.coreAI.transform.position - laterGroup.coreAI.transform.position);
                         // Only the earlier group decides the range: 360 units if it is a ship
                         // group, otherwise 180. Pairs closer than about 3.16 units (√10) are not
                         // linked.
-                        if (group2.checkIsShipGroup())
+                        if (earlierGroup.checkIsShipGroup())
                         {
-                            if ((num2 >= 10f) && (num2 <= 129600f))
+                            if ((sqrDistance >= 10f) && (sqrDistance <= link_grounp_ship_distance))
                             {
-                                group2.setLinkGroup(group);
-                                group.setLinkGroup(group2);
+                                earlierGroup.setLinkGroup(laterGroup);
+                                laterGroup.setLinkGroup(earlierGroup);
                             }
                         }
-                        else if ((num2 >= 10f) && (num2 <= 32400f))
+                        else if ((sqrDistance >= 10f) && (sqrDistance <= link_grounp_common_distance))
                         {
-                            group2.setLinkGroup(group);
-                            group.setLinkGroup(group2);
+                            earlierGroup.setLinkGroup(laterGroup);
+                            laterGroup.setLinkGroup(earlierGroup);
                         }
                     }
                 }
