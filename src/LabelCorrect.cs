@@ -42,9 +42,9 @@ public class LabelCorrect : MonoBehaviour
             transform.localScale = localScale;
             // Stretches x by the screen's aspect relative to 1280x720. A 2400x1080 screen gives
             // 1600/1280 = 1.25, and 1024x768 gives 0.75. startScaleX keeps the result.
-            float num = Screen.width / (((float)Screen.height) / 720f);
-            float num2 = num / 1280f;
-            transform.localScale = new Vector3(transform.localScale.x * num2, transform.localScale.y, transform.localScale.z);
+            float scaledWidth = Screen.width / (Screen.height / 720f);
+            float widthScale = scaledWidth / 1280f;
+            transform.localScale = new Vector3(transform.localScale.x * widthScale, transform.localScale.y, transform.localScale.z);
             startScaleX = transform.localScale.x;
         }
         GunshipGameLogShow.Instance.GameShowUpdate();
