@@ -802,7 +802,7 @@ public class Group_AI : MonoBehaviour {
 			// Polar to local XZ offset: the terms multiplied by 0 vanish, so x =
 			// distance·cos(angle) and z = distance·sin(angle). Distance 10 at 90 degrees gives
 			// about (0, 0, 10).
-			memberObj.transform.localPosition = new Vector3(distance * Mathf.Cos(0.0174532924f * angle) - 0f * Mathf.Sin(0.0174532924f * angle), 0f, distance * Mathf.Sin(0.0174532924f * angle) + 0f * Mathf.Cos(0.0174532924f * angle));
+			memberObj.transform.localPosition = new Vector3(distance * Mathf.Cos(Mathf.Deg2Rad * angle) - 0f * Mathf.Sin(Mathf.Deg2Rad * angle), 0f, distance * Mathf.Sin(Mathf.Deg2Rad * angle) + 0f * Mathf.Cos(Mathf.Deg2Rad * angle));
 			memberObj.transform.rotation = loadGroupMessage.transform.rotation;
 		}
 		List_AI.MEMBER member = new List_AI.MEMBER();
