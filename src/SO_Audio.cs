@@ -269,12 +269,12 @@ public class SO_Audio : MonoBehaviour {
 			dis = EXPLOSION_MIN_DISTANCE;
 		}
 
-		float dd = 0;
+		float volume = 0;
 
-		dd = (minAudio - maxAduio) * (dis - EXPLOSION_MIN_DISTANCE) / (EXPLOSION_MAX_DISTANCE - EXPLOSION_MIN_DISTANCE) + maxAduio;
+		volume = (minAudio - maxAduio) * (dis - EXPLOSION_MIN_DISTANCE) / (EXPLOSION_MAX_DISTANCE - EXPLOSION_MIN_DISTANCE) + maxAduio;
 		
 		GunshipGameLogShow.Instance.FuncShowLogic();
-		return dd * scale;
+		return volume * scale;
 	}
 
 	public void invokePillStop()
@@ -751,10 +751,10 @@ public class SO_Audio : MonoBehaviour {
 	{
 		// The player's level replaces a music fade still running.
 		AudioDebark.instance.isStart = false;
-		((Component)AudioDebark.instance).audio.volume = DocFileData.music;
+		AudioDebark.instance.audio.volume = DocFileData.music;
 
-		if (!((Component)AudioDebark.instance).audio.isPlaying) {
-			((Component)AudioDebark.instance).audio.Play();
+		if (!AudioDebark.instance.audio.isPlaying) {
+			AudioDebark.instance.audio.Play();
 		}
 			
 		// Only the starting point of the next fade changes here. The engine source volume stays as
