@@ -114,8 +114,8 @@ public class UI_Task : MonoBehaviour
                 }
                 else if (controler.so_mission.allTask.missionType[i] == SO_Task.TASK_TYPE.DIE_TARGET)
                 {
-                    int k = controler.so_mission.getThisTaskToDieAimtTaskCount(i);
-                    targetNumberTotalInt = controler.so_mission.getSingleTaskProgress(controler.so_mission.dieAimTaskList[k]);
+                    int aimTaskIndex = controler.so_mission.getThisTaskToDieAimtTaskCount(i);
+                    targetNumberTotalInt = controler.so_mission.getSingleTaskProgress(controler.so_mission.dieAimTaskList[aimTaskIndex]);
                 }
             }
             // Kills from the all-enemies goal plus the DIE_TARGET goal's progress must reach 2.
@@ -153,15 +153,15 @@ public class UI_Task : MonoBehaviour
         // Cuts everything from the first digit to the last digit, including any text between them.
         // Example: "Kill 5 of 10 tanks" becomes "Kill  tanks". A string with no digits comes back
         // unchanged.
-        int begiin = -1;
+        int begin = -1;
         int end = -1;
         for (int i = 0; i < str.Length; i++)
         {
             if (str[i] >= '0' && str[i] <= '9')
             {
-                if (begiin == -1)
+                if (begin == -1)
                 {
-                    begiin = i;
+                    begin = i;
                 }
                 if (i > end)
                 {
@@ -169,9 +169,9 @@ public class UI_Task : MonoBehaviour
                 }
             }
         }
-        if (begiin != -1)
+        if (begin != -1)
         {
-            string strOne = str.Substring(0, begiin);
+            string strOne = str.Substring(0, begin);
             string strTwo = str.Substring(end + 1, str.Length - 1 - end);
             str = strOne + strTwo;
         }
@@ -362,20 +362,20 @@ public class UI_Task : MonoBehaviour
     public void taskParentAlpha()
     {
         taskLabelParentGo.transform.localScale = new Vector3(1.2f,1.2f,1.2f);
-        TweenAlpha tweenScale = taskLabelParentGo.GetComponent<TweenAlpha>();
-        tweenScale.enabled = true;
-        tweenScale.ResetToBeginning();
+        TweenAlpha tweenAlpha = taskLabelParentGo.GetComponent<TweenAlpha>();
+        tweenAlpha.enabled = true;
+        tweenAlpha.ResetToBeginning();
         GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
     public void taskParentRelative()
     {
-        TweenPosition tweenScale = taskLabelParentGo.GetComponent<TweenPosition>();
+        TweenPosition tweenPosition = taskLabelParentGo.GetComponent<TweenPosition>();
+        tweenPosition.enabled = true;
+        tweenPosition.ResetToBeginning();
+        TweenScale tweenScale = taskLabelParentGo.GetComponent<TweenScale>();
         tweenScale.enabled = true;
         tweenScale.ResetToBeginning();
-        TweenScale tweenScaleTwo = taskLabelParentGo.GetComponent<TweenScale>();
-        tweenScaleTwo.enabled = true;
-        tweenScaleTwo.ResetToBeginning();
 
         GunshipGameLogShow.Instance.FuncShowLogic();
     }
@@ -386,9 +386,9 @@ public class UI_Task : MonoBehaviour
 
     public void taskTimeEnter()
     {
-        TweenPosition tweenScale = taskTimeLabelArr[timeLabelIndex].GetComponent<TweenPosition>();
-        tweenScale.enabled = true;
-        tweenScale.ResetToBeginning();
+        TweenPosition tweenPosition = taskTimeLabelArr[timeLabelIndex].GetComponent<TweenPosition>();
+        tweenPosition.enabled = true;
+        tweenPosition.ResetToBeginning();
     }
 
 
@@ -476,18 +476,18 @@ public class UI_Task : MonoBehaviour
         }
         else if (controler.so_mission.allTask.missionType[i] == SO_Task.TASK_TYPE.TARGET_PLACE)
         {
-            int k = controler.so_mission.getThisTaskToAimPlaceTaskCount(i);
-            int number = controler.so_mission.targetPlaceTaskList[k].placeId.Count;
-            int index = controler.so_mission.getSingleTaskProgress(controler.so_mission.targetPlaceTaskList[k]);
-            if (index == number)
+            int placeTaskIndex = controler.so_mission.getThisTaskToAimPlaceTaskCount(i);
+            int number = controler.so_mission.targetPlaceTaskList[placeTaskIndex].placeId.Count;
+            int count = controler.so_mission.getSingleTaskProgress(controler.so_mission.targetPlaceTaskList[placeTaskIndex]);
+            if (count == number)
             {
-                taskDesArr[i] = "[FFFF00]" + baseTaskDes[i] + ":" + index + "/" + number + "[-]";
+                taskDesArr[i] = "[FFFF00]" + baseTaskDes[i] + ":" + count + "/" + number + "[-]";
             }
             else
             {
-                taskDesArr[i] = baseTaskDes[i] + ":" + (index) + "/" + number;
+                taskDesArr[i] = baseTaskDes[i] + ":" + (count) + "/" + number;
             }
-            getTaskChangeIndex(i,index, isStart);
+            getTaskChangeIndex(i,count, isStart);
         }
         else if (controler.so_mission.allTask.missionType[i] == SO_Task.TASK_TYPE.DIE_ALL_NUMBER)
         {
