@@ -150,7 +150,7 @@ public class Roquette : Armament
         dirVel = velDirection;
         // Maps the plane's goal up/down angle linearly onto a forward factor: -16 gives 5, and 20
         // gives 13.
-        float curAngleodUpDown = (controler.so_plane.planeSelfRotateAngleGoal_UpDown + 16) / 36 * 8 + 5;
+        float forwardScale = (controler.so_plane.planeSelfRotateAngleGoal_UpDown + 16) / 36 * 8 + 5;
         float widthScale = 2.5f;
         // A single-rocket shot is pushed sideways more than a volley, with a factor of 8 instead
         // of 2.5.
@@ -162,11 +162,11 @@ public class Roquette : Armament
         // right axis.
         if (isLeftShot)
         {
-            dirVelBefore = controler.so_plane.planeUpStroy.transform.right * velDirection.magnitude * widthScale + controler.so_plane.planeUpStroy.transform.forward * velDirection.magnitude * curAngleodUpDown;
+            dirVelBefore = controler.so_plane.planeUpStroy.transform.right * velDirection.magnitude * widthScale + controler.so_plane.planeUpStroy.transform.forward * velDirection.magnitude * forwardScale;
         }
         else
         {
-            dirVelBefore = -controler.so_plane.planeUpStroy.transform.right * velDirection.magnitude * widthScale + controler.so_plane.planeUpStroy.transform.forward * velDirection.magnitude * curAngleodUpDown;            
+            dirVelBefore = -controler.so_plane.planeUpStroy.transform.right * velDirection.magnitude * widthScale + controler.so_plane.planeUpStroy.transform.forward * velDirection.magnitude * forwardScale;            
         }
         endExplositionPosition = endPosition;
 
