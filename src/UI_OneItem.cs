@@ -849,12 +849,12 @@ public class UI_OneItem : UI_BaseLogic
     {
         if (extraPurchaseUnit == null)
         {
-            GameObject obj = Resources.Load("ngui/logic/extraPurchase") as GameObject;
-            obj = Instantiate(obj) as GameObject;
+            GameObject extraPurchaseItem = Resources.Load("ngui/logic/extraPurchase") as GameObject;
+            extraPurchaseItem = Instantiate(extraPurchaseItem) as GameObject;
 
-            extraPurchaseUnit = obj.GetComponent<AddPurchaseUnit>();
+            extraPurchaseUnit = extraPurchaseItem.GetComponent<AddPurchaseUnit>();
 
-            All_Powerful_Func.setUILoadCommon(extraPurchaseParentObj.transform, obj);
+            All_Powerful_Func.setUILoadCommon(extraPurchaseParentObj.transform, extraPurchaseItem);
             initButton(extraPurchaseUnit.addPurchaseOKButton, ref nguiExtraPurchaseOkButton, 97, false);
             initButton(extraPurchaseUnit.addPurchaseCloseButton, ref nguiExtraPurchaseCloseButton, 98, false);
         }
@@ -1517,19 +1517,19 @@ public class UI_OneItem : UI_BaseLogic
     {
         if (itemDesUnit == null)
         {
-            GameObject selectBattleUnit = Resources.Load("ngui/logic/TipsItem") as GameObject;
-            selectBattleUnit = Instantiate(selectBattleUnit) as GameObject;
+            GameObject tipsItem = Resources.Load("ngui/logic/TipsItem") as GameObject;
+            tipsItem = Instantiate(tipsItem) as GameObject;
 
-            itemDesUnit = selectBattleUnit.GetComponent<OneItemInfoUnit>();
+            itemDesUnit = tipsItem.GetComponent<OneItemInfoUnit>();
 
-            All_Powerful_Func.setUILoadCommon(tipsParentItemGo.transform, selectBattleUnit);
+            All_Powerful_Func.setUILoadCommon(tipsParentItemGo.transform, tipsItem);
             initButton(itemDesUnit.tipsToOKButton, ref nguiTipsOkButton, 92, false);
             initButton(itemDesUnit.tipsToCloseButton, ref nguiTipsCloseButton, 93, false);
 
             // In scene 2 the prefab is moved to the "UI" layer.
             if (Application.loadedLevel == 2)
             {
-                All_Powerful_Func.setLayer(selectBattleUnit, "UI");
+                All_Powerful_Func.setLayer(tipsItem, "UI");
             }
         }
 
