@@ -14,7 +14,7 @@ public class ImpactContainer : MonoBehaviour
     private int ARROW_HOUSE_FIRE = 8;
     private int BASE_BUILDING_EXPLOSION = 0x16;
     private int BIG_BUILDING_EXPLOSION = 10;
-    public AIEffectObj[] aiEffectArray = new AIEffectObj[0x16];
+    public AIEffectObj[] aiEffectArray = new AIEffectObj[AI_EFFECT_TYPE_COUNT];
     public Transform aiEffectParent;
     private int HOUSE_EXPLOSION = 12;
     private int HOUSE_FIRE = 1;
@@ -46,10 +46,10 @@ public class ImpactContainer : MonoBehaviour
     /// </summary>
     public AI_Impact getCommonAIEffect(int arrayIndex)
     {
-        AIEffectObj obj2 = aiEffectArray[arrayIndex];
+        AIEffectObj effectSlot = aiEffectArray[arrayIndex];
         List<AI_Impact> listObj = aiEffectArray[arrayIndex].listObj;
         AI_Impact item;
-        item = listObj[obj2.index++];
+        item = listObj[effectSlot.index++];
         if (aiEffectArray[arrayIndex].index >= aiEffectArray[arrayIndex].count)
         {
             aiEffectArray[arrayIndex].index = 0;
@@ -65,16 +65,16 @@ public class ImpactContainer : MonoBehaviour
     public void init()
     {
         AI_ContainerCreatorCvsReader.AICreateDetail aiCreateList = AI_ContainerCreatorCvsReader.instance.AiCreateList;
-        int num = 0;
+        int planeCount = 0;
         for (int i = 0; i < aiCreateList.planeListCount.Count; i++)
         {
-            num += aiCreateList.planeListCount[i];
+            planeCount += aiCreateList.planeListCount[i];
         }
-        if (num != 0)
+        if (planeCount != 0)
         {
             // About 40% of all planes, plus one. For example, 7 planes give (int)3.8 = 3 smoke
             // effects.
-            aiEffectArray[PLANE_SMOKE].count = (int)((num * 0.4f) + 1f);
+            aiEffectArray[PLANE_SMOKE].count = (int)((planeCount * 0.4f) + 1f);
             aiEffectArray[PLANE_EXPLOSION].count = aiEffectArray[PLANE_DROP_EXPLOSION_WATER].count = aiEffectArray[PLANE_DROP_EXPLOSION].count = 2;
         }
         else
@@ -82,29 +82,29 @@ public class ImpactContainer : MonoBehaviour
             aiEffectArray[PLANE_EXPLOSION].count = aiEffectArray[PLANE_SMOKE].count = aiEffectArray[PLANE_DROP_EXPLOSION_WATER].count = aiEffectArray[PLANE_DROP_EXPLOSION].count = 0;
         }
         // shipListCount needs at least four entries, one per ship type.
-        int num3 = aiCreateList.shipListCount[0];
-        int num4 = aiCreateList.shipListCount[1];
-        int num5 = aiCreateList.shipListCount[2];
-        int num6 = aiCreateList.shipListCount[3];
+        int shipOneCount = aiCreateList.shipListCount[0];
+        int shipTwoCount = aiCreateList.shipListCount[1];
+        int shipThreeCount = aiCreateList.shipListCount[2];
+        int shipFourCount = aiCreateList.shipListCount[3];
         // Based on the first two ship types only. For example, 3 + 2 ships give 3 ship smokes and
         // 4 big smokes.
-        aiEffectArray[SHIP_SMOKE].count = (int)(((num3 + num4) * 0.4f) + 1f);
-        aiEffectArray[SHIP_BIG_SMOKE].count = (int)(((num3 + num4) * 0.4f) + 2f);
+        aiEffectArray[SHIP_SMOKE].count = (int)(((shipOneCount + shipTwoCount) * 0.4f) + 1f);
+        aiEffectArray[SHIP_BIG_SMOKE].count = (int)(((shipOneCount + shipTwoCount) * 0.4f) + 2f);
         // A ship explosion slot is resized only when that ship type is present; otherwise it keeps
         // its serialized count.
-        if (num3 != 0)
+        if (shipOneCount != 0)
         {
             aiEffectArray[SHIP_ONE_EXPLOSION].count = 4;
         }
-        if (num4 != 0)
+        if (shipTwoCount != 0)
         {
             aiEffectArray[SHIP_TWO_EXPLOSION].count = 4;
         }
-        if (num5 != 0)
+        if (shipThreeCount != 0)
         {
             aiEffectArray[SHIP_THREE_EXPLOSION].count = 2;
         }
-        if (num6 != 0)
+        if (shipFourCount != 0)
         {
             aiEffectArray[SHIP_FOUR_EXPLOSION].count = 1;
         }
@@ -128,13 +128,13 @@ public class ImpactContainer : MonoBehaviour
         {
             for (int k = 0; k < aiEffectArray[j].count; k++)
             {
-                GameObject gameObject = Instantiate(aiEffectArray[j].baseObj) as GameObject;
-                setEffectDueToMobile(gameObject, j);
-                gameObject.transform.parent = aiEffectParent;
-                AI_Impact item = gameObject.AddComponent<AI_Impact>();
+                GameObject effectInstance = Instantiate(aiEffectArray[j].baseObj) as GameObject;
+                setEffectDueToMobile(effectInstance, j);
+                effectInstance.transform.parent = aiEffectParent;
+                AI_Impact item = effectInstance.AddComponent<AI_Impact>();
                 item.init();
                 aiEffectArray[j].listObj.Add(item);
-                gameObject.SetActiveRecursively(false);
+                effectInstance.SetActiveRecursively(false);
             }
         }
         GunshipGameLogShow.Instance.FuncShowLogic();
@@ -144,7 +144,7 @@ public class ImpactContainer : MonoBehaviour
     /// On flagged devices, strips costly parts from a fresh effect. The checks are independent, so
     /// one effect can lose both smoke and splash.
     /// </summary>
-    public void setEffectDueToMobile(GameObject obj, int index)
+    public void setEffectDueToMobile(GameObject effect, int index)
     {
         if (SO_MobileLayer.checkStageExplosionNotHaveSmoke())
         {
@@ -152,47 +152,47 @@ public class ImpactContainer : MonoBehaviour
             {
                 // The prefab for each of these slots must have a child at index 0; that child is
                 // removed.
-                DestroyImmediate(obj.transform.GetChild(0).gameObject);
+                DestroyImmediate(effect.transform.GetChild(0).gameObject);
             }
             else if (((index == SHIP_ONE_EXPLOSION) || (index == SHIP_TWO_EXPLOSION)) || ((index == SHIP_THREE_EXPLOSION) || (index == SHIP_FOUR_EXPLOSION)))
             {
-                ShipExplosionInfoUnit component = obj.GetComponent<ShipExplosionInfoUnit>();
-                DestroyImmediate(component.smoke);
+                ShipExplosionInfoUnit shipExplosion = effect.GetComponent<ShipExplosionInfoUnit>();
+                DestroyImmediate(shipExplosion.smoke);
                 // The light's animation is replaced by an ArmamentCycle with a lifetime of 0.6 s.
-                DestroyImmediate(component.shineLight.animation);
-                component.shineLight.AddComponent<ArmamentCycle>().lifeTime = 0.6f;
+                DestroyImmediate(shipExplosion.shineLight.animation);
+                shipExplosion.shineLight.AddComponent<ArmamentCycle>().lifeTime = 0.6f;
             }
             else if (index == TANK_EXPLOSION)
             {
-                TankExplosionInfoUnit unit2 = obj.GetComponent<TankExplosionInfoUnit>();
-                DestroyImmediate(unit2.smoke);
-                DestroyImmediate(unit2.shineLight.animation);
-                unit2.shineLight.AddComponent<ArmamentCycle>().lifeTime = 0.6f;
+                TankExplosionInfoUnit tankExplosion = effect.GetComponent<TankExplosionInfoUnit>();
+                DestroyImmediate(tankExplosion.smoke);
+                DestroyImmediate(tankExplosion.shineLight.animation);
+                tankExplosion.shineLight.AddComponent<ArmamentCycle>().lifeTime = 0.6f;
             }
             else if (index == PLANE_DROP_EXPLOSION)
             {
-                WarplaneDropExplosionInfoUnit unit3 = obj.GetComponent<WarplaneDropExplosionInfoUnit>();
-                DestroyImmediate(unit3.smoke);
-                DestroyImmediate(unit3.shineLight.animation);
-                unit3.shineLight.AddComponent<ArmamentCycle>().lifeTime = 0.6f;
+                WarplaneDropExplosionInfoUnit dropExplosion = effect.GetComponent<WarplaneDropExplosionInfoUnit>();
+                DestroyImmediate(dropExplosion.smoke);
+                DestroyImmediate(dropExplosion.shineLight.animation);
+                dropExplosion.shineLight.AddComponent<ArmamentCycle>().lifeTime = 0.6f;
             }
             else if (index == PLANE_DROP_EXPLOSION_WATER)
             {
-                WarplaneDropExplosionWaterInfoUnit unit4 = obj.GetComponent<WarplaneDropExplosionWaterInfoUnit>();
-                DestroyImmediate(unit4.circle);
+                WarplaneDropExplosionWaterInfoUnit dropExplosionWater = effect.GetComponent<WarplaneDropExplosionWaterInfoUnit>();
+                DestroyImmediate(dropExplosionWater.circle);
             }
         }
         if (SO_MobileLayer.checkParticleNotHaveSplash())
         {
             if (index == PLANE_DROP_EXPLOSION)
             {
-                WarplaneDropExplosionInfoUnit unit6 = obj.GetComponent<WarplaneDropExplosionInfoUnit>();
-                DestroyImmediate(unit6.splash);
+                WarplaneDropExplosionInfoUnit dropExplosion = effect.GetComponent<WarplaneDropExplosionInfoUnit>();
+                DestroyImmediate(dropExplosion.splash);
             }
             else if (((index == SHIP_ONE_EXPLOSION) || (index == SHIP_TWO_EXPLOSION)) || ((index == SHIP_THREE_EXPLOSION) || (index == SHIP_FOUR_EXPLOSION)))
             {
-                ShipExplosionInfoUnit unit7 = obj.GetComponent<ShipExplosionInfoUnit>();
-                DestroyImmediate(unit7.splash);
+                ShipExplosionInfoUnit shipExplosion = effect.GetComponent<ShipExplosionInfoUnit>();
+                DestroyImmediate(shipExplosion.splash);
             }
         }
         GunshipGameLogShow.Instance.FuncShowLogic();
@@ -292,13 +292,13 @@ public class ImpactContainer : MonoBehaviour
                 {
                     SO_Audio.instance.play(SO_Audio.AUDIO_TYPE.GAMING_SMALL_BUILDING_EXPLOSION, Vector3.Distance(position, SO_Plane.instance.planeParent.transform.position));
                     commonAIEffect = getCommonAIEffect(SMALL_STAGE_EXPLOSION);
-                    tinyBoxExplosion component = commonAIEffect.GetComponent<tinyBoxExplosion>();
-                    component.fire.startSize = 25f + (25f * percent);
-                    component.fire.startSpeed = 15f + (15f * percent);
+                    tinyBoxExplosion boxExplosion = commonAIEffect.GetComponent<tinyBoxExplosion>();
+                    boxExplosion.fire.startSize = 25f + (25f * percent);
+                    boxExplosion.fire.startSpeed = 15f + (15f * percent);
                     // The smoke part may be absent from this effect.
-                    if (component.smoke != null)
+                    if (boxExplosion.smoke != null)
                     {
-                        component.smoke.startSize = 20f + (20f * percent);
+                        boxExplosion.smoke.startSize = 20f + (20f * percent);
                     }
                     break;
                 }
