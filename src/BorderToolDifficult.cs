@@ -275,7 +275,7 @@ public class BorderToolDifficult : MonoBehaviour {
                     float y_ = ((-height / 2) + center.transform.position.y) + (scale * m);
                     float z_ = ((-width / 2) + center.transform.position.z) + (scale * k);
                     Vector3 posOne = new Vector3(x_, y_, z_);
-                    bool flag = true;
+                    bool isInside = true;
                     // Each plane child is a half-space test in its own local frame, with the sign
                     // of local x giving the side. A cell stays inside only if no plane puts it on
                     // the opposite side from compareCenter (product below zero); a cell exactly on
@@ -283,11 +283,11 @@ public class BorderToolDifficult : MonoBehaviour {
                     for(int z = 0; z < outBoundsList.Count; z++) {
                         Vector3 posTwo = outBoundsList[z].transform.InverseTransformPoint(posOne);
                         if(outBoundsList[z].transform.InverseTransformPoint(compareCenter.transform.position).x * posTwo.x < 0) {
-                            flag = false;
+                            isInside = false;
                         }
                     }
                     // Only ever writes true, so cells marked by earlier shapes are kept.
-                    if(flag) {
+                    if(isInside) {
                         boundsFlag[m, n, k] = true;
                     }
                 }
@@ -357,15 +357,15 @@ public class BorderToolDifficult : MonoBehaviour {
         // file for this map index.
         StreamWriter sw = File.CreateText(GlobalDefineData.BOUNDS_STORAGE_PATH + GunshipGameData.mapIndex + ".txt");
         string boundsMessage = string.Empty;
-        bool flag = boundsFlag[0, 0, 0];
+        bool runValue = boundsFlag[0, 0, 0];
         int boundsNum = 0;
         for(int i = 0; i <= height / scale; i++) {
             for(int j = 0; j <= length / scale; j++) {
                 for(int k = 0; k <= width / scale; k++) {
-                    if(flag != boundsFlag[i, j, k]) {
+                    if(runValue != boundsFlag[i, j, k]) {
                         boundsMessage += boundsNum + GlobalDefineData.VERTICAL_SPERTATE_STR;
                         boundsNum = 1;
-                        flag = boundsFlag[i, j, k];
+                        runValue = boundsFlag[i, j, k];
                     } else {
                         boundsNum++;
                     }
