@@ -31,12 +31,12 @@ public class SO_PathTool : MonoBehaviour
                 singlePath.name = secondPath.name;
                 singlePath.transform.parent = outPathParentObj.transform;
 
-                GameObject text = Instantiate(textMesh) as GameObject;
-                text.transform.position = secondPath.transform.position;
+                GameObject label = Instantiate(textMesh) as GameObject;
+                label.transform.position = secondPath.transform.position;
                 // The label drops the first five characters of the name. A name shorter than five
                 // characters throws ArgumentOutOfRangeException.
-                text.GetComponent<TextMesh>().text = secondPath.name.Substring(5, secondPath.name.Length - 5);
-                text.transform.parent = singlePath.transform;
+                label.GetComponent<TextMesh>().text = secondPath.name.Substring(5, secondPath.name.Length - 5);
+                label.transform.parent = singlePath.transform;
 
 
             }
@@ -73,10 +73,10 @@ public class SO_PathTool : MonoBehaviour
 
 
 
-                GameObject text = Instantiate(textMesh) as GameObject;
-                text.transform.position = secondPath.transform.position;
-                text.GetComponent<TextMesh>().text = secondPath.name.Substring(5, secondPath.name.Length - 5);
-                text.transform.parent = secondPathParentObj.transform;
+                GameObject label = Instantiate(textMesh) as GameObject;
+                label.transform.position = secondPath.transform.position;
+                label.GetComponent<TextMesh>().text = secondPath.name.Substring(5, secondPath.name.Length - 5);
+                label.transform.parent = secondPathParentObj.transform;
 
             }
 
