@@ -5,7 +5,7 @@ public class AI_ArrayList
 	/// <summary>
 	/// Only the first Count slots are live; slots past Count may still hold old references.
 	/// </summary>
-	public Base_AI[] baseAIArray = new Base_AI[20];
+	public Base_AI[] baseAIArray = new Base_AI[ARRAY_COUNT];
 	public int arrayIndex = 0;
 	public int addLength = 1;
 	public const int ARRAY_COUNT = 20;
