@@ -21,7 +21,7 @@ public class ArmamentTypeUnit : MonoBehaviour
     public UILabel clipNumLab;
     public UILabel clipUnlimitedNumLab;
     //等级星星, 共7级
-    public GameObject[] levelStarArr = new GameObject[7];
+    public GameObject[] levelStarArr = new GameObject[DocFileData.MAX_LEVEL];
 
     //亮起 level 颗星, 未拥有 (-1) 时全灭
     public void setLevel(int level)
