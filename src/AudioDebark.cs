@@ -114,8 +114,7 @@ public class AudioDebark : MonoBehaviour
             if (Time.realtimeSinceStartup - startTime <= time)
             {
                 // Linear over 8 s; e.g. start 0.4, end 1.0, 2 s in gives 0.4 + 0.25 * 0.6 = 0.55.
-                float volume = (Time.realtimeSinceStartup - startTime) / time * (end - start) + start;
-                audio.volume = volume;
+                audio.volume = (Time.realtimeSinceStartup - startTime) / time * (end - start) + start;
             }
             else
             {
