@@ -32,10 +32,10 @@ public class SO_AIDied : MonoBehaviour
 
     public void getDiedPrize(Base_AI baseAI)
     {
-        AI_StyleCvsReader.TypeDetail tmp = AI_StyleCvsReader.instance.getTypeDetail(baseAI.aiTypeIndex);
+        AI_StyleCvsReader.TypeDetail detail = AI_StyleCvsReader.instance.getTypeDetail(baseAI.aiTypeIndex);
         SO_Result.instance.destroyedNum++;
-        SO_Result.instance.destroyedPrize += tmp.award;
-        UI_Play.instance.updateCalulateCoin(tmp.award);
+        SO_Result.instance.destroyedPrize += detail.award;
+        UI_Play.instance.updateCalulateCoin(detail.award);
         GunshipGameLogShow.Instance.FuncShowLogic();
     }
 
