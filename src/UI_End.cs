@@ -102,7 +102,7 @@ public class UI_End : UI_BaseLogic
     public GameObject failRetry;                //失败界面“再来一次”
     public GameObject failUpgrade;              //失败界面“升级战机”
     //私有
-    private int[] getPieceIndex = new int[4];       //记录获得图纸的数组
+    private int[] getPieceIndex = new int[PIECE_COUNT];       //记录获得图纸的数组
     private int randomCount = 3;          //获得图纸的种类数
     //总结算
     [UnityEngine.Serialization.FormerlySerializedAs("caclulateCoinParent")]
@@ -1120,7 +1120,7 @@ public class UI_End : UI_BaseLogic
         //记录获得的掉落物出现了几次，掉落物的个数
         int[] getCountArr = new int[PIECE_COUNT];
         //实际得到的个数
-        int[] displayCountArr = new int[4];
+        int[] displayCountArr = new int[PIECE_COUNT];
         //这里是得到最终显示的图纸下标和对应图纸值
         for (int i = 0; i < allPiece; ++i)
         {
@@ -1161,8 +1161,7 @@ public class UI_End : UI_BaseLogic
             exchangePixelUnit.change(atlas, 35f, ref pieceLightArr[i], getPieceIndex[i], type);
             pieceCountArr[i].text = displayCountArr[i] + string.Empty;
 
-            GlobalDefineData.Prize_TYPE myType = type;
-            switch (myType)
+            switch (type)
             {
                 case GlobalDefineData.Prize_TYPE.PIECE:
                     // Drops are written to the save as they are shown. RESUME_HEALTH and
@@ -1478,24 +1477,24 @@ public class UI_End : UI_BaseLogic
     /// <returns></returns>
     public string getAwardSpringName(int awardIndex, GlobalDefineData.Prize_TYPE type)
     {
-        string temp = All_Powerful_Func.getPrzieSpriteName(type);
+        string spriteName = All_Powerful_Func.getPrzieSpriteName(type);
         // An empty sprite name from getPrzieSpriteName means the item's own icon is used.
-        if (temp.Equals(string.Empty))
+        if (spriteName.Equals(string.Empty))
         {
             return OneItemCvsReader.instance.getItemProperty(awardIndex).iconStr;
         }
         else
         {
             GunshipGameLogShow.Instance.FuncShowLogic();
-            return temp;
+            return spriteName;
         }
         
     }
     public string getAwardLightSpringName(int awardIndex, GlobalDefineData.Prize_TYPE type)
     {
         // Typed prizes have no light sprite and get an empty name.
-        string temp = All_Powerful_Func.getPrzieSpriteName(type);
-        if (temp.Equals(string.Empty))
+        string spriteName = All_Powerful_Func.getPrzieSpriteName(type);
+        if (spriteName.Equals(string.Empty))
         {
             return OneItemCvsReader.instance.getItemProperty(awardIndex).iconLightStr;
         }
