@@ -67,12 +67,12 @@ public class UI_Main : UI_BaseLogic{
 	
 	//摄像机下的飞机
 	[FormerlySerializedAs("plane")]
-	public GameObject[] warplane1 = new GameObject[8];
+	public GameObject[] warplane1 = new GameObject[DocFileData.PLANE_COUNT];
 	
 	public List<GameObject> warplaneObj1 = new List<GameObject>();
 	
 	[FormerlySerializedAs("plane2")]
-	public GameObject[] warplane2 = new GameObject[8];
+	public GameObject[] warplane2 = new GameObject[DocFileData.PLANE_COUNT];
 	
 	public List<GameObject> warplaneObj2 = new List<GameObject>();
 	
@@ -310,7 +310,7 @@ public class UI_Main : UI_BaseLogic{
 		bool postPrizeFlag = false;
 		bool boosCanPlayFlag = false;
 		// Assumes planeDesList has entries 0 to 7.
-		for(int i = 0; i < 8; ++i){
+		for(int i = 0; i < DocFileData.PLANE_COUNT; ++i){
 			if(!DocFileData.checkThisWarplaneBuy(i)
 			 && WarplaneLoadCvsReader.instance.planeDesList[i].planeBuyLevel <= DocFileData.levelPass
 			 && All_Powerful_Func.checkCanGet(WarplaneLoadCvsReader.instance.planeDesList[i].planeBuyType,WarplaneLoadCvsReader.instance.planeDesList[i].planeBuyCount)
@@ -344,7 +344,7 @@ public class UI_Main : UI_BaseLogic{
 		}
 		
 		//挑战boss有可可挑战BOOS
-		for(int i = 0; i < 3; ++i){
+		for(int i = 0; i < DocFileData.BOSS_TYPE_COUNT; ++i){
 			if(DocFileData.bossChanLeftTimes[i] > 0){
 				boosCanPlayFlag = true;
 			}
@@ -471,14 +471,14 @@ public class UI_Main : UI_BaseLogic{
 		DocFileData.chooseWarplane(DocFileData.choosePlaneIndex);
 		// Every clone is hidden first so only the chosen one stays visible. Only the second set
 		// copies scale from its slot.
-		for(int i = 0; i < 8; ++i){
+		for(int i = 0; i < DocFileData.PLANE_COUNT; ++i){
 			instance.warplaneObj1[i].SetActiveRecursively(false);
 		}
 		warplaneObj1[index].SetActiveRecursively(true);
 		warplaneObj1[index].transform.rotation = warplane1[index].transform.rotation;
 		warplaneObj1[index].transform.position = warplane1[index].transform.position;
 		
-		for(int i = 0; i < 8; ++i){
+		for(int i = 0; i < DocFileData.PLANE_COUNT; ++i){
 			instance.warplaneObj2[i].SetActiveRecursively(false);
 		}
 		warplaneObj2[index].SetActiveRecursively(true);
@@ -532,7 +532,7 @@ public class UI_Main : UI_BaseLogic{
 	
 	//是否有后一个战机
 	public bool isHaveAfter(){
-		for(int i = DocFileData.choosePlaneIndex+1; i < 8; ++i){
+		for(int i = DocFileData.choosePlaneIndex+1; i < DocFileData.PLANE_COUNT; ++i){
 			if(DocFileData.checkThisWarplaneBuy(i)){
 				return true;
 			}
@@ -540,7 +540,7 @@ public class UI_Main : UI_BaseLogic{
 		return false;
 	}
 	public int getAfterIndex(){
-		for(int i = DocFileData.choosePlaneIndex+1; i < 8; ++i){
+		for(int i = DocFileData.choosePlaneIndex+1; i < DocFileData.PLANE_COUNT; ++i){
 			if(DocFileData.checkThisWarplaneBuy(i)){
 				return i;
 			}
@@ -770,8 +770,8 @@ public class UI_Main : UI_BaseLogic{
 				if(DocFileData.linkNetTime.Equals(string.Empty)){
 					DocFileData.linkNetTime = System.DateTime.Now.ToString();
 				}
-				System.TimeSpan s = System.DateTime.Now-System.DateTime.Parse(DocFileData.linkNetTime);
-				if(s.TotalHours >= 2){
+				System.TimeSpan sinceLastLink = System.DateTime.Now-System.DateTime.Parse(DocFileData.linkNetTime);
+				if(sinceLastLink.TotalHours >= 2){
 					initServerTime();
 				}
 			}else{
@@ -920,7 +920,7 @@ public class UI_Main : UI_BaseLogic{
 		for(int i = 0; i < index; ++i){
 			warplaneObj1[i].SetActiveRecursively(false);
 		}
-		for(int i = index+1; i < 8; ++i){
+		for(int i = index+1; i < DocFileData.PLANE_COUNT; ++i){
 			warplaneObj1[i].SetActiveRecursively(false);
 		}
 		warplaneObj1[index].SetActiveRecursively(true);
@@ -930,7 +930,7 @@ public class UI_Main : UI_BaseLogic{
 		for(int i = 0; i < index; ++i){
 			warplaneObj2[i].SetActiveRecursively(false);
 		}
-		for(int i = index+1; i < 8; ++i){
+		for(int i = index+1; i < DocFileData.PLANE_COUNT; ++i){
 			warplaneObj2[i].SetActiveRecursively(false);
 		}
 		warplaneObj2[index].SetActiveRecursively(true);
