@@ -21,7 +21,7 @@ public class UpgradeEnterUnit : MonoBehaviour
     public GameObject weaponLockGray;
     public GameObject weaponLockGrayBackground;
     public GameObject weaponLockLight;
-    public StarInfoUnit[] star = new StarInfoUnit[7];
+    public StarInfoUnit[] star = new StarInfoUnit[DocFileData.MAX_LEVEL];
     public GameObject damageStar;
     public GameObject damageDouble;
     public GameObject specialEffectDamage;
@@ -51,10 +51,10 @@ public class UpgradeEnterUnit : MonoBehaviour
     public UISprite weaponCostSpriteDiamond;
     public UILabel weaponCostCount;
     public GameObject pieceParent;
-    public GameObject[] pieceButton = new GameObject[5];
-    public UISprite[] pieceArray = new UISprite[5];
-    public UILabel[] pieceNumber = new UILabel[5];
-    public GameObject[] lackPiece = new GameObject[5];
+    public GameObject[] pieceButton = new GameObject[ArmamentPropertyCvsReader.COMBINE_COUNT];
+    public UISprite[] pieceArray = new UISprite[ArmamentPropertyCvsReader.COMBINE_COUNT];
+    public UILabel[] pieceNumber = new UILabel[ArmamentPropertyCvsReader.COMBINE_COUNT];
+    public GameObject[] lackPiece = new GameObject[ArmamentPropertyCvsReader.COMBINE_COUNT];
 
     //升级, 补充弹药, 装备
     public GameObject upgradeButton;
