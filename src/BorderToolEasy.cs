@@ -172,7 +172,7 @@ public class BorderToolEasy : MonoBehaviour
 	{
 		// The grid origin is center minus half of each extent. With length 490 and scale 10, j = 0
 		// is 245 below center.x and j = 49 is 245 above it.
-		return new Vector3((float)(-length / 2) + center.transform.position.x + (float)(scale * j), (float)(-height / 2) + center.transform.position.y + (float)(scale * i), (float)(-width / 2) + center.transform.position.z + (float)(scale * k));
+		return new Vector3(-length / 2 + center.transform.position.x + scale * j, -height / 2 + center.transform.position.y + scale * i, -width / 2 + center.transform.position.z + scale * k);
 	}
 
 	/// <summary>
@@ -184,8 +184,8 @@ public class BorderToolEasy : MonoBehaviour
 		Vector3 position = inBounds.transform.position;
 		// InverseTransformDirection ignores the volume's scale, so the offset is in world units
 		// along the volume's rotated axes and can be compared with half of its localScale.
-		Vector3 vector = inBounds.transform.InverseTransformDirection(new Vector3((float)(-length / 2) + center.transform.position.x + (float)(scale * x), (float)(-height / 2) + center.transform.position.y + (float)(scale * y), (float)(-width / 2) + center.transform.position.z + (float)(scale * z)) - position);
-		if (Mathf.Abs(vector.x) <= inBounds.transform.localScale.x / 2f && Mathf.Abs(vector.y) <= inBounds.transform.localScale.y / 2f && Mathf.Abs(vector.z) <= inBounds.transform.localScale.z / 2f)
+		Vector3 offset = inBounds.transform.InverseTransformDirection(new Vector3(-length / 2 + center.transform.position.x + scale * x, -height / 2 + center.transform.position.y + scale * y, -width / 2 + center.transform.position.z + scale * z) - position);
+		if (Mathf.Abs(offset.x) <= inBounds.transform.localScale.x / 2f && Mathf.Abs(offset.y) <= inBounds.transform.localScale.y / 2f && Mathf.Abs(offset.z) <= inBounds.transform.localScale.z / 2f)
 		{
 			return true;
 		}
@@ -213,39 +213,39 @@ public class BorderToolEasy : MonoBehaviour
 		{
 			// Decodes the counter into (height, length) indices: with 50 columns per layer, count
 			// 123 gives layer 2, column 23.
-			int num = setBoundsCount / (length / scale + 1);
-			int num2 = setBoundsCount % (length / scale + 1);
-			for (int i = num; i < num + 1; i++)
+			int heightIndex = setBoundsCount / (length / scale + 1);
+			int lengthIndex = setBoundsCount % (length / scale + 1);
+			for (int i = heightIndex; i < heightIndex + 1; i++)
 			{
-				for (int j = num2; j < num2 + 1; j++)
+				for (int j = lengthIndex; j < lengthIndex + 1; j++)
 				{
 					for (int k = 0; k <= width / scale; k++)
 					{
-						Vector3 vector = new Vector3((float)(-length / 2) + center.transform.position.x + (float)(scale * j), (float)(-height / 2) + center.transform.position.y + (float)(scale * i), (float)(-width / 2) + center.transform.position.z + (float)(scale * k));
-						bool flag = true;
+						Vector3 point = new Vector3(-length / 2 + center.transform.position.x + scale * j, -height / 2 + center.transform.position.y + scale * i, -width / 2 + center.transform.position.z + scale * k);
+						bool isInside = true;
 						for (int l = 0; l < outBoundsList.Count; l++)
 						{
 							// A point is inside when it lies on the same side of every wall's
 							// local x = 0 plane as center. InverseTransformPoint includes the
 							// wall's scale, so the 0.1 tolerance is in the wall's local units.
-							Vector3 vector2 = outBoundsList[l].transform.InverseTransformPoint(vector);
-							Vector3 vector3 = outBoundsList[l].transform.InverseTransformPoint(center.transform.position);
+							Vector3 localPoint = outBoundsList[l].transform.InverseTransformPoint(point);
+							Vector3 localCenter = outBoundsList[l].transform.InverseTransformPoint(center.transform.position);
 							// Points on the plane are zeroed so the product is 0 rather than
 							// negative, and they count as inside.
-							if (vector2.x <= 0.1f && vector2.x >= -0.1f)
+							if (localPoint.x <= 0.1f && localPoint.x >= -0.1f)
 							{
-								vector2 = new Vector3(0f, 0f, 0f);
+								localPoint = new Vector3(0f, 0f, 0f);
 							}
-							if (vector3.x <= 0.1f && vector3.x >= -0.1f)
+							if (localCenter.x <= 0.1f && localCenter.x >= -0.1f)
 							{
-								vector3 = new Vector3(0f, 0f, 0f);
+								localCenter = new Vector3(0f, 0f, 0f);
 							}
-							if (vector3.x * vector2.x < 0f)
+							if (localCenter.x * localPoint.x < 0f)
 							{
-								flag = false;
+								isInside = false;
 							}
 						}
-						boundsFlag[i, j, k] = (flag ? true : false);
+						boundsFlag[i, j, k] = isInside;
 					}
 				}
 			}
@@ -256,20 +256,20 @@ public class BorderToolEasy : MonoBehaviour
 			{
 				for (int n = 0; n <= length / scale; n++)
 				{
-					for (int num3 = 0; num3 <= width / scale; num3++)
+					for (int k = 0; k <= width / scale; k++)
 					{
-						Vector3 vector4 = new Vector3((float)(-length / 2) + center.transform.position.x + (float)(scale * n), (float)(-height / 2) + center.transform.position.y + (float)(scale * m), (float)(-width / 2) + center.transform.position.z + (float)(scale * num3));
-						bool flag2 = true;
-						for (int num4 = 0; num4 < outBoundsList.Count; num4++)
+						Vector3 point = new Vector3(-length / 2 + center.transform.position.x + scale * n, -height / 2 + center.transform.position.y + scale * m, -width / 2 + center.transform.position.z + scale * k);
+						bool isInside = true;
+						for (int l = 0; l < outBoundsList.Count; l++)
 						{
-							Vector3 vector5 = outBoundsList[num4].transform.InverseTransformPoint(vector4);
+							Vector3 localPoint = outBoundsList[l].transform.InverseTransformPoint(point);
 							// Same side test as split mode, but without the tolerance.
-							if (outBoundsList[num4].transform.InverseTransformPoint(center.transform.position).x * vector5.x < 0f)
+							if (outBoundsList[l].transform.InverseTransformPoint(center.transform.position).x * localPoint.x < 0f)
 							{
-								flag2 = false;
+								isInside = false;
 							}
 						}
-						boundsFlag[m, n, num3] = (flag2 ? true : false);
+						boundsFlag[m, n, k] = isInside;
 					}
 				}
 			}
@@ -281,67 +281,67 @@ public class BorderToolEasy : MonoBehaviour
 	{
 		// Needs at least two outer walls whose names contain each of "height", "width" and
 		// "length". The first one found is one wall and the last one found is the other.
-		Transform transform = null;
-		Transform transform2 = null;
+		Transform firstWall = null;
+		Transform lastWall = null;
 		for (int i = 0; i < outBoundsList.Count; i++)
 		{
 			if (outBoundsList[i].name.ToLower().Contains("height"))
 			{
-				if (transform == null)
+				if (firstWall == null)
 				{
-					transform = outBoundsList[i].transform;
+					firstWall = outBoundsList[i].transform;
 				}
 				else
 				{
-					transform2 = outBoundsList[i].transform;
+					lastWall = outBoundsList[i].transform;
 				}
 			}
 		}
-		float num = transform.transform.position.y - transform2.transform.position.y;
+		float gap = firstWall.transform.position.y - lastWall.transform.position.y;
 		// Midpoint of the two walls, whichever of them is higher.
-		center.transform.position = new Vector3(center.transform.position.x, transform2.transform.position.y + num / 2f, center.transform.position.z);
+		center.transform.position = new Vector3(center.transform.position.x, lastWall.transform.position.y + gap / 2f, center.transform.position.z);
 		// Size is the wall gap plus a margin, rounded down to a multiple of 10 whatever scale is:
 		// a gap of 435 gives (43 + 6) * 10 = 490. Multiples of 10 keep the integer halves used for
 		// positions exact.
-		height = ((int)(Mathf.Abs(num) / 10f) + 6) * 10;
-		transform = null;
-		transform2 = null;
+		height = ((int)(Mathf.Abs(gap) / 10f) + 6) * 10;
+		firstWall = null;
+		lastWall = null;
 		for (int j = 0; j < outBoundsList.Count; j++)
 		{
 			if (outBoundsList[j].name.ToLower().Contains("width"))
 			{
-				if (transform == null)
+				if (firstWall == null)
 				{
-					transform = outBoundsList[j].transform;
+					firstWall = outBoundsList[j].transform;
 				}
 				else
 				{
-					transform2 = outBoundsList[j].transform;
+					lastWall = outBoundsList[j].transform;
 				}
 			}
 		}
-		num = transform.transform.position.z - transform2.transform.position.z;
-		center.transform.position = new Vector3(center.transform.position.x, center.transform.position.y, transform2.transform.position.z + num / 2f);
-		width = ((int)(Mathf.Abs(num) / 10f) + 6) * 10;
-		transform = null;
-		transform2 = null;
+		gap = firstWall.transform.position.z - lastWall.transform.position.z;
+		center.transform.position = new Vector3(center.transform.position.x, center.transform.position.y, lastWall.transform.position.z + gap / 2f);
+		width = ((int)(Mathf.Abs(gap) / 10f) + 6) * 10;
+		firstWall = null;
+		lastWall = null;
 		for (int k = 0; k < outBoundsList.Count; k++)
 		{
 			if (outBoundsList[k].name.ToLower().Contains("length"))
 			{
-				if (transform == null)
+				if (firstWall == null)
 				{
-					transform = outBoundsList[k].transform;
+					firstWall = outBoundsList[k].transform;
 				}
 				else
 				{
-					transform2 = outBoundsList[k].transform;
+					lastWall = outBoundsList[k].transform;
 				}
 			}
 		}
-		num = transform.transform.position.x - transform2.transform.position.x;
-		center.transform.position = new Vector3(transform2.transform.position.x + num / 2f, center.transform.position.y, center.transform.position.z);
-		length = ((int)(Mathf.Abs(num) / 10f) + 6) * 10;
+		gap = firstWall.transform.position.x - lastWall.transform.position.x;
+		center.transform.position = new Vector3(lastWall.transform.position.x + gap / 2f, center.transform.position.y, center.transform.position.z);
+		length = ((int)(Mathf.Abs(gap) / 10f) + 6) * 10;
 		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
 
@@ -353,68 +353,68 @@ public class BorderToolEasy : MonoBehaviour
 			Vector3 localScale = inBoundsList[i].transform.localScale;
 			// Cell index of the volume's centre, truncated. It may fall outside the grid, and the
 			// bounds checks below skip those cells.
-			int num = (int)(((float)(height / 2) + position.y - center.transform.position.y) / (float)scale);
-			int num2 = (int)(((float)(length / 2) + position.x - center.transform.position.x) / (float)scale);
-			int num3 = (int)(((float)(width / 2) + position.z - center.transform.position.z) / (float)scale);
+			int heightIndex = (int)((height / 2 + position.y - center.transform.position.y) / scale);
+			int lengthIndex = (int)((length / 2 + position.x - center.transform.position.x) / scale);
+			int widthIndex = (int)((width / 2 + position.z - center.transform.position.z) / scale);
 			// Half size in cells plus one for each axis; the largest of these plus 2 sets a cube
 			// scanned on both sides of the centre. A scale of (40, 20, 100) with cell size 10
 			// gives 3, 2, 6, so 8 cells each way.
-			int num4 = (int)(localScale.y / 2f / (float)scale) + 1;
-			int num5 = (int)(localScale.x / 2f / (float)scale) + 1;
-			int num6 = (int)(localScale.z / 2f / (float)scale) + 1;
-			int num7 = 0;
-			if (num4 > num7)
+			int halfHeightCells = (int)(localScale.y / 2f / scale) + 1;
+			int halfLengthCells = (int)(localScale.x / 2f / scale) + 1;
+			int halfWidthCells = (int)(localScale.z / 2f / scale) + 1;
+			int reach = 0;
+			if (halfHeightCells > reach)
 			{
-				num7 = num4;
+				reach = halfHeightCells;
 			}
-			if (num5 > num7)
+			if (halfLengthCells > reach)
 			{
-				num7 = num5;
+				reach = halfLengthCells;
 			}
-			if (num6 > num7)
+			if (halfWidthCells > reach)
 			{
-				num7 = num6;
+				reach = halfWidthCells;
 			}
-			num7 += 2;
+			reach += 2;
 			// The eight sign combinations cover every octant. Cells on the zero planes are tested
 			// more than once, which only sets false again.
-			for (int j = 0; j <= num7; j++)
+			for (int j = 0; j <= reach; j++)
 			{
-				for (int k = 0; k <= num7; k++)
+				for (int k = 0; k <= reach; k++)
 				{
-					for (int l = 0; l <= num7; l++)
+					for (int l = 0; l <= reach; l++)
 					{
-						if (checkIndexRight(num + j, height / scale + 1) && checkIndexRight(num2 + k, length / scale + 1) && checkIndexRight(num3 + l, width / scale + 1) && isInBoundsList(num2 + k, num + j, num3 + l, inBoundsList[i]))
+						if (checkIndexRight(heightIndex + j, height / scale + 1) && checkIndexRight(lengthIndex + k, length / scale + 1) && checkIndexRight(widthIndex + l, width / scale + 1) && isInBoundsList(lengthIndex + k, heightIndex + j, widthIndex + l, inBoundsList[i]))
 						{
-							boundsFlag[num + j, num2 + k, num3 + l] = false;
+							boundsFlag[heightIndex + j, lengthIndex + k, widthIndex + l] = false;
 						}
-						if (checkIndexRight(num + j, height / scale + 1) && checkIndexRight(num2 + k, length / scale + 1) && checkIndexRight(num3 - l, width / scale + 1) && isInBoundsList(num2 + k, num + j, num3 - l, inBoundsList[i]))
+						if (checkIndexRight(heightIndex + j, height / scale + 1) && checkIndexRight(lengthIndex + k, length / scale + 1) && checkIndexRight(widthIndex - l, width / scale + 1) && isInBoundsList(lengthIndex + k, heightIndex + j, widthIndex - l, inBoundsList[i]))
 						{
-							boundsFlag[num + j, num2 + k, num3 - l] = false;
+							boundsFlag[heightIndex + j, lengthIndex + k, widthIndex - l] = false;
 						}
-						if (checkIndexRight(num + j, height / scale + 1) && checkIndexRight(num2 - k, length / scale + 1) && checkIndexRight(num3 - l, width / scale + 1) && isInBoundsList(num2 - k, num + j, num3 - l, inBoundsList[i]))
+						if (checkIndexRight(heightIndex + j, height / scale + 1) && checkIndexRight(lengthIndex - k, length / scale + 1) && checkIndexRight(widthIndex - l, width / scale + 1) && isInBoundsList(lengthIndex - k, heightIndex + j, widthIndex - l, inBoundsList[i]))
 						{
-							boundsFlag[num + j, num2 - k, num3 - l] = false;
+							boundsFlag[heightIndex + j, lengthIndex - k, widthIndex - l] = false;
 						}
-						if (checkIndexRight(num + j, height / scale + 1) && checkIndexRight(num2 - k, length / scale + 1) && checkIndexRight(num3 + l, width / scale + 1) && isInBoundsList(num2 - k, num + j, num3 + l, inBoundsList[i]))
+						if (checkIndexRight(heightIndex + j, height / scale + 1) && checkIndexRight(lengthIndex - k, length / scale + 1) && checkIndexRight(widthIndex + l, width / scale + 1) && isInBoundsList(lengthIndex - k, heightIndex + j, widthIndex + l, inBoundsList[i]))
 						{
-							boundsFlag[num + j, num2 - k, num3 + l] = false;
+							boundsFlag[heightIndex + j, lengthIndex - k, widthIndex + l] = false;
 						}
-						if (checkIndexRight(num - j, height / scale + 1) && checkIndexRight(num2 - k, length / scale + 1) && checkIndexRight(num3 - l, width / scale + 1) && isInBoundsList(num2 - k, num - j, num3 - l, inBoundsList[i]))
+						if (checkIndexRight(heightIndex - j, height / scale + 1) && checkIndexRight(lengthIndex - k, length / scale + 1) && checkIndexRight(widthIndex - l, width / scale + 1) && isInBoundsList(lengthIndex - k, heightIndex - j, widthIndex - l, inBoundsList[i]))
 						{
-							boundsFlag[num - j, num2 - k, num3 - l] = false;
+							boundsFlag[heightIndex - j, lengthIndex - k, widthIndex - l] = false;
 						}
-						if (checkIndexRight(num - j, height / scale + 1) && checkIndexRight(num2 - k, length / scale + 1) && checkIndexRight(num3 + l, width / scale + 1) && isInBoundsList(num2 - k, num - j, num3 + l, inBoundsList[i]))
+						if (checkIndexRight(heightIndex - j, height / scale + 1) && checkIndexRight(lengthIndex - k, length / scale + 1) && checkIndexRight(widthIndex + l, width / scale + 1) && isInBoundsList(lengthIndex - k, heightIndex - j, widthIndex + l, inBoundsList[i]))
 						{
-							boundsFlag[num - j, num2 - k, num3 + l] = false;
+							boundsFlag[heightIndex - j, lengthIndex - k, widthIndex + l] = false;
 						}
-						if (checkIndexRight(num - j, height / scale + 1) && checkIndexRight(num2 + k, length / scale + 1) && checkIndexRight(num3 - l, width / scale + 1) && isInBoundsList(num2 + k, num - j, num3 - l, inBoundsList[i]))
+						if (checkIndexRight(heightIndex - j, height / scale + 1) && checkIndexRight(lengthIndex + k, length / scale + 1) && checkIndexRight(widthIndex - l, width / scale + 1) && isInBoundsList(lengthIndex + k, heightIndex - j, widthIndex - l, inBoundsList[i]))
 						{
-							boundsFlag[num - j, num2 + k, num3 - l] = false;
+							boundsFlag[heightIndex - j, lengthIndex + k, widthIndex - l] = false;
 						}
-						if (checkIndexRight(num - j, height / scale + 1) && checkIndexRight(num2 + k, length / scale + 1) && checkIndexRight(num3 + l, width / scale + 1) && isInBoundsList(num2 + k, num - j, num3 + l, inBoundsList[i]))
+						if (checkIndexRight(heightIndex - j, height / scale + 1) && checkIndexRight(lengthIndex + k, length / scale + 1) && checkIndexRight(widthIndex + l, width / scale + 1) && isInBoundsList(lengthIndex + k, heightIndex - j, widthIndex + l, inBoundsList[i]))
 						{
-							boundsFlag[num - j, num2 + k, num3 + l] = false;
+							boundsFlag[heightIndex - j, lengthIndex + k, widthIndex + l] = false;
 						}
 					}
 				}
@@ -426,20 +426,20 @@ public class BorderToolEasy : MonoBehaviour
 			GunshipGameLogShow.Instance.FuncShowLogic();
 			return;
 		}
-		GameObject gameObject = new GameObject("trueParent");
+		GameObject trueParent = new GameObject("trueParent");
 		trueObj.transform.localScale = new Vector3(scale, scale, scale);
 		for (int m = 0; m <= height / scale; m++)
 		{
 			for (int n = 0; n <= length / scale; n++)
 			{
-				for (int num8 = 0; num8 <= width / scale; num8++)
+				for (int k = 0; k <= width / scale; k++)
 				{
-					if (boundsFlag[m, n, num8])
+					if (boundsFlag[m, n, k])
 					{
-						GameObject gameObject2 = UnityEngine.Object.Instantiate(trueObj) as GameObject;
-						gameObject2.transform.position = getThisIndexRightPosition(m, n, num8);
-						gameObject2.name = m + "_" + n + "_" + num8 + "true";
-						gameObject2.transform.parent = gameObject.transform;
+						GameObject marker = UnityEngine.Object.Instantiate(trueObj) as GameObject;
+						marker.transform.position = getThisIndexRightPosition(m, n, k);
+						marker.name = m + "_" + n + "_" + k + "true";
+						marker.transform.parent = trueParent.transform;
 					}
 				}
 			}
@@ -453,28 +453,28 @@ public class BorderToolEasy : MonoBehaviour
 		// and start with the value of [0,0,0], which is not itself written; only the counts are.
 		// Flags T,T,F,F,F,T give 2, 3, 1 joined by the separator, with no trailing separator.
 		StreamWriter streamWriter = File.CreateText(GlobalDefineData.BOUNDS_STORAGE_PATH + base.transform.parent.name + "_bounds.txt");
-		string text = string.Empty;
-		bool flag = boundsFlag[0, 0, 0];
-		int num = 0;
+		string encoded = string.Empty;
+		bool runValue = boundsFlag[0, 0, 0];
+		int runLength = 0;
 		for (int i = 0; i <= height / scale; i++)
 		{
 			for (int j = 0; j <= length / scale; j++)
 			{
 				for (int k = 0; k <= width / scale; k++)
 				{
-					if (flag == boundsFlag[i, j, k])
+					if (runValue == boundsFlag[i, j, k])
 					{
-						num++;
+						runLength++;
 						continue;
 					}
-					text = string.Concat(text, num, GlobalDefineData.VERTICAL_SPERTATE_STR);
-					num = 1;
-					flag = boundsFlag[i, j, k];
+					encoded = string.Concat(encoded, runLength, GlobalDefineData.VERTICAL_SPERTATE_STR);
+					runLength = 1;
+					runValue = boundsFlag[i, j, k];
 				}
 			}
 		}
-		text += num;
-		streamWriter.Write(text);
+		encoded += runLength;
+		streamWriter.Write(encoded);
 		streamWriter.Close();
 		GunshipGameLogShow.Instance.FuncShowLogic();
 	}
