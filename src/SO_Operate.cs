@@ -165,11 +165,11 @@ public class SO_Operate : MonoBehaviour
 			{
 				this.gravityY = SO_Operate.TITL_LEFT_RIGHT_MIN;
 			}
-			float num = this.gravityX;
-			float num2 = this.gravityY;
-			if (Mathf.Abs(num2) <= 0.24f && this.so_aim.isInStabilityY)
+			float pitch = this.gravityX;
+			float roll = this.gravityY;
+			if (Mathf.Abs(roll) <= 0.24f && this.so_aim.isInStabilityY)
 			{
-				num2 *= this.stabilityCurveY.Evaluate(this.so_aim.percentStabilityY);
+				roll *= this.stabilityCurveY.Evaluate(this.so_aim.percentStabilityY);
 			}
 			// While the aim is in X stability, pitch is anchored at its value on entry and only
 			// the offset is scaled. With anchor -0.5, input -0.6 and curve 0.5, the result is
@@ -179,27 +179,27 @@ public class SO_Operate : MonoBehaviour
 				if (!this.isTarInXDir)
 				{
 					this.isTarInXDir = true;
-					this.tarInXDirData = num;
+					this.tarInXDirData = pitch;
 				}
-				float num3 = num - this.tarInXDirData;
-				num3 *= this.stabilityCurveX.Evaluate(this.so_aim.percentStabilityX);
-				num = this.tarInXDirData + num3;
+				float pitchOffset = pitch - this.tarInXDirData;
+				pitchOffset *= this.stabilityCurveX.Evaluate(this.so_aim.percentStabilityX);
+				pitch = this.tarInXDirData + pitchOffset;
 			}
 			else
 			{
 				this.isTarInXDir = false;
 			}
-			num = this.gravityList.addXList(num);
-			num2 = this.gravityList.addYList(num2);
+			pitch = this.gravityList.addXList(pitch);
+			roll = this.gravityList.addYList(roll);
 			// Dead zone: x changes only when the filtered value differs by at least
 			// ALLOW_TITL_DIFF. It defaults to 0, so x always follows.
-			if (Mathf.Abs(this.x - num) >= SO_Operate.ALLOW_TITL_DIFF)
+			if (Mathf.Abs(this.x - pitch) >= SO_Operate.ALLOW_TITL_DIFF)
 			{
-				this.x = num;
+				this.x = pitch;
 			}
-			if (Mathf.Abs(this.y - num2) >= SO_Operate.ALLOW_TITL_DIFF)
+			if (Mathf.Abs(this.y - roll) >= SO_Operate.ALLOW_TITL_DIFF)
 			{
-				this.y = num2;
+				this.y = roll;
 			}
 			this.setTitlPara(this.oldX, this.x);
 			// With titlPara 5 and a 0.016 s frame, each tick closes 8% of the gap.
@@ -233,18 +233,18 @@ public class SO_Operate : MonoBehaviour
 		// 5, 0.3 or more gives 1, and 0.175 gives 3.
 		if (Time.time - this.uiPlay.playGameStartTimeValue < 1f)
 		{
-			float num = Mathf.Abs(org - goal);
-			if (num < 0.05f)
+			float gap = Mathf.Abs(org - goal);
+			if (gap < 0.05f)
 			{
 				this.titlPara = 5f;
 			}
-			else if (num > 0.3f)
+			else if (gap > 0.3f)
 			{
 				this.titlPara = 1f;
 			}
 			else
 			{
-				this.titlPara = (0.3f - num) / 0.25f * 4f + 1f;
+				this.titlPara = (0.3f - gap) / 0.25f * 4f + 1f;
 			}
 		}
 		else
@@ -268,52 +268,52 @@ public class SO_Operate : MonoBehaviour
 		{
 			// Device y drives pitch and negated x drives roll, each clamped to its range.
 			Vector3 acceleration = Input.acceleration;
-			float num = acceleration.y;
-			float num2 = -acceleration.x;
-			if (num >= SO_Operate.TITL_UP_DOWN_MAX)
+			float pitch = acceleration.y;
+			float roll = -acceleration.x;
+			if (pitch >= SO_Operate.TITL_UP_DOWN_MAX)
 			{
-				num = SO_Operate.TITL_UP_DOWN_MAX;
+				pitch = SO_Operate.TITL_UP_DOWN_MAX;
 			}
-			if (num <= SO_Operate.TITL_UP_DOWN_MIN)
+			if (pitch <= SO_Operate.TITL_UP_DOWN_MIN)
 			{
-				num = SO_Operate.TITL_UP_DOWN_MIN;
+				pitch = SO_Operate.TITL_UP_DOWN_MIN;
 			}
-			if (num2 >= SO_Operate.TITL_LEFT_RIGHT_MAX)
+			if (roll >= SO_Operate.TITL_LEFT_RIGHT_MAX)
 			{
-				num2 = SO_Operate.TITL_LEFT_RIGHT_MAX;
+				roll = SO_Operate.TITL_LEFT_RIGHT_MAX;
 			}
-			if (num2 <= SO_Operate.TITL_LEFT_RIGHT_MIN)
+			if (roll <= SO_Operate.TITL_LEFT_RIGHT_MIN)
 			{
-				num2 = SO_Operate.TITL_LEFT_RIGHT_MIN;
+				roll = SO_Operate.TITL_LEFT_RIGHT_MIN;
 			}
-			if (Mathf.Abs(num2) <= 0.2f && this.so_aim.isInStabilityY)
+			if (Mathf.Abs(roll) <= 0.2f && this.so_aim.isInStabilityY)
 			{
-				num2 *= this.stabilityCurveY.Evaluate(this.so_aim.percentStabilityY);
+				roll *= this.stabilityCurveY.Evaluate(this.so_aim.percentStabilityY);
 			}
 			if (this.isBalance && this.so_aim.isInstabilityX)
 			{
 				if (!this.isTarInXDir)
 				{
 					this.isTarInXDir = true;
-					this.tarInXDirData = num;
+					this.tarInXDirData = pitch;
 				}
-				float num3 = num - this.tarInXDirData;
-				num3 *= this.stabilityCurveX.Evaluate(this.so_aim.percentStabilityX);
-				num = this.tarInXDirData + num3;
+				float pitchOffset = pitch - this.tarInXDirData;
+				pitchOffset *= this.stabilityCurveX.Evaluate(this.so_aim.percentStabilityX);
+				pitch = this.tarInXDirData + pitchOffset;
 			}
 			else
 			{
 				this.isTarInXDir = false;
 			}
-			num = this.gravityList.addXList(num);
-			num2 = this.gravityList.addYList(num2);
-			if (Mathf.Abs(this.x - num) >= SO_Operate.ALLOW_TITL_DIFF)
+			pitch = this.gravityList.addXList(pitch);
+			roll = this.gravityList.addYList(roll);
+			if (Mathf.Abs(this.x - pitch) >= SO_Operate.ALLOW_TITL_DIFF)
 			{
-				this.x = num;
+				this.x = pitch;
 			}
-			if (Mathf.Abs(this.y - num2) >= SO_Operate.ALLOW_TITL_DIFF)
+			if (Mathf.Abs(this.y - roll) >= SO_Operate.ALLOW_TITL_DIFF)
 			{
-				this.y = num2;
+				this.y = roll;
 			}
 			this.setTitlPara(this.oldX, this.x);
 			this.oldX = Mathf.Lerp(this.oldX, this.x, this.titlPara * this.deltaTime);
