@@ -140,12 +140,12 @@ public class SO_Plane : MonoBehaviour
 		{
 			if (goalToNowAngle > 0.0f)
 			{
-				this.planeSelf.transform.Rotate(PLANE_LEFT_RIGHT_AXIS, (float)(-planeSelfRotateSpeed_LeftRight * Time.deltaTime));
+				this.planeSelf.transform.Rotate(PLANE_LEFT_RIGHT_AXIS, -planeSelfRotateSpeed_LeftRight * Time.deltaTime);
 				this.planeSelfNowRotateAngle_LeftRight += planeSelfRotateSpeed_LeftRight * Time.deltaTime;
 			}
 			else
 			{
-				this.planeSelf.transform.Rotate(PLANE_LEFT_RIGHT_AXIS, (float)(planeSelfRotateSpeed_LeftRight * Time.deltaTime));
+				this.planeSelf.transform.Rotate(PLANE_LEFT_RIGHT_AXIS, planeSelfRotateSpeed_LeftRight * Time.deltaTime);
 				this.planeSelfNowRotateAngle_LeftRight -= planeSelfRotateSpeed_LeftRight * Time.deltaTime;
 			}
 		}
@@ -169,12 +169,12 @@ public class SO_Plane : MonoBehaviour
 		{
 			if (goalToNowAngle > 0.0f)
 			{
-				this.planeUpStroy.transform.Rotate(PLANE_UP_DOWN_AXIS, (float)(-planeSelfRotateSpeed_UpDown * Time.deltaTime));
+				this.planeUpStroy.transform.Rotate(PLANE_UP_DOWN_AXIS, -planeSelfRotateSpeed_UpDown * Time.deltaTime);
 				this.planeSelfNowRotateAngle_UpDown += planeSelfRotateSpeed_UpDown * Time.deltaTime;
 			}
 			else
 			{
-				this.planeUpStroy.transform.Rotate(PLANE_UP_DOWN_AXIS, (float)(planeSelfRotateSpeed_UpDown * Time.deltaTime));
+				this.planeUpStroy.transform.Rotate(PLANE_UP_DOWN_AXIS, planeSelfRotateSpeed_UpDown * Time.deltaTime);
 				this.planeSelfNowRotateAngle_UpDown -= planeSelfRotateSpeed_UpDown * Time.deltaTime;
 			}
 		}
@@ -896,12 +896,12 @@ public class SO_Plane : MonoBehaviour
 			{
 				if (this.planeSelfNowRotateAngle_LeftRight > 0)
 				{
-					this.planeSelf.transform.Rotate(PLANE_LEFT_RIGHT_AXIS, (float)(planeSelfRotateSpeed_LeftRight * Time.deltaTime));
+					this.planeSelf.transform.Rotate(PLANE_LEFT_RIGHT_AXIS, planeSelfRotateSpeed_LeftRight * Time.deltaTime);
 					this.planeSelfNowRotateAngle_LeftRight -= planeSelfRotateSpeed_LeftRight * Time.deltaTime;
 				}
 				else
 				{
-					this.planeSelf.transform.Rotate(PLANE_LEFT_RIGHT_AXIS, (float)(-planeSelfRotateSpeed_LeftRight * Time.deltaTime));
+					this.planeSelf.transform.Rotate(PLANE_LEFT_RIGHT_AXIS, -planeSelfRotateSpeed_LeftRight * Time.deltaTime);
 					this.planeSelfNowRotateAngle_LeftRight += planeSelfRotateSpeed_LeftRight * Time.deltaTime;
 				}
 			}
@@ -923,12 +923,12 @@ public class SO_Plane : MonoBehaviour
 			{
 				if (this.planeSelfNowRotateAngle_UpDown > 0)
 				{
-					this.planeUpStroy.transform.Rotate(PLANE_UP_DOWN_AXIS, (float)(planeSelfRotateSpeed_UpDown * Time.deltaTime));
+					this.planeUpStroy.transform.Rotate(PLANE_UP_DOWN_AXIS, planeSelfRotateSpeed_UpDown * Time.deltaTime);
 					this.planeSelfNowRotateAngle_UpDown -= planeSelfRotateSpeed_UpDown * Time.deltaTime;
 				}
 				else
 				{
-					this.planeUpStroy.transform.Rotate(PLANE_UP_DOWN_AXIS, (float)(-planeSelfRotateSpeed_UpDown * Time.deltaTime));
+					this.planeUpStroy.transform.Rotate(PLANE_UP_DOWN_AXIS, -planeSelfRotateSpeed_UpDown * Time.deltaTime);
 					this.planeSelfNowRotateAngle_UpDown += planeSelfRotateSpeed_UpDown * Time.deltaTime;
 				}
 			}
@@ -1006,7 +1006,7 @@ public class SO_Plane : MonoBehaviour
 		}
 		t.text = " upDown : " + upDownStr + "  leftRight : " + leftRightStr + "  angle : " + planeParentRotateSpeed;
 		this.titlLeftRightData = titlLeftRight;
-		float leftRightBounds = 0.01f;
+		float leftRightBounds = SO_Operate.TITL_LEFT_RIGHT_BOUNDS;
 
 		if (Mathf.Abs(titlLeftRight) > leftRightBounds)
 		{
@@ -1188,7 +1188,7 @@ public class SO_Plane : MonoBehaviour
 									// The time is backdated by the wait plus a random ±0.2 s, so
 									// the next sway starts 0 to 0.4 s later rather than on a fixed
 									// beat.
-									this.leftRightTitlStartTime = Time.time - this.autoRotateWaitTime + Random.Range((float)(-this.autoRotateWaitTime / 2), (float)(this.autoRotateWaitTime / 2));
+									this.leftRightTitlStartTime = Time.time - this.autoRotateWaitTime + Random.Range(-this.autoRotateWaitTime / 2, this.autoRotateWaitTime / 2);
 								}
 							}
 
