@@ -12,7 +12,7 @@ public class SpriteCorrect : MonoBehaviour {
         {
             // Scales height by aspect relative to 800x480. A 1280x720 screen gives 1280/1.5/800,
             // about 1.067.
-            float myScale = (float)Screen.width / ((float)Screen.height / 480f) / 800f;
+            float myScale = Screen.width / (Screen.height / 480f) / 800f;
 
             sprite.height = (int)(myScale * sprite.height);
         }
