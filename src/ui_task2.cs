@@ -781,7 +781,7 @@ public class UI_Task2 : UI_BaseLogic
         // shows 125, 251 also 125.
         if (count != 0)
         {
-            this.taskInfoUnit.totalAllTaskLabel.text = ((int) (((float) tempMoney) * 0.5f)) + string.Empty;
+            this.taskInfoUnit.totalAllTaskLabel.text = ((int) (tempMoney * 0.5f)) + string.Empty;
         }
         else
         {
@@ -927,8 +927,8 @@ public class UI_Task2 : UI_BaseLogic
             }
             else
             {
-                Vector3 vector2 = this.taskInfoUnit.chooseLevelParentObj.transform.localPosition;
-                if (vector2.x <= ((-(6 - 1)) * GunshipGameData.ngui_scale_vec.x))
+                Vector3 position = this.taskInfoUnit.chooseLevelParentObj.transform.localPosition;
+                if (position.x <= ((-(6 - 1)) * GunshipGameData.ngui_scale_vec.x))
                 {
                     this.taskInfoUnit.chooseLevelParentObj.transform.localPosition = new Vector3(
                         ((-(6 - 1)) * GunshipGameData.ngui_scale_vec.x),
@@ -1101,7 +1101,7 @@ public class UI_Task2 : UI_BaseLogic
                         // 1280: dragged 320 right from -1280, 960 remain, so 0.1875 s. Input is
                         // blocked 0.1 s longer.
                         this.moveAllTime =
-                            Mathf.Abs((float) (((this.moveEnd - this.moveStart) / GunshipGameData.ngui_scale_vec.x) *
+                            Mathf.Abs((((this.moveEnd - this.moveStart) / GunshipGameData.ngui_scale_vec.x) *
                                                0.25f));
                         UI_NotAllowToClick.instance.startNotAllow(this.moveAllTime + 0.1f);
                     }
