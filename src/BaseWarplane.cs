@@ -37,9 +37,9 @@ public class BaseWarplane : MonoBehaviour
 
 	public List<GameObject> screwHorList = new List<GameObject>();
 
-	public GameObject[] bulletShotArray = new GameObject[5];
+	public GameObject[] bulletShotArray = new GameObject[s_GunCount];
 
-	public GameObject[] missileShotArray = new GameObject[7];
+	public GameObject[] missileShotArray = new GameObject[s_MissileCount];
 
 	public List<GameObject> planeColliderList = new List<GameObject>();
 
@@ -137,11 +137,11 @@ public class BaseWarplane : MonoBehaviour
 			{
 				if (this.screwVerList[k].transform.GetChild(l).name.Contains("fans"))
 				{
-					Revolve revolve2 = this.screwVerList[k].transform.GetChild(l).gameObject.AddComponent<Revolve>();
+					Revolve revolve = this.screwVerList[k].transform.GetChild(l).gameObject.AddComponent<Revolve>();
 				}
 				else
 				{
-					Revolve_Model revolve_Model2 = this.screwVerList[k].transform.GetChild(l).gameObject.AddComponent<Revolve_Model>();
+					Revolve_Model revolve_Model = this.screwVerList[k].transform.GetChild(l).gameObject.AddComponent<Revolve_Model>();
 				}
 			}
 		}
