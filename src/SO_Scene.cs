@@ -158,12 +158,12 @@ public class SO_Scene : MonoBehaviour {
 	
 		// The boundary and config files are keyed by mapIndex rather than level, so levels that
 		// share a map share one grid. Each file is parsed only when it exists.
-		TextAsset t = Resources.Load(GlobalDefineData.MAP_LOAD_PATH + GunshipGameData.mapIndex + "_bounds") as TextAsset;	
+		TextAsset boundsT = Resources.Load(GlobalDefineData.MAP_LOAD_PATH + GunshipGameData.mapIndex + "_bounds") as TextAsset;	
 		
-		if (t != null){
-			parseBoundsStr(t.ToString());	
+		if (boundsT != null){
+			parseBoundsStr(boundsT.ToString());	
 		}
-		t = null;
+		boundsT = null;
 		
 		TextAsset configT = Resources.Load(GlobalDefineData.MAP_LOAD_PATH + GunshipGameData.mapIndex + "_config") as TextAsset;
 		if (configT != null){
@@ -316,10 +316,10 @@ public class SO_Scene : MonoBehaviour {
 		// and the horizontal part of the plane's speed, minus 90 degrees, which keeps the turn
 		// between -90 and 90. The speed used is the one from before checkWarplaneOutOfBounds
 		// overwrites it.
-		Vector2 a = new Vector2(isX,isZ);
-		Vector2 b = new Vector2(contoler.warplane.currentSpeed.x,contoler.warplane.currentSpeed.z);
-		float c = Vector2.Angle(a,b);
-		boundsObjChild.transform.localEulerAngles = new Vector3(0,c - 90,0);
+		Vector2 blockedDirection = new Vector2(isX,isZ);
+		Vector2 horizontalSpeed = new Vector2(contoler.warplane.currentSpeed.x,contoler.warplane.currentSpeed.z);
+		float angle = Vector2.Angle(blockedDirection,horizontalSpeed);
+		boundsObjChild.transform.localEulerAngles = new Vector3(0,angle - 90,0);
 		GunshipGameLogShow.Instance.GameShowUpdate();
 	}
 	
@@ -575,10 +575,10 @@ public class SO_Scene : MonoBehaviour {
 			heightGo.transform.parent = mapParentGo.transform;
 			for (int i=0;i<heightGo.transform.childCount;i++){
 				int childMaxMapindex = All_Powerful_Func.parseStrToInt(heightGo.transform.GetChild(i).name);
-				TextAsset t2 = Resources.Load(GlobalDefineData.MAP_LOAD_PATH + GunshipGameData.mapIndex + "_" + childMaxMapindex +"_height") as TextAsset;
+				TextAsset heightT = Resources.Load(GlobalDefineData.MAP_LOAD_PATH + GunshipGameData.mapIndex + "_" + childMaxMapindex +"_height") as TextAsset;
 				
 				char[] spertate = {'|'};
-				string [] heightString = t2.text.Split(spertate);
+				string [] heightString = heightT.text.Split(spertate);
 				heightManager.init(contoler,heightGo.transform.GetChild(i).gameObject,heightString);
 			}
 			heightManager.toHeightArray();
