@@ -224,27 +224,27 @@ public class SO_Scene : MonoBehaviour {
 				int isZAxis = 0;
 				int isXAxis = 0;
 				
-				Vector3 tmpPosition1 = new Vector3(newPosition.x,oldPosition.y,oldPosition.z);
-				if (checkThisPositioinCanReach(tmpPosition1)){
+				Vector3 xStepPosition = new Vector3(newPosition.x,oldPosition.y,oldPosition.z);
+				if (checkThisPositioinCanReach(xStepPosition)){
 					returnPosition = new Vector3(newPosition.x,returnPosition.y,returnPosition.z);
 				}else{
-					if (tmpPosition1.x > oldPosition.x){ //	x不可到达，往右
+					if (xStepPosition.x > oldPosition.x){ //	x不可到达，往右
 						isXAxis = 1;
 					}else{
 						isXAxis = -1;
 					}
 				}
 				
-				Vector3 tmpPosition2 = new Vector3(oldPosition.x,newPosition.y,oldPosition.z);
-				if (checkThisPositioinCanReach(tmpPosition2)){
+				Vector3 yStepPosition = new Vector3(oldPosition.x,newPosition.y,oldPosition.z);
+				if (checkThisPositioinCanReach(yStepPosition)){
 					returnPosition = new Vector3(returnPosition.x,newPosition.y,returnPosition.z);
 				}
 				
-				Vector3 tmpPosition3 = new Vector3(oldPosition.x,oldPosition.y,newPosition.z);
-				if (checkThisPositioinCanReach(tmpPosition3)){
+				Vector3 zStepPosition = new Vector3(oldPosition.x,oldPosition.y,newPosition.z);
+				if (checkThisPositioinCanReach(zStepPosition)){
 					returnPosition = new Vector3(returnPosition.x,returnPosition.y,newPosition.z);
 				}else{
-					if (tmpPosition3.z > oldPosition.z){
+					if (zStepPosition.z > oldPosition.z){
 						isZAxis = 1;
 					}else{
 						isZAxis = -1;
