@@ -54,8 +54,8 @@ public class Heading : MonoBehaviour
             }
             else
             {
-                // Normalised sweep position for the curve. For example, start 0, end 2 and pro 0.5
-                // give t = 0.25.
+                // Normalised sweep position for the curve. The sweep runs down to end, as in
+                // AttackTwiceTime: for example, start 2, end 0 and pro 1.5 give t = 0.25.
                 float t = (pro - start) / (end - start);
                 material.SetFloat("_Alpha", curve.Evaluate(t));
                 material.SetTextureOffset("_ControlTex", new Vector2(pro, 0f));
