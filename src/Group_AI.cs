@@ -321,6 +321,8 @@ public class Group_AI : MonoBehaviour {
 	/// </summary>
 	public void diedMember(int index) {
 		if (groupAIList.Count > 0) {
+			// Escorts are unparented while the carrier is still member 0, before they die, so
+			// they no longer follow the carrier's transform.
 			if (index == coreIndex && checkIsShipGroup()) {
 				removeParentChildRelationWithShip();
 			}
@@ -329,9 +331,6 @@ public class Group_AI : MonoBehaviour {
 			if (groupAIList.Count > 0) {
 				if (index == coreIndex) {
 					if (checkIsShipGroup()) {
-						removeParentChildRelationWithShip();
-						// Escorts are unparented before they die so they no longer follow the
-						// carrier's transform.
 						for (int i = 0; i < groupAIList.Count; i++) {
 							groupAIList[i].isDied = true;
 							UnityEngine.Object.Destroy(groupAIList[i].signAim);
