@@ -1425,8 +1425,8 @@ public class UI_Upgrade : UI_BaseLogic
     /// Writes the current weapon into slot detailChooseArmamentInPlaneLoadIndex of the saved load
     /// string, counted over its filled entries as showArmament packs them. Empty entries are kept
     /// so the other slots keep their positions: "3|7||12" with slot 2 set to 9 becomes "3|7||9".
-    /// The join uses a literal '|', which must stay the same
-    /// character as the VERTICAL_SPERTATE_CHAR used for the split.
+    /// The join uses a literal '|', which must stay the same character as the
+    /// VERTICAL_SPERTATE_CHAR used for the split.
     /// </summary>
     public void equip()
     {
