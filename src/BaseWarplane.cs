@@ -43,7 +43,7 @@ public class BaseWarplane : MonoBehaviour
 
 	public List<GameObject> planeColliderList = new List<GameObject>();
 
-	private const int s_GunCount = 5;
+	private const int s_GunCount = 7;
 
 	private const int s_MissileCount = 7;
 
