@@ -4,12 +4,12 @@ using System.Linq;
 using UnityEngine;
 
 /// <summary>
-/// Holds one pool of preinstantiated effects per slot of aiEffectArray (AI_EFFECT_TYPE_COUNT = 22).
+/// Holds one pool of preinstantiated effects per slot of aiEffectArray (AI_EFFECT_TYPE_COUNT = 23).
 /// The private constants are the slot indices the use* methods pass in.
 /// </summary>
 public class ImpactContainer : MonoBehaviour
 {
-    public const int AI_EFFECT_TYPE_COUNT = 0x16;
+    public const int AI_EFFECT_TYPE_COUNT = 0x17;
     private int ARROW_HOUSE_EXPLOSION = 13;
     private int ARROW_HOUSE_FIRE = 8;
     private int BASE_BUILDING_EXPLOSION = 0x16;

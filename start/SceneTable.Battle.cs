@@ -64,11 +64,10 @@ public static partial class SceneTable
         BattleRoot<SO_Operate>("SO_Operate");
         SO_Pool pool = BattleRoot<SO_Pool>("SO_Pool", typeof(AI_Container));
         Pool(pool);
-        // The AI effects: useBaseBuildingExplosion takes slot 22, one past the 22 of the field's
-        // initializer, so the scene's array has 23 slots.
+        // The AI effects: one slot per effect type, useBaseBuildingExplosion's slot 22 the last.
         ImpactContainer effects = BattleChild(pool.gameObject, "myImpactPool", typeof(ImpactContainer)).GetComponent<ImpactContainer>();
         pool.myImpactPool = effects;
-        effects.aiEffectArray = new ImpactContainer.AIEffectObj[ImpactContainer.AI_EFFECT_TYPE_COUNT + 1];
+        effects.aiEffectArray = new ImpactContainer.AIEffectObj[ImpactContainer.AI_EFFECT_TYPE_COUNT];
         for (int i = 0; i < effects.aiEffectArray.Length; i++)
             effects.aiEffectArray[i] = new ImpactContainer.AIEffectObj { baseObj = Resources.Load("Effect/effect") as GameObject };
         // The AI pool's unit models, one per type slot of List_AI.createLevel.
